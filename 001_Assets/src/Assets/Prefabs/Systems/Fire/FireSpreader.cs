@@ -1,0 +1,268 @@
+using System.Collections;
+using UnityEngine;
+
+[System.Serializable]
+public class FireSpreader : MonoBehaviour {
+	private float DemiColliderX;
+	private float DemiColliderY;
+	private bool SpawnLeft;
+	private bool SpawnRight;
+	private bool StopLeft;
+	private bool StopRight;
+	public GameObject FeuPrefab;
+	private GameObject Feu;
+	private dynamic FeuPos;
+	private dynamic FeuEul;
+	public GameObject FeedbackFeu;
+	public bool Vertical;
+	public bool IsIgnited;
+	public GameObject LinkedFire;
+	public GameObject LinkedPoutre;
+	public RaycastHit hit;
+	private dynamic DaColliderRight;
+	private dynamic DaColliderLeft;
+	public float ScaleFactor = 0.03f;
+	private dynamic PointeurSurCamera;
+	private int layerMask = 4194304;
+	private int layerMask2 = 8192;
+	private bool ScalingOk;
+	private bool SonDone;
+	private float TQPTimer;
+	private int ParticleTimer;
+	private bool PersoToUpdate;
+	private bool FireDone;
+
+	public dynamic ToRelativeUp(dynamic TargetValue) {
+		return gameObject.transform.TransformDirection(0, 1, 0) * (TargetValue);
+	}
+	
+	void Awake() {
+		Main();
+	}
+	
+	public dynamic ToRelativeSide(dynamic TargetValue) {
+		return gameObject.transform.TransformDirection(1, 0, 0) * (TargetValue);
+	}
+	
+	public void FakeUpdate() {
+		bool temp1 = true;
+		if (IsIgnited == temp1 && !SonDone) {
+			SonDone = true;
+			if (!Reference.Find("AudioSource Feu").audio.isPlaying)
+				if (Camera.main.pixelRect.Contains(Camera.main.WorldToScreenPoint(transform.position))) {
+					Reference.Find("AudioSource Feu").transform.position = transform.position;
+					Reference.Find("AudioSource Feu").audio.Play();
+				}
+		}
+		if (LinkedPoutre != null && IsIgnited == temp1)
+			if ((dynamic)LinkedPoutre.GetComponent<Poutre_One_Shot>().DistancePoutre <= LinkedPoutre.transform.localScale.y * ((dynamic)LinkedPoutre.collider).size.y) {
+				ScalingOk = true;
+				var temp2 = LinkedPoutre.transform.localScale.y + 1;
+				var temp3 = transform.localScale;
+				temp3.x = temp2;
+				transform.localScale = temp3;
+				var temp4 = LinkedPoutre.transform.position.x;
+				var temp5 = transform.position;
+				temp5.x = temp4;
+				transform.position = temp5;
+				var temp6 = LinkedPoutre.transform.position.y;
+				var temp7 = transform.position;
+				temp7.y = temp6;
+				transform.position = temp7;
+				((Poutre_One_Shot)LinkedPoutre.GetComponent("Poutre One Shot")).Burning = true;
+				Reference.Find("TriggerOperator").GetComponent<Trigger_Operator>().EndFeu(gameObject);
+			}
+		if (LinkedFire != null && IsIgnited == temp1)
+			if (((Collider_Feu)LinkedFire.GetComponent("Collider Feu")).Go == false) {
+				((Collider_Feu)LinkedFire.GetComponent("Collider Feu")).Go = true;
+				Reference.Find("TriggerOperator").GetComponent<Trigger_Operator>().AddFeu(LinkedFire);
+			}
+		if (StopRight == temp1 && StopLeft == temp1 && DaColliderRight != null && DaColliderLeft != null && LinkedPoutre == null)
+			if (((dynamic)DaColliderRight.gameObject).name == "Feu" && ((dynamic)DaColliderLeft.gameObject).name == "Feu") {
+				if ((dynamic)((dynamic)DaColliderRight.gameObject).transform.rotation == (dynamic)((dynamic)DaColliderLeft.gameObject).transform.rotation)
+					Reference.Find("TriggerOperator").GetComponent<Trigger_Operator>().EndFeu(gameObject);
+			}
+			else if ((dynamic)((dynamic)DaColliderRight.gameObject).GetComponent("Poutre One Shot") == null && ((dynamic)DaColliderRight.gameObject).name != "PoutreScale1front" && (dynamic)((dynamic)DaColliderLeft.gameObject).GetComponent("Poutre One Shot") == null && ((dynamic)DaColliderLeft.gameObject).name != "PoutreScale1front")
+				Reference.Find("TriggerOperator").GetComponent<Trigger_Operator>().EndFeu(gameObject);
+		if (IsIgnited == temp1) {
+			if (ParticleTimer == 0) {
+				gameObject.layer = 0;
+				ParticleTimer = 1;
+				if (FeedbackFeu != null)
+					((ParticleEmitter)FeedbackFeu.GetComponent(typeof(ParticleEmitter))).emit = true;
+			}
+			if (LinkedPoutre == null) {
+				if (transform.localScale.y == 1 && !Vertical) {
+					transform.position = transform.position + transform.TransformDirection(0f, 1f, 0f) * 0.4f;
+					var temp8 = 1.8f;
+					var temp9 = transform.localScale;
+					temp9.y = temp8;
+					transform.localScale = temp9;
+				}
+				if (FeedbackFeu != null) {
+					((ParticleEmitter)FeedbackFeu.GetComponent(typeof(ParticleEmitter))).minEmission = transform.localScale.x * ((dynamic)collider).size.x * 6;
+					((ParticleEmitter)FeedbackFeu.GetComponent(typeof(ParticleEmitter))).maxEmission = transform.localScale.x * ((dynamic)collider).size.x * 8;
+					((ParticleEmitter)FeedbackFeu.GetComponent(typeof(ParticleEmitter))).minSize = 4f;
+					((ParticleEmitter)FeedbackFeu.GetComponent(typeof(ParticleEmitter))).maxSize = 5f;
+				}
+				DemiColliderX = ((dynamic)collider).size.x * transform.localScale.x / 2;
+				DemiColliderY = ((dynamic)collider).size.y * transform.localScale.y / 2;
+				if (Physics.Raycast((dynamic)((dynamic)transform.position - ToRelativeUp((DemiColliderY - 0.1f))) - ToRelativeSide((DemiColliderX - 0.3f)), (dynamic)PointeurSurCamera.TransformDirection(-transform.up), out hit, 0.2f, layerMask)) {
+					if (Physics.Raycast(transform.position - ToRelativeSide(DemiColliderX), (dynamic)PointeurSurCamera.TransformDirection(-transform.right), out hit, 0.1f, layerMask2))
+						if (hit.collider.gameObject.GetComponent("Poutre One Shot") == null)
+							if (hit.collider.gameObject.layer == 8 || hit.collider.gameObject.layer == 22 || hit.collider.gameObject.GetComponent("Collider Feu") && hit.collider.gameObject.transform.rotation == transform.rotation) {
+								StopLeft = true;
+								DaColliderLeft = hit.collider;
+								if (!StopRight)
+									transform.position = transform.position + ToRelativeSide(ScaleFactor);
+							}
+							else {
+								var temp10 = transform.localScale.x + ScaleFactor;
+								var temp11 = transform.localScale;
+								temp11.x = temp10;
+								transform.localScale = temp11;
+								StopLeft = false;
+							}
+						else {
+							var temp12 = transform.localScale.x + ScaleFactor;
+							var temp13 = transform.localScale;
+							temp13.x = temp12;
+							transform.localScale = temp13;
+							StopLeft = false;
+						}
+					else {
+						var temp18 = transform.localScale.x + ScaleFactor;
+						var temp19 = transform.localScale;
+						temp19.x = temp18;
+						transform.localScale = temp19;
+						StopLeft = false;
+					}
+				}
+				else {
+					StopLeft = true;
+					DaColliderLeft = ((Transform)gameObject.transform.parent).gameObject;
+					if (!Physics.Raycast((dynamic)transform.position + ToRelativeSide(DemiColliderX), (dynamic)PointeurSurCamera.TransformDirection(transform.right), out hit, 0.1f)) {
+						if (!StopRight)
+							transform.position = transform.position + ToRelativeSide(ScaleFactor);
+					}
+					else if (hit.collider.gameObject.layer != 8 && hit.collider.gameObject.layer != 22 && !hit.collider.gameObject.GetComponent("Collider Feu") && !StopRight)
+						transform.position = transform.position + ToRelativeSide(ScaleFactor);
+				}
+				if (Physics.Raycast((dynamic)(((dynamic)transform.position - ToRelativeUp((DemiColliderY - 0.1f))) + ToRelativeSide(DemiColliderX - 0.3f)), (dynamic)PointeurSurCamera.TransformDirection(-transform.up), out hit, 0.2f, layerMask)) {
+					if (Physics.Raycast((dynamic)transform.position + ToRelativeSide(DemiColliderX), (dynamic)PointeurSurCamera.TransformDirection(transform.right), out hit, 0.1f, layerMask2))
+						if (hit.collider.gameObject.GetComponent("Poutre One Shot") == null)
+							if (hit.collider.gameObject.layer == 8 || hit.collider.gameObject.layer == 22 || hit.collider.gameObject.GetComponent("Collider Feu") && hit.collider.gameObject.transform.rotation == transform.rotation) {
+								StopRight = true;
+								DaColliderRight = hit.collider;
+								if (!StopLeft)
+									transform.position = transform.position - ToRelativeSide(ScaleFactor);
+							}
+							else {
+								var temp14 = transform.localScale.x + ScaleFactor;
+								var temp15 = transform.localScale;
+								temp15.x = temp14;
+								transform.localScale = temp15;
+								StopRight = false;
+							}
+						else {
+							var temp16 = transform.localScale.x + ScaleFactor;
+							var temp17 = transform.localScale;
+							temp17.x = temp16;
+							transform.localScale = temp17;
+							StopRight = false;
+						}
+					else {
+						var temp20 = transform.localScale.x + ScaleFactor;
+						var temp21 = transform.localScale;
+						temp21.x = temp20;
+						transform.localScale = temp21;
+						StopRight = false;
+					}
+				}
+				else {
+					StopRight = true;
+					DaColliderRight = gameObject;
+					if (!Physics.Raycast((dynamic)transform.position - ToRelativeSide(DemiColliderX), (dynamic)PointeurSurCamera.TransformDirection(-transform.right), out hit, 0.1f)) {
+						if (!StopLeft)
+							transform.position = transform.position - ToRelativeSide(ScaleFactor);
+					}
+					else if (hit.collider.gameObject.layer != 8 && hit.collider.gameObject.layer != 22 && !hit.collider.gameObject.GetComponent("Collider Feu") && !StopLeft)
+						transform.position = transform.position - ToRelativeSide(ScaleFactor);
+				}
+			}
+		}
+		else if (FeedbackFeu != null)
+			((ParticleEmitter)FeedbackFeu.GetComponent(typeof(ParticleEmitter))).emit = false;
+	}
+	
+	public void OnTriggerEnter(Collider other) {
+		bool temp1 = true;
+		Component temp2 = other.GetComponent("Collider Feu");
+		if (temp2 != null && ParticleTimer == 0)
+			StartCoroutine("CheckForFire", temp2);
+		Component temp3 = other.GetComponent("Omni Trigger");
+		if (temp3 != null)
+			StartCoroutine("DelayedTriggerFeu", temp3);
+		if (other.name == "Perso" && IsIgnited == temp1) {
+			((Perso_SansPhysique)((dynamic)other).GetComponent("Perso SansPhysique")).EnFeu = ((dynamic)((Perso_SansPhysique)((dynamic)other).GetComponent("Perso SansPhysique")).EnFeu + 1);
+			PersoToUpdate = true;
+		}
+	}
+	
+	public IEnumerator CheckForFire(Component colliderFeu) {
+		while (colliderFeu != null) {
+			dynamic otherFire = colliderFeu;
+			if (otherFire.ParticleTimer != 0)
+				if (otherFire.ScalingOk == true && otherFire.LinkedPoutre != null || otherFire.LinkedPoutre == null) {
+					if (LinkedPoutre == null) {
+						Reference.Find("TriggerOperator").GetComponent<Trigger_Operator>().AddFeu(gameObject);
+						IsIgnited = true;
+						break;
+					}
+					else if ((dynamic)LinkedPoutre.GetComponent<Poutre_One_Shot>().DistancePoutre <= LinkedPoutre.transform.localScale.y * ((dynamic)LinkedPoutre.collider).size.y) {
+						Reference.Find("TriggerOperator").GetComponent<Trigger_Operator>().AddFeu(gameObject);
+						IsIgnited = true;
+						break;
+					}
+				}
+			yield return null;
+		}
+	}
+	
+	public void OnDisable() {
+		StopCoroutine("CheckForFire");
+		StopCoroutine("DelayedTriggerFeu");
+	}
+	
+	public IEnumerator DelayedTriggerFeu(dynamic omniTrigger) {
+		bool temp1 = true;
+		while (omniTrigger != null) {
+			if (LinkedPoutre != null && IsIgnited == temp1 && omniTrigger.TriggerFeu == true) {
+				omniTrigger.AplyEnterAction();
+				break;
+			}
+			yield return null;
+		}
+	}
+	
+	public void OnTriggerExit(Collider other) {
+		bool temp1 = true;
+		if (other.name == "Perso" && IsIgnited == temp1) {
+			((Perso_SansPhysique)((dynamic)other).GetComponent("Perso SansPhysique")).EnFeu = ((dynamic)((Perso_SansPhysique)((dynamic)other).GetComponent("Perso SansPhysique")).EnFeu - 1);
+			PersoToUpdate = false;
+		}
+	}
+	
+	public void Main() {
+		renderer.enabled = false;
+		bool temp1 = true;
+		if (FeedbackFeu != null)
+			((ParticleEmitter)FeedbackFeu.GetComponent(typeof(ParticleEmitter))).emit = false;
+		if (IsIgnited == temp1)
+			Reference.Find("TriggerOperator").GetComponent<Trigger_Operator>().AddFeu(gameObject);
+		gameObject.layer = 13;
+		PointeurSurCamera = Reference.Find("CAMERA").transform;
+		layerMask2 = ~layerMask2;
+	}
+	
+}

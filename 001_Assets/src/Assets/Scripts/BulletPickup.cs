@@ -1,0 +1,31 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BulletPickup : MonoBehaviour {
+	public GameObject Bullet;
+	public GameObject BadBullet;
+	
+	
+	public virtual void OnTriggerEnter (Collider other){
+		if(other.gameObject.name == "Perso"){
+			(other.gameObject.GetComponent("Perso SansPhysique") as Perso).Bullet = Bullet;
+			(other.gameObject.GetComponent("Perso SansPhysique") as Perso).BadBullet = BadBullet;
+			Destroy(gameObject);
+		}
+	}
+	
+	public virtual void Start (){
+		if(((Reference.Find("WorldOperator"))&&(((Reference.Find("WorldOperator").GetComponent(typeof(MonoBehaviour))) as Gestion).CurrentIndex>=140)))
+		{		
+			(Reference.Find("Perso").GetComponent("Perso SansPhysique") as Perso).Bullet = Bullet;
+			(Reference.Find("Perso").GetComponent("Perso SansPhysique") as Perso).BadBullet = BadBullet;			
+			Destroy(this.gameObject);
+		}
+	}
+	
+	
+	public virtual void Main (){
+	}
+	
+		
+}

@@ -1,0 +1,37 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class Reset : MonoBehaviour
+{
+    private string Slot;
+
+    public Reset() => this.Slot = string.Empty;
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void Awake()
+    {
+        GameObject[] gameObjectArray;
+        if (Reference.Find("BoutonFinDeJeu") != null)
+            return;
+        object saveName = UnityRuntimeServices.GetProperty((MonoBehaviour) Reference.Find("WorldOperator").GetComponent(typeof (MonoBehaviour)), "CurrentSaveName");
+        if (!(saveName is string))
+            saveName = RuntimeServices.Coerce(saveName, typeof (string));
+        this.Slot = (string) saveName;
+        gameObjectArray = UnityEngine.Object.FindObjectsOfType(typeof (GameObject)) as GameObject[];
+        for (int index = 0; index < gameObjectArray.Length; ++index)
+        {
+            if (gameObjectArray[index] != this.gameObject && gameObjectArray[index].tag != "INDESTRUCTIBLE")
+                UnityEngine.Object.Destroy(gameObjectArray[index]);
+        }
+        Time.timeScale = 1f;
+        Application.LoadLevel("Start");
+    }
+
+    public virtual void Main() => UnityEngine.Object.DontDestroyOnLoad(this);
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+
+
+
+
+
+[System.Serializable]
+
+public class Musique{
+
+	
+
+	public AudioSource Piste;
+
+	public int Level;
+
+	public bool Locked;
+
+}

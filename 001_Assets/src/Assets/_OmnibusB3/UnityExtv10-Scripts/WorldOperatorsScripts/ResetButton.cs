@@ -1,0 +1,33 @@
+using UnityEngine;
+
+[System.Serializable]
+
+public class ResetButton : MonoBehaviour {
+	 
+	private bool  Antirepet;
+
+	public ResetButton (){
+		}
+
+	public void Update (){
+		}
+
+	public  void  OnMouseDown (){
+		if(Antirepet == false) {
+			Antirepet = true;
+			}
+		}
+		
+	public  void  OnMouseUp (){
+		bool  l= true;
+		if(Antirepet == l) {
+			Antirepet = false;
+			Application.LoadLevel ("Reset");
+			}
+		}
+
+	public void Main (){
+		DontDestroyOnLoad (this) ; 
+		}
+
+	}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+[System.Serializable]
+
+public class RigidbodyGate : MonoBehaviour {
+	
+	public GameObject Target1;
+	public GameObject Target2;
+	public GameObject Target3;
+	public GameObject TargetTrigger;	
+	private bool DoneExit;
+	private bool DoneEnter;
+	
+	public RigidbodyGate (){
+		DoneExit = true;
+		}
+		
+	public void Update (){
+		bool  l= true;
+		if(Target1.rigidbody.isKinematic== l && Target2.rigidbody.isKinematic== l && Target3.rigidbody.isKinematic== l) {
+			if(DoneEnter == false) {
+				DoneEnter = true;
+				 DoneExit = false;
+				TargetTrigger.GetComponent("Omni Trigger").SendMessage("AplyEnterAction");
+				}	
+			} else {
+				if(DoneExit == false) {
+					DoneExit = true;
+					DoneEnter = false;
+					TargetTrigger.GetComponent("Omni Trigger").SendMessage("AplyExitAction");
+					}		
+				}
+		}
+		
+	}

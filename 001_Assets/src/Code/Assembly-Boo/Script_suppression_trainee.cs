@@ -1,0 +1,12 @@
+using UnityEngine;
+using System;
+
+[System.Serializable]
+public class ParticleEmitterCleanup : MonoBehaviour
+{
+	public virtual void FixedUpdate()
+	{
+		if ((ParticleEmitter)gameObject.GetComponentInChildren(typeof(ParticleEmitter)) == null)
+			Destroy(gameObject);
+	}
+}
