@@ -1,0 +1,13 @@
+// Stand-in for the image effects of Unity's standard assets (ImageEffectBase, ColorCorrectionEffect): the settings
+// the project gives them, kept as state on the camera. Nothing is drawn.
+using UnityEngine;
+
+public class ImageEffectBase : MonoBehaviour
+{
+	public Shader shader;
+}
+
+public class ColorCorrectionEffect : ImageEffectBase
+{
+	public Texture textureRamp;
+}

@@ -1,0 +1,307 @@
+// Stand-in for UnityEngine (Unity 3.x): renderers, materials, textures, cameras, GUI elements, sound and animation
+// as the state the scripts set and read. Nothing is drawn or heard; sounds and animations keep their time as the
+// frames go, so that isPlaying and the states' times are real.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
+	}
+
+	public class Texture : Object
+	{
+		public int width, height;
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+	}
+
+	public class RenderTexture : Texture
+	{
+		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+	}
+
+	public class Material : Object
+	{
+		readonly Dictionary<string, Texture> _textures = new Dictionary<string, Texture>();
+		readonly Dictionary<string, Vector2> _offsets = new Dictionary<string, Vector2>();
+		readonly Dictionary<string, Vector2> _scales = new Dictionary<string, Vector2>();
+		public Shader shader;
+		public Color color = Color.white;
+
+		public Material(Shader shader) { this.shader = shader; }
+		public Material(Material source)
+		{
+			name = source.name;
+			shader = source.shader;
+			color = source.color;
+			foreach (KeyValuePair<string, Texture> t in source._textures) _textures[t.Key] = t.Value;
+			foreach (KeyValuePair<string, Vector2> o in source._offsets) _offsets[o.Key] = o.Value;
+			foreach (KeyValuePair<string, Vector2> s in source._scales) _scales[s.Key] = s.Value;
+		}
+
+		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+		public bool HasProperty(string propertyName) { return propertyName == "_MainTex" || propertyName == "_Color" || _textures.ContainsKey(propertyName); }
+		public void SetTexture(string propertyName, Texture texture) { _textures[propertyName] = texture; }
+		public Texture GetTexture(string propertyName)
+		{
+			Texture t;
+			return _textures.TryGetValue(propertyName, out t) ? t : null;
+		}
+		public void SetTextureOffset(string propertyName, Vector2 offset) { _offsets[propertyName] = offset; }
+		public Vector2 GetTextureOffset(string propertyName)
+		{
+			Vector2 v;
+			return _offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero;
+		}
+		public void SetTextureScale(string propertyName, Vector2 scale) { _scales[propertyName] = scale; }
+		public Vector2 GetTextureScale(string propertyName)
+		{
+			Vector2 v;
+			return _scales.TryGetValue(propertyName, out v) ? v : Vector2.one;
+		}
+	}
+
+	public class Renderer : Component
+	{
+		bool _enabled = true;
+		bool _instanced;
+		Material _material;
+		public bool enabled { get { return _enabled; } set { _enabled = value; } }
+		public Material sharedMaterial { get { return _material; } set { _material = value; _instanced = false; } }
+
+		// The renderer's own copy of its material, made on first use.
+		public Material material
+		{
+			get
+			{
+				if (!_instanced)
+				{
+					_material = _material == null ? new Material((Shader)null) { name = "Default" } : new Material(_material) { name = _material.name + " (Instance)" };
+					_instanced = true;
+				}
+				return _material;
+			}
+			set { _material = value; _instanced = true; }
+		}
+		internal override void OnCloned() { _instanced = false; }
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public class Camera : Behaviour
+	{
+		public float depth;
+		public Rect rect = new Rect(0, 0, 1, 1);
+		public float fieldOfView = 60f;
+		public bool orthographic;
+		public float orthographicSize = 5f;
+		public float nearClipPlane = 0.3f;
+		public float farClipPlane = 1000f;
+
+		public static Camera main
+		{
+			get
+			{
+				foreach (GameObject go in Host.Live()) if (go.active && go.tag == "MainCamera" && go.camera != null && go.camera.enabled) return go.camera;
+				return null;
+			}
+		}
+
+		public static Camera[] allCameras
+		{
+			get
+			{
+				List<Camera> cameras = new List<Camera>();
+				foreach (GameObject go in Host.Live()) if (go.active && go.camera != null && go.camera.enabled) cameras.Add(go.camera);
+				return cameras.ToArray();
+			}
+		}
+
+		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
+		float aspect { get { return pixelRect.width / pixelRect.height; } }
+		float tanHalf { get { return Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad); } }
+
+		public Ray ScreenPointToRay(Vector3 position)
+		{
+			Rect r = pixelRect;
+			float vx = (position.x - r.x) / r.width * 2f - 1f, vy = (position.y - r.y) / r.height * 2f - 1f;
+			if (orthographic)
+				return new Ray(transform.position + transform.rotation * new Vector3(vx * orthographicSize * aspect, vy * orthographicSize, nearClipPlane), transform.forward);
+			Vector3 direction = transform.rotation * new Vector3(vx * tanHalf * aspect, vy * tanHalf, 1f);
+			return new Ray(transform.position + direction * nearClipPlane, direction);
+		}
+
+		public Vector3 WorldToScreenPoint(Vector3 position)
+		{
+			Rect r = pixelRect;
+			Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+			float vx = orthographic ? local.x / (orthographicSize * aspect) : local.x / (local.z * tanHalf * aspect);
+			float vy = orthographic ? local.y / orthographicSize : local.y / (local.z * tanHalf);
+			return new Vector3(r.x + (vx + 1f) * 0.5f * r.width, r.y + (vy + 1f) * 0.5f * r.height, local.z);
+		}
+	}
+
+	public static class Screen
+	{
+		public static int width { get; internal set; }
+		public static int height { get; internal set; }
+		static Screen() { width = 1024; height = 768; }
+	}
+
+	public class GUIElement : Behaviour { }
+
+	public class GUITexture : GUIElement
+	{
+		public Texture texture;
+		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+		public Rect pixelInset;
+	}
+
+	public class GUILayoutOption { }
+
+	public static class GUILayout
+	{
+		public static void BeginArea(Rect screenRect) { }
+		public static void EndArea() { }
+		public static void BeginVertical(params GUILayoutOption[] options) { }
+		public static void EndVertical() { }
+		public static void Label(string text, params GUILayoutOption[] options) { }
+	}
+
+	public static class Gizmos
+	{
+		public static Color color { get; set; }
+		public static void DrawLine(Vector3 from, Vector3 to) { }
+	}
+
+	public class AudioClip : Object
+	{
+		public float length { get; private set; }
+		public AudioClip(string name, float length) { this.name = name; this.length = length; }
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public float pitch = 1f;
+		public bool mute, loop;
+		public bool playOnAwake = true;
+		public float time;
+		float _oneShotLeft;
+		bool _playing;
+
+		public bool isPlaying { get { return _playing || _oneShotLeft > 0f; } }
+		public void Play()
+		{
+			time = 0f;
+			_playing = true;
+			Host.Played.Add(clip != null ? clip.name : "");
+		}
+		public void Stop() { _playing = false; time = 0f; }
+		public void PlayOneShot(AudioClip clip)
+		{
+			_oneShotLeft = Mathf.Max(_oneShotLeft, clip != null ? clip.length : 0f);
+			Host.Played.Add(clip != null ? clip.name : "");
+		}
+
+		internal override void EngineAwake() { if (playOnAwake && clip != null) Play(); }
+		internal override void Tick(float deltaTime)
+		{
+			_oneShotLeft -= deltaTime;
+			if (!_playing) return;
+			time += deltaTime * pitch;
+			float length = clip != null ? clip.length : 0f;
+			if (time < length) return;
+			if (loop && length > 0f) time %= length;
+			else Stop();
+		}
+	}
+
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum AnimationCullingType { AlwaysAnimate = 0, BasedOnRenderers = 1 }
+
+	public class AnimationClip : Object
+	{
+		public float length { get; private set; }
+		public WrapMode wrapMode;
+		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
+	}
+
+	public class AnimationState
+	{
+		public AnimationClip clip { get; internal set; }
+		public string name { get; internal set; }
+		public bool enabled;
+		public float time;
+		public float speed = 1f;
+		public float weight;
+		public WrapMode wrapMode;
+		public float length { get { return clip.length; } }
+	}
+
+	public class Animation : Behaviour, IEnumerable
+	{
+		readonly List<AnimationState> _states = new List<AnimationState>();
+		public AnimationClip clip;
+		public bool playAutomatically = true;
+		public AnimationCullingType cullingType = AnimationCullingType.AlwaysAnimate;
+		public WrapMode wrapMode;
+
+		public AnimationState this[string name]
+		{
+			get
+			{
+				if (clip != null && State(clip.name) == null) AddClip(clip, clip.name);
+				return State(name);
+			}
+		}
+		AnimationState State(string name) { return _states.Find(s => s.name == name); }
+		public IEnumerator GetEnumerator() { return _states.ToArray().GetEnumerator(); }
+		public int GetClipCount() { return _states.Count + (clip != null && State(clip.name) == null ? 1 : 0); }
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			_states.RemoveAll(s => s.name == newName);
+			_states.Add(new AnimationState { clip = clip, name = newName, wrapMode = clip.wrapMode != WrapMode.Default ? clip.wrapMode : wrapMode });
+		}
+
+		public bool isPlaying { get { return _states.Exists(s => s.enabled); } }
+		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
+
+		public bool Play() { return clip != null && Play(clip.name); }
+		public bool Play(string animation)
+		{
+			AnimationState state = this[animation];
+			if (state == null) return false;
+			foreach (AnimationState other in _states) if (other != state) { other.enabled = false; other.time = 0f; }
+			state.enabled = true;
+			state.weight = 1f;
+			return true;
+		}
+		public void Stop() { foreach (AnimationState s in _states) { s.enabled = false; s.time = 0f; } }
+
+		internal override void EngineAwake() { if (playAutomatically && clip != null) Play(); }
+		internal override void OnCloned()
+		{
+			List<AnimationState> copies = _states.ConvertAll(s => new AnimationState { clip = s.clip, name = s.name, wrapMode = s.wrapMode, speed = s.speed });
+			_states.Clear();
+			_states.AddRange(copies);
+		}
+		internal override void Tick(float deltaTime)
+		{
+			if (!enabled) return;
+			foreach (AnimationState s in _states)
+			{
+				if (!s.enabled) continue;
+				s.time += deltaTime * s.speed;
+				if (s.time >= s.length && (s.wrapMode == WrapMode.Default || s.wrapMode == WrapMode.Once)) { s.enabled = false; s.time = 0f; }
+			}
+		}
+	}
+}

@@ -1,0 +1,102 @@
+// Test helpers: a new play session (as Unity's play mode starts: objects, time, input and the scripts' static
+// fields anew, save data in a new folder) and scenes built the way the start program builds them.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+	static Dictionary<FieldInfo, object> initial;
+
+	public static string NewSession(string dataFolder = null)
+	{
+		Host.Reset();
+		Host.FrameTime = 0.02f;
+		if (initial == null)
+		{
+			initial = new Dictionary<FieldInfo, object>();
+			foreach (Type type in typeof(AchievementManager).Assembly.GetTypes())
+				if (!type.IsGenericTypeDefinition)
+					foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (!f.IsLiteral) initial[f] = f.GetValue(null) is Array ? ((Array)f.GetValue(null)).Clone() : f.GetValue(null);
+		}
+		foreach (KeyValuePair<FieldInfo, object> field in initial)
+		{
+			object value = field.Value;
+			if (value is Array) value = ((Array)value).Clone();
+			else if (value is ICollection) value = Activator.CreateInstance(value.GetType());
+			if (field.Key.IsInitOnly) { if (value is IList) ((IList)field.Key.GetValue(null)).Clear(); }
+			else field.Key.SetValue(null, value);
+		}
+		if (dataFolder == null)
+		{
+			dataFolder = Path.Combine(Path.GetTempPath(), "bralalia-tests", Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dataFolder);
+		}
+		Host.DataPath = Path.Combine(dataFolder, "Data");
+		return dataFolder;
+	}
+
+	/// <summary>Loads a scene whose objects the build creates, as LoadLevel does; their Start comes with the next frame.</summary>
+	public static void Load(string scene, Action build)
+	{
+		Host.AddScene(scene, build);
+		Application.LoadLevel(scene);
+		Host.Step();
+	}
+
+	public static GameObject Object(string name, Vector3 position)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.position = position;
+		return go;
+	}
+
+	public static T Private<T>(object target, string field)
+	{
+		return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+	}
+
+	/// <summary>The boot scene: the achievements wrapper, the standalone SDK under it, the manager with its list.</summary>
+	public static AchievementManager Boot(string levelToLoad, params Achievement[] achievements)
+	{
+		AchievementManager manager = null;
+		Host.AddScene("Boot", () =>
+		{
+			GameObject sdk = new GameObject("ExternalSDKManager");
+			sdk.AddComponent<ExternalSDKManager>().LevelToLoad = levelToLoad;
+			manager = sdk.AddComponent<AchievementManager>();
+			manager.achievements.AddRange(achievements);
+			GameObject standalone = new GameObject("StandaloneSDK");
+			standalone.transform.parent = sdk.transform;
+			standalone.AddComponent<StandaloneSDK>();
+			new GameObject("OBNORIOAchievements").AddComponent<OBNORIOAchievements>();
+		});
+		Host.AddScene(levelToLoad, () => new GameObject("Main Camera").AddComponent<Camera>());
+		Application.LoadLevel(0);
+		Host.Step();
+		Host.Run(0.5f);
+		return manager;
+	}
+
+	public static Achievement Achievement(string name, int targetPoints)
+	{
+		return new Achievement { name = name, targetPoints = targetPoints, iconLocked = new Texture2D(8, 8) { name = name + " locked" }, iconUnlocked = new Texture2D(8, 8) { name = name + " unlocked" } };
+	}
+}
+
+/// <summary>A script that notes the messages it receives.</summary>
+public class Recorder : MonoBehaviour
+{
+	public List<string> received = new List<string>();
+	void TriggerMouseEnter() { received.Add("Enter"); }
+	void TriggerMouseOver() { received.Add("Over"); }
+	void TriggerMouseExit() { received.Add("Exit"); }
+	void Pressed(GameObject button) { received.Add("Pressed " + button.name); }
+}
