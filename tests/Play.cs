@@ -99,4 +99,7 @@ public class Recorder : MonoBehaviour
 	void TriggerMouseOver() { received.Add("Over"); }
 	void TriggerMouseExit() { received.Add("Exit"); }
 	void Pressed(GameObject button) { received.Add("Pressed " + button.name); }
+	void OnCutsceneStart() { received.Add("Start"); }
+	void OnCutsceneEvent(object name) { received.Add("Event " + name); }
+	void OnCutsceneStop() { received.Add("Stop"); }
 }

@@ -225,6 +225,7 @@ namespace UnityEngine
 	}
 
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 	public enum AnimationCullingType { AlwaysAnimate = 0, BasedOnRenderers = 1 }
 
 	public class AnimationClip : Object
@@ -243,7 +244,12 @@ namespace UnityEngine
 		public float speed = 1f;
 		public float weight;
 		public WrapMode wrapMode;
+		public AnimationBlendMode blendMode;
+		public int layer;
+		internal readonly List<Transform> mixing = new List<Transform>();
 		public float length { get { return clip.length; } }
+		public float normalizedTime { get { return time / length; } set { time = value * length; } }
+		public void AddMixingTransform(Transform mix, bool recursive) { if (!mixing.Contains(mix)) mixing.Add(mix); }
 	}
 
 	public class Animation : Behaviour, IEnumerable
@@ -254,17 +260,15 @@ namespace UnityEngine
 		public AnimationCullingType cullingType = AnimationCullingType.AlwaysAnimate;
 		public WrapMode wrapMode;
 
-		public AnimationState this[string name]
+		// The default clip has its state too.
+		List<AnimationState> States()
 		{
-			get
-			{
-				if (clip != null && State(clip.name) == null) AddClip(clip, clip.name);
-				return State(name);
-			}
+			if (clip != null && !_states.Exists(s => s.name == clip.name)) AddClip(clip, clip.name);
+			return _states;
 		}
-		AnimationState State(string name) { return _states.Find(s => s.name == name); }
-		public IEnumerator GetEnumerator() { return _states.ToArray().GetEnumerator(); }
-		public int GetClipCount() { return _states.Count + (clip != null && State(clip.name) == null ? 1 : 0); }
+		public AnimationState this[string name] { get { return States().Find(s => s.name == name); } }
+		public IEnumerator GetEnumerator() { return States().ToArray().GetEnumerator(); }
+		public int GetClipCount() { return States().Count; }
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			_states.RemoveAll(s => s.name == newName);
@@ -285,6 +289,7 @@ namespace UnityEngine
 			return true;
 		}
 		public void Stop() { foreach (AnimationState s in _states) { s.enabled = false; s.time = 0f; } }
+		public void Sample() { }
 
 		internal override void EngineAwake() { if (playAutomatically && clip != null) Play(); }
 		internal override void OnCloned()
