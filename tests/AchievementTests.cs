@@ -21,10 +21,11 @@ public class AchievementTests
 	[Fact]
 	public void J2_GameEventsUnlockAchievementsThatSurviveARestart()
 	{
+		// each boot gets its own definitions, as a new run of the game does
+		System.Func<Achievement[]> definitions = () => new[] { Play.Achievement("PERFECT:Level_01", 1), Play.Achievement("COMPLETE:Level_01", 1),
+			Play.Achievement("MAXTQP:Level_01", 2), Play.Achievement("FRAGMENT1", 1), Play.Achievement("FRAGMENT2", 2), Play.Achievement("THREE_BEAM", 1) };
 		string folder = Play.NewSession();
-		Achievement[] list = { Play.Achievement("PERFECT:Level_01", 1), Play.Achievement("COMPLETE:Level_01", 1), Play.Achievement("MAXTQP:Level_01", 2),
-			Play.Achievement("FRAGMENT1", 1), Play.Achievement("FRAGMENT2", 2), Play.Achievement("THREE_BEAM", 1) };
-		Play.Boot("Level_01", list);
+		Play.Boot("Level_01", definitions());
 		GameObject events = GameObject.Find("OBNORIOAchievements");
 		events.SendMessage("OnLevelStarted");
 		events.SendMessage("OnNewTQP");
@@ -39,8 +40,7 @@ public class AchievementTests
 		Assert.True(PersistentData.GetBool("ACH:MAXTQP:Level_01"));
 
 		Play.NewSession(folder);
-		Play.Boot("Level_01", Play.Achievement("PERFECT:Level_01", 1), Play.Achievement("COMPLETE:Level_01", 1), Play.Achievement("MAXTQP:Level_01", 2),
-			Play.Achievement("FRAGMENT1", 1), Play.Achievement("FRAGMENT2", 2), Play.Achievement("THREE_BEAM", 1));
+		Play.Boot("Level_01", definitions());
 		string[] earned = Enumerable.Range(0, AchievementManager.countAchievements).Select(AchievementManager.GetAchievementByIndex).Where(a => a.earned).Select(a => a.name).ToArray();
 		Assert.Equal(new[] { "PERFECT:Level_01", "COMPLETE:Level_01", "MAXTQP:Level_01", "FRAGMENT1", "THREE_BEAM" }, earned);
 		Assert.False(AchievementManager.hasNewAchievement);
