@@ -125,21 +125,23 @@ namespace UnityEngine
 
 		internal static void Simulate(float dt)
 		{
-			foreach (Collider c in Colliders())
+			List<Collider> all = Colliders();
+			HashSet<Rigidbody> moved = new HashSet<Rigidbody>();
+			foreach (Collider c in all)
 			{
 				Rigidbody body = c.rigidbody;
-				if (body == null || body.isKinematic) continue;
+				if (body == null || body.isKinematic || !moved.Add(body)) continue;
 				if (body.useGravity) body.velocity += gravity * dt;
 				body.transform.position += body.velocity * dt;
 			}
-			List<Collider> all = Colliders();
+			Bounds[] boxes = all.ConvertAll(c => c.bounds).ToArray();
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
 					if (!(a.isTrigger || b.isTrigger) || (a.attachedRigidbody == null && b.attachedRigidbody == null)) continue;
-					if (a.bounds.Intersects(b.bounds)) now.Add(new KeyValuePair<Collider, Collider>(a, b));
+					if (boxes[i].Intersects(boxes[j])) now.Add(new KeyValuePair<Collider, Collider>(a, b));
 				}
 			foreach (KeyValuePair<Collider, Collider> pair in now) Send(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
 			foreach (KeyValuePair<Collider, Collider> pair in touching)
