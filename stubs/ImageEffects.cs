@@ -1,4 +1,4 @@
-// Stand-in for the image effects of Unity's standard assets (ImageEffectBase, ColorCorrectionEffect): the settings
+// Stand-in for the image effects of Unity's standard assets (ImageEffectBase, ColorCorrectionEffect, SunShafts): the settings
 // the project gives them, kept as state on the camera. Nothing is drawn.
 using UnityEngine;
 
@@ -11,3 +11,5 @@ public class ColorCorrectionEffect : ImageEffectBase
 {
 	public Texture textureRamp;
 }
+
+public class SunShafts : MonoBehaviour { }

@@ -44,7 +44,7 @@ public static class Play
 	}
 
 	/// <summary>Loads a scene whose objects the build creates, as LoadLevel does; their Start comes with the next frame.</summary>
-	public static void Load(string scene, Action build)
+	public static void Load(string scene, System.Action build)
 	{
 		Host.AddScene(scene, build);
 		Application.LoadLevel(scene);

@@ -81,6 +81,52 @@ public partial class Gestion : MonoBehaviour
 	      UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(this.ToBeFadedArray[a], "Piste"), "SendMessage", new object[] { "FadeOut", Gestion.DEATH_MUSIC_FADE }, typeof(MonoBehaviour));
 	    }
 	  }
+	  public virtual IEnumerator EffectOnDeathFadeOut()
+	  {
+	    yield return null;
+	    for (int a = 0; a < this.ToBeFadedArray.length; a = a + 1)
+	    {
+	      UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(this.ToBeFadedArray[a], "Piste"), "SendMessage", new object[] { "FadeIn", Gestion.RESPAWN_FADE }, typeof(MonoBehaviour));
+	    }
+	  }
+	  public virtual void GestionMusique()
+	  {
+	    if (this.CurrentMusiqueIndex < this.MusiqueArray.Length && this.MusiqueArray[this.CurrentMusiqueIndex].Level == Application.loadedLevel)
+	    {
+	      return;
+	    }
+	    for (int a = 0; a < this.MusiqueArray.Length; a = a + 1)
+	    {
+	      if (this.MusiqueArray[a].Level == Application.loadedLevel && !this.MusiqueArray[a].Locked && this.MusiqueArray[a].Piste.clip != null)
+	      {
+	        this.SwitchMusique(this.MusiqueArray[a].Piste.clip.name);
+	        return;
+	      }
+	    }
+	  }
+	  public virtual void SwitchMusique(object TargetAudioName)
+	  {
+	    for (int a = 0; a < this.MusiqueArray.Length; a = a + 1)
+	    {
+	      if (a != this.CurrentMusiqueIndex && this.MusiqueArray[a].Piste.clip != null && RuntimeServices.EqualityOperator(this.MusiqueArray[a].Piste.clip.name, TargetAudioName))
+	      {
+	        this.PreviousMusiqueIndex = this.CurrentMusiqueIndex;
+	        this.CurrentMusiqueIndex = a;
+	        if (this.PreviousMusiqueIndex < this.MusiqueArray.Length)
+	        {
+	          this.FadeOut(this.MusiqueArray[this.PreviousMusiqueIndex].Piste.clip.name, Gestion.DEATH_MUSIC_FADE);
+	        }
+	        this.RewindAndStart(TargetAudioName);
+	      }
+	    }
+	  }
+	  public virtual void StopAll()
+	  {
+	    for (int a = 0; a < this.MusiqueArray.Length; a = a + 1)
+	    {
+	      this.MusiqueArray[a].Piste.Stop();
+	    }
+	  }
 	  public virtual void AddCollectible(object Target)
 	  {
 	    if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(Target, "GetComponent", new object[] { "Collectible" }), "Rare"), false))
@@ -104,7 +150,7 @@ public partial class Gestion : MonoBehaviour
 	          this.LevelCollectiblesEtat[a] = 0;
 	          if (this.GetCollectibleCount() == 100)
 	          {
-	            UnityRuntimeServices.Invoke(this.PointeurSurPerso.GetComponent("Perso SansPhysique"), "EmitCollectible", new object[0], typeof(MonoBehaviour));
+	            UnityRuntimeServices.Invoke(this.PointeurSurPerso.GetComponent("PlayerController"), "EmitCollectible", new object[0], typeof(MonoBehaviour));
 	            if (Reference.Find("AudioSource Collectible 100")) { Reference.Find("AudioSource Collectible 100").audio.Play(); }
 	          }
 	          this.ProxyAudioSource = Reference.Find("AudioSource Collectible 01");
@@ -194,7 +240,7 @@ public partial class Gestion : MonoBehaviour
 	    {
 	      if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(ColCollectedProp, "Void"), true))
 	      {
-	        UnityRuntimeServices.Invoke(this.PointeurSurPerso.GetComponent("Perso SansPhysique"), "RareEmitCollectible", new object[0], typeof(MonoBehaviour));
+	        UnityRuntimeServices.Invoke(this.PointeurSurPerso.GetComponent("PlayerController"), "RareEmitCollectible", new object[0], typeof(MonoBehaviour));
 	        if (Reference.Find("AudioSource Collectible Rare")) { Reference.Find("AudioSource Collectible Rare").audio.Play(); }
 	      }
 	      else
@@ -205,7 +251,7 @@ public partial class Gestion : MonoBehaviour
 	          {
 	            OBNORIOAchievements.instance.SendMessage("OnPickupRare");
 	            this.LevelCollectiblesEtatRare[a] = 0;
-	            UnityRuntimeServices.Invoke(this.PointeurSurPerso.GetComponent("Perso SansPhysique"), "RareEmitCollectible", new object[0], typeof(MonoBehaviour));
+	            UnityRuntimeServices.Invoke(this.PointeurSurPerso.GetComponent("PlayerController"), "RareEmitCollectible", new object[0], typeof(MonoBehaviour));
 	            if (Reference.Find("AudioSource Collectible Rare")) { Reference.Find("AudioSource Collectible Rare").audio.Play(); }
 	            break;
 	          }
@@ -388,9 +434,9 @@ public partial class Gestion : MonoBehaviour
 	    }
 	    ProxiReader.Close();
 	    ProxiFile.Close();
-	    UnityRuntimeServices.Invoke(this.DisplayNumberMain.GetComponent("Display Number"), "Display", new object[] { this.AntiSomme(Proxi1) }, typeof(MonoBehaviour));
-	    UnityRuntimeServices.Invoke(this.DisplayNumberBest.GetComponent("Display Number"), "Display", new object[] { this.LevelArray[this.NextLevel] }, typeof(MonoBehaviour));
-	    UnityRuntimeServices.Invoke(this.DisplayCollectibleMain.GetComponent("Display Collectible"), "Display", new object[] { Proxi2 }, typeof(MonoBehaviour));
+	    UnityRuntimeServices.Invoke(this.DisplayNumberMain.GetComponent("NumberDisplay"), "Display", new object[] { this.AntiSomme(Proxi1) }, typeof(MonoBehaviour));
+	    UnityRuntimeServices.Invoke(this.DisplayNumberBest.GetComponent("NumberDisplay"), "Display", new object[] { this.LevelArray[this.NextLevel] }, typeof(MonoBehaviour));
+	    UnityRuntimeServices.Invoke(this.DisplayCollectibleMain.GetComponent("CollectibleDisplay"), "Display", new object[] { Proxi2 }, typeof(MonoBehaviour));
 	  }
 	  public virtual float AntiSomme(object TargetArray)
 	  {

@@ -8,7 +8,7 @@ public partial class Gestion : MonoBehaviour
 {
 	public virtual IEnumerator NewHighScoreMethod()
 	{
-		return new LevelEndSequence(this).GetEnumerator();
+		return LayerMalusAntiPerma();
 	}
 	
 	public virtual IEnumerator AllTheRareMethod()
@@ -44,7 +44,7 @@ public partial class Gestion : MonoBehaviour
 		yield return null;
 		yield return null;
 		yield return null;
-		UnityRuntimeServices.Invoke(DisplayNumberMain.GetComponent("Display Number"), "DisplayPlusPlus", new object[]{GetCollectibleCount()}, typeof(MonoBehaviour));
+		UnityRuntimeServices.Invoke(DisplayNumberMain.GetComponent("NumberDisplay"), "DisplayPlusPlus", new object[]{GetCollectibleCount()}, typeof(MonoBehaviour));
 		EtapeLevelEnd++;
 	}
 	
@@ -52,7 +52,7 @@ public partial class Gestion : MonoBehaviour
 	{
 		MessageCollectible.renderer.enabled = false;
 		MessageRare.renderer.enabled = false;
-		UnityRuntimeServices.Invoke(DisplayCollectibleMain.GetComponent("Display Collectible"), "DisplayPlusPlus", new object[]{LevelCollectiblesEtatRare}, typeof(MonoBehaviour));
+		UnityRuntimeServices.Invoke(DisplayCollectibleMain.GetComponent("CollectibleDisplay"), "DisplayPlusPlus", new object[]{LevelCollectiblesEtatRare}, typeof(MonoBehaviour));
 	}
 	
 	public virtual void Start()
@@ -70,9 +70,9 @@ public partial class Gestion : MonoBehaviour
 		}
 		for(index = 0; index < UnityScript.Lang.Extensions.get_length(DisplayNumberArray); index++)
 		{
-			if(RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(DisplayNumberArray[index].transform.parent.gameObject.GetComponent("Menu Vite Fait"), "Level"), TargetLevel))
+			if(RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(DisplayNumberArray[index].transform.parent.gameObject.GetComponent("MenuButton"), "Level"), TargetLevel))
 			{
-				NextLevel = RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayNumberArray[index].GetComponent("Display Number"), "LinkedLevelIndex"));
+				NextLevel = RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayNumberArray[index].GetComponent("NumberDisplay"), "LinkedLevelIndex"));
 				if(MaxLevelIndex < NextLevel)
 				{
 					MaxLevelIndex = NextLevel;
@@ -108,9 +108,9 @@ public partial class Gestion : MonoBehaviour
 	{
 		for(int index = 0; index < UnityScript.Lang.Extensions.get_length(DisplayNumberArray); index++)
 		{
-			if(RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(DisplayNumberArray[index].GetComponent("Display Number"), "LinkedLevelIndex"), NextLevel))
+			if(RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(DisplayNumberArray[index].GetComponent("NumberDisplay"), "LinkedLevelIndex"), NextLevel))
 			{
-				LoadLevelWithFade(UnityRuntimeServices.GetProperty(DisplayNumberArray[index].transform.parent.gameObject.GetComponent("Menu Vite Fait"), "Level"));
+				LoadLevelWithFade(UnityRuntimeServices.GetProperty(DisplayNumberArray[index].transform.parent.gameObject.GetComponent("MenuButton"), "Level"));
 				break;
 			}
 		}
@@ -235,7 +235,7 @@ public partial class Gestion : MonoBehaviour
 		{
 			if(PointeurSurPerso != null)
 			{
-				if(RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(PointeurSurPerso.GetComponent("Perso SansPhysique"), "Dead"), true))
+				if(RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(PointeurSurPerso.GetComponent("PlayerController"), "Dead"), true))
 				{
 					if(TimerRepop == 1)
 					{
@@ -317,7 +317,7 @@ public partial class Gestion : MonoBehaviour
 			{
 				CustomCursor.MoveToWorldPosition(Reference.Find("3D- NEXT LVL").transform.position, Reference.Find("RenderMenu").camera);
 			}
-			UnityRuntimeServices.Invoke(DisplayNumberBest.GetComponent("Display Number"), "Display", new object[]{LevelArray[Application.loadedLevel]}, typeof(MonoBehaviour));
+			UnityRuntimeServices.Invoke(DisplayNumberBest.GetComponent("NumberDisplay"), "Display", new object[]{LevelArray[Application.loadedLevel]}, typeof(MonoBehaviour));
 			OBNORIOAchievements.instance.SendMessage("OnLevelCompleted");
 			OBNORIOAchievements.instance.SendMessage("OnCountCollectible", Somme(LevelArray));
 			OBNORIOAchievements.instance.SendMessage("OnCountRare", NumRare());
@@ -379,8 +379,8 @@ public partial class Gestion : MonoBehaviour
 		{
 			if(PointeurSurPerso != null)
 			{
-				RuntimeServices.SetProperty(PointeurSurPerso.GetComponent("Perso SansPhysique"), "ArrayInputName", ArrayInputName);
-				RuntimeServices.SetProperty(PointeurSurPerso.GetComponent("Perso SansPhysique"), "ArrayAxisName", ArrayAxisName);
+				RuntimeServices.SetProperty(PointeurSurPerso.GetComponent("PlayerController"), "ArrayInputName", ArrayInputName);
+				RuntimeServices.SetProperty(PointeurSurPerso.GetComponent("PlayerController"), "ArrayAxisName", ArrayAxisName);
 			}
 			StopCoroutine("TimeScaleFadeIn");
 			Time.timeScale = 1;
@@ -401,7 +401,7 @@ public partial class Gestion : MonoBehaviour
 	{
 		if(PointeurSurPerso != null)
 		{
-			if(RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(PointeurSurPerso.GetComponent("Perso SansPhysique"), "Cutscenne"), false))
+			if(RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(PointeurSurPerso.GetComponent("PlayerController"), "Cutscenne"), false))
 			{
 				if(InputScreen.guiTexture.color.a != 1)
 				{
@@ -501,7 +501,7 @@ public partial class Gestion : MonoBehaviour
 			if(TargetFadeLV12.guiTexture.color.a < 0.2f && ControleDone == false)
 			{
 				ControleDone = true;
-				RuntimeServices.SetProperty(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "Controlable", true);
+				RuntimeServices.SetProperty(Reference.Find("Perso").GetComponent("PlayerController"), "Controlable", true);
 			}
 		}
 		StartCoroutine(TimeScaleFadeIn(0, 0.008f));
@@ -534,7 +534,7 @@ public partial class Gestion : MonoBehaviour
 		{
 			if(Reference.Find("Perso") != null)
 			{
-				if(RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "Dead"), false))
+				if(RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("Perso").GetComponent("PlayerController"), "Dead"), false))
 				{
 					if(CurentRepop != gameObject.transform.position)
 					{
@@ -611,7 +611,7 @@ public partial class Gestion : MonoBehaviour
 		persoPosition = PointeurSurPerso.transform.position;
 		persoPosition.z = 0;
 		PointeurSurPerso.transform.position = persoPosition;
-		RuntimeServices.SetProperty(PointeurSurPerso.GetComponent("Perso SansPhysique"), "Dead", false);
+		RuntimeServices.SetProperty(PointeurSurPerso.GetComponent("PlayerController"), "Dead", false);
 		PointeurSurCamera = Reference.Find("CAMERA");
 		Vector3 cameraPosition = PointeurSurCamera.transform.position;
 		cameraPosition.x = PointeurSurPerso.transform.position.x;
@@ -628,8 +628,8 @@ public partial class Gestion : MonoBehaviour
 		StartCoroutine("EffectOnDeathFadeOut");
 		if(Application.loadedLevelName == "Level_01_Bralalia")
 		{
-			object originalTexture = UnityRuntimeServices.GetProperty(PointeurSurPerso.GetComponent("Perso SansPhysique"), "TextureOriginale");
-			Component persoComponent = PointeurSurPerso.GetComponent("Perso SansPhysique");
+			object originalTexture = UnityRuntimeServices.GetProperty(PointeurSurPerso.GetComponent("PlayerController"), "TextureOriginale");
+			Component persoComponent = PointeurSurPerso.GetComponent("PlayerController");
 			object targetMesh = UnityRuntimeServices.GetProperty(persoComponent, "TargetMesh");
 			object meshRenderer = UnityRuntimeServices.GetProperty(targetMesh, "renderer");
 			object meshMaterial = UnityRuntimeServices.GetProperty(meshRenderer, "material");

@@ -20,7 +20,7 @@ public class Loader : MonoBehaviour
 		public GameObject TargetFonduAuNoir;
 		public GameObject TargetFondNoir;
 		public Texture[] TexturesLevelName;
-		private string IndexLevel = string.Empty;
+		public string IndexLevel = string.Empty;
 		private string LastIndex = string.Empty;
 		public GameObject TargetAlpha;
 		public GameObject LevelEnd;
@@ -150,9 +150,9 @@ public class Loader : MonoBehaviour
 			{
 				Reference.Find("FadeCam").camera.depth = -23;
 			}
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "Cutscenne"), false))
+			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(Reference.Find("Perso").GetComponent("PlayerController"), "Cutscenne"), false))
 			{
-				Boo.Lang.Runtime.RuntimeServices.SetProperty(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "Controlable", true);
+				Boo.Lang.Runtime.RuntimeServices.SetProperty(Reference.Find("Perso").GetComponent("PlayerController"), "Controlable", true);
 			}
 			IEnumerator iterator2 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(transform);
 			while (iterator2.MoveNext())
@@ -237,9 +237,9 @@ public class Loader : MonoBehaviour
 				{
 					Reference.Find("FadeCam").camera.depth = -23;
 				}
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "Cutscenne"), false))
+				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(Reference.Find("Perso").GetComponent("PlayerController"), "Cutscenne"), false))
 				{
-					Boo.Lang.Runtime.RuntimeServices.SetProperty(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "Controlable", true);
+					Boo.Lang.Runtime.RuntimeServices.SetProperty(Reference.Find("Perso").GetComponent("PlayerController"), "Controlable", true);
 				}
 			}
 		}

@@ -4,17 +4,17 @@ using System.Collections;
 [System.Serializable]
 public class PlayerController : MonoBehaviour
 {
-	private bool Grounded;
+	public bool Grounded;
 	private bool ClifHanged;
-	private Transform activePlatform;
-	private GameObject FakeParent;
-	private float JumpValue;
+	public Transform activePlatform;
+	public GameObject FakeParent;
+	public float JumpValue;
 	private Vector3 LastDirection = Vector3.right;
 	private Vector3 GrabDirection = Vector3.zero;
 	private float VitesseMax;
 	private float Acceleration;
 	private float AccelerationMax;
-	private Vector3 Ejection = Vector3.zero;
+	public Vector3 Ejection = Vector3.zero;
 	private bool ObstacleX;
 	private float DemiColliderX;
 	private float DemiColliderY;
@@ -23,14 +23,14 @@ public class PlayerController : MonoBehaviour
 	private float VitesseHorizontale;
 	private bool Holdgrab;
 	public object TagetGrab;
-	private float CoefDirDiagonal;
-	private float OrdoneDiagonal;
-	private float LimiteDiagonal;
+	public float CoefDirDiagonal;
+	public float OrdoneDiagonal;
+	public float LimiteDiagonal;
 	public GameObject ModelPerso;
 	public GameObject PrefabDeath;
 	public Texture Texture1;
 	public Texture Texture2;
-	private bool Dead;
+	public bool Dead;
 	private int HoldTQP = 0;
 	private int HoldTQP2 = 0;
 	private GameObject clone;
@@ -51,7 +51,7 @@ public class PlayerController : MonoBehaviour
 	private float DistanceGroundCast = 0.25f;
 	private float DemisColliderGroundCast = 0.675f;
 	private float AjustementModel;
-	private int EnFeu;
+	public int EnFeu;
 	private Transform MyTransform;
 	private Rigidbody MyRigidBody;
 	private float DeathTimerFeu;
@@ -72,7 +72,7 @@ public class PlayerController : MonoBehaviour
 	private Vector3 ScaleZero;
 	private Vector3 ScaleZeroJ;
 	private Vector3 PosZero;
-	private bool Cutscenne;
+	public bool Cutscenne;
 	private Transform child;
 	private Transform child2;
 	private bool KeepControlableState;
@@ -135,7 +135,7 @@ public class PlayerController : MonoBehaviour
 	private float TimerAnime;
 	private bool Acroupis;
 	public GameObject PointeurSurPlanAnime;
-	private bool[] ThereIsSomethingHere = new bool[16];
+	public bool[] ThereIsSomethingHere = new bool[16];
 	private GameObject[] TheThing;
 	private float DistanceRayCast = 0.1f;
 	private Vector3 DirMem;
@@ -544,7 +544,7 @@ public class PlayerController : MonoBehaviour
 	
 	public bool IsGrowing ( object  Target  ){
 		foreach(Transform child in (Transform) GetMember(Target,"transform")){
-			Component poutre = child.GetComponent("Poutre One Shot");
+			Component poutre = child.GetComponent("FireBeam");
 			if(poutre){
 				if(System.Convert.ToSingle(GetMember(poutre,"DistancePoutre"))>child.transform.localScale.y*((Vector3) GetMember(child.collider,"size")).y)
 					return true;
@@ -558,7 +558,7 @@ public class PlayerController : MonoBehaviour
 	public void  MiseAJourTQP ( object  DaTarget  ){
 		for(int i=0;(i<ArrayTQP.Length);i=i+1){
 			foreach(Transform child in ArrayTQP[i].transform){
-				if(child.GetComponent("Poutre One Shot")&&((DaTarget as GameObject) == (child.gameObject))){
+				if(child.GetComponent("FireBeam")&&((DaTarget as GameObject) == (child.gameObject))){
 					UpdateTargetTexture( ArrayTQP[i] , i );
 				}
 			}
@@ -591,16 +591,16 @@ public class PlayerController : MonoBehaviour
 		GameObject GameObjectCible2 = null;
 		if(GameObjectCible !=null && PotentielParent!=null){
 			foreach(Transform child in GameObjectCible.transform){
-				if(child.gameObject.GetComponent("Poutre One Shot") as MonoBehaviour){
+				if(child.gameObject.GetComponent("FireBeam") as MonoBehaviour){
 					GameObjectCible1 = child.gameObject;
 				}
 			}
 			foreach(Transform child in PotentielParent.transform){
-				if(child.gameObject.GetComponent("Poutre One Shot") as MonoBehaviour){
+				if(child.gameObject.GetComponent("FireBeam") as MonoBehaviour){
 					GameObjectCible2 = child.gameObject;
 				}
 			}
-			if(object.Equals(GetMember(GameObjectCible1.GetComponent("Poutre One Shot"),"Parent"), GameObjectCible2))
+			if(object.Equals(GetMember(GameObjectCible1.GetComponent("FireBeam"),"Parent"), GameObjectCible2))
 				return true;
 			else
 				return false;
@@ -988,11 +988,11 @@ public class PlayerController : MonoBehaviour
 		TargetTQP=TQP;
 		if(IndexTQP==ArrayTQP.Length){
 			foreach(Transform child in ArrayTQP[0].transform){
-				if(child.gameObject.GetComponent("Poutre One Shot")){
+				if(child.gameObject.GetComponent("FireBeam")){
 					TargetDelet=child.gameObject;
 				}
 			}
-			CallMember(TargetDelet.GetComponent("Poutre One Shot"),"Delete");
+			CallMember(TargetDelet.GetComponent("FireBeam"),"Delete");
 			if(TargetTQP!=(null))
 				ArrayTQP[IndexTQP] = (GameObject) TargetTQP;
 		} else
@@ -1248,7 +1248,7 @@ public class PlayerController : MonoBehaviour
 	
 	public void  OnCollisionStay ( Collision  collision  ){
 		float halfHeight = ((CapsuleCollider) collider).height/2*MyTransform.lossyScale.y;
-		if( collision.collider.gameObject.GetComponent("Objet Qui Bouge ++") || collision.collider.gameObject.GetComponent("Poutre One Shot") ){
+		if( collision.collider.gameObject.GetComponent("Objet Qui Bouge ++") || collision.collider.gameObject.GetComponent("FireBeam") ){
 			if(collision.contacts[0].point.y>=MyTransform.position.y - halfHeight + 0.1F)
 				if(collision.contacts[0].point.y<=MyTransform.position.y + halfHeight - 0.1F){
 					Acceleration=Mathf.Sign(MyTransform.position.x-collision.contacts[0].point.x)*3;
@@ -1269,8 +1269,8 @@ public class PlayerController : MonoBehaviour
 		}
 		if(collision.collider.transform.position.y<=MyTransform.position.y - halfHeight)
 			if(TestPlateformeMobile(collision.collider.gameObject.tag)){
-				if(collision.collider.gameObject.GetComponent("Collider Trigger")){
-					if(System.Convert.ToSingle(GetMember(CallMember(GetMember(collision.collider.gameObject.GetComponent("Collider Trigger"),"ReportObjetAPoucer"),"GetComponent","Poutre One Shot"),"FadeOut"))==0){
+				if(collision.collider.gameObject.GetComponent("PlatformCollisionHandler")){
+					if(System.Convert.ToSingle(GetMember(CallMember(GetMember(collision.collider.gameObject.GetComponent("PlatformCollisionHandler"),"ReportObjetAPoucer"),"GetComponent","FireBeam"),"FadeOut"))==0){
 						if(MyTransform.parent!=collision.collider.transform && collision.gameObject.name!="Collider ascenceur")MyTransform.parent=collision.collider.transform;
 					} else
 					if(MyTransform.parent!=(null))MyTransform.parent=null;
@@ -1283,8 +1283,8 @@ public class PlayerController : MonoBehaviour
 	public void  OnCollisionEnter ( Collision  collision  ){
 		if(collision.collider.transform.position.y<=MyTransform.position.y - ((CapsuleCollider) collider).height/2*MyTransform.lossyScale.y)
 			if(TestPlateformeMobile(collision.collider.gameObject.tag)){
-				if(collision.collider.gameObject.GetComponent("Collider Trigger")){
-					if(System.Convert.ToSingle(GetMember(CallMember(GetMember(collision.collider.gameObject.GetComponent("Collider Trigger"),"ReportObjetAPoucer"),"GetComponent","Poutre One Shot"),"FadeOut"))==0){
+				if(collision.collider.gameObject.GetComponent("PlatformCollisionHandler")){
+					if(System.Convert.ToSingle(GetMember(CallMember(GetMember(collision.collider.gameObject.GetComponent("PlatformCollisionHandler"),"ReportObjetAPoucer"),"GetComponent","FireBeam"),"FadeOut"))==0){
 						if(MyTransform.parent!=collision.collider.transform)MyTransform.parent=collision.collider.transform;
 					} else
 					if(MyTransform.parent!=(null))MyTransform.parent=null;
@@ -1316,42 +1316,42 @@ public class PlayerController : MonoBehaviour
 		if(Physics.Raycast(MyTransform.position,new Vector3(0,-1,0),out hit,DistanceDeathCast,layerMaskDeath)&&ThereIsSomethingHere[8]==(a)&&TheThing[8].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
-			if(hit.collider.gameObject.GetComponent("Poutre One Shot")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
+			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
 		}
 		if(Physics.Raycast(MyTransform.position,new Vector3(0,1,0),out hit,DistanceDeathCast,layerMaskDeath)&&ThereIsSomethingHere[11]==(a)&&TheThing[11].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
-			if(hit.collider.gameObject.GetComponent("Poutre One Shot")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
+			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
 		}
 		if(Physics.Raycast(MyTransform.position,new Vector3(1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[2]==(a)&&TheThing[2].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
-			if(hit.collider.gameObject.GetComponent("Poutre One Shot")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
+			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
 		}
 		if(Physics.Raycast(MyTransform.position+new Vector3(0.2F,0,0),new Vector3(1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[12]==(a)&&TheThing[12].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
-			if(hit.collider.gameObject.GetComponent("Poutre One Shot")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
+			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
 		}
 		if(Physics.Raycast(MyTransform.position-new Vector3(0.2F,0,0),new Vector3(1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[13]==(a)&&TheThing[13].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
-			if(hit.collider.gameObject.GetComponent("Poutre One Shot")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
+			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
 		}
 		if(Physics.Raycast(MyTransform.position,new Vector3(-1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[5]==(a)&&TheThing[5].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
-			if(hit.collider.gameObject.GetComponent("Poutre One Shot")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
+			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
 		}
 		if(Physics.Raycast(MyTransform.position+new Vector3(0.2F,0,0),new Vector3(-1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[14]==(a)&&TheThing[14].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
-			if(hit.collider.gameObject.GetComponent("Poutre One Shot")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
+			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
 		}
 		if(Physics.Raycast(MyTransform.position-new Vector3(0.2F,0,0),new Vector3(-1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[15]==(a)&&TheThing[15].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
-			if(hit.collider.gameObject.GetComponent("Poutre One Shot")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
+			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
 		}
 	}
 	

@@ -137,6 +137,8 @@ namespace UnityEngine
 			return new Ray(transform.position + direction * nearClipPlane, direction);
 		}
 
+		public void Render() { }
+
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Rect r = pixelRect;
@@ -147,11 +149,68 @@ namespace UnityEngine
 		}
 	}
 
+	public struct Resolution
+	{
+		public int width { get; set; }
+		public int height { get; set; }
+	}
+
+	// The screen the host offers: its resolutions, and the one set last.
 	public static class Screen
 	{
 		public static int width { get; internal set; }
 		public static int height { get; internal set; }
+		public static bool showCursor = true;
+		public static Resolution[] resolutions = { new Resolution { width = 800, height = 600 }, new Resolution { width = 1024, height = 768 }, new Resolution { width = 1280, height = 1024 } };
 		static Screen() { width = 1024; height = 768; }
+		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
+		public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
+	}
+
+	public enum QualityLevel { Fastest = 0, Fast = 1, Simple = 2, Good = 3, Beautiful = 4, Fantastic = 5 }
+	public static class QualitySettings { public static QualityLevel currentLevel = QualityLevel.Good; }
+
+	public static class RenderSettings
+	{
+		public static bool fog;
+		public static Color fogColor = Color.gray;
+		public static float fogDensity = 0.01f;
+		public static Color ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
+	}
+
+	public class Light : Behaviour { public float intensity = 1f; }
+
+	// Particles are not simulated: the emitter keeps its settings and counts what it was asked to emit.
+	public class ParticleEmitter : Component
+	{
+		public bool emit = true;
+		public float minEmission, maxEmission, minSize, maxSize;
+		internal int emitted;
+		public void Emit(int count) { emitted += count; }
+	}
+
+	public class TextMesh : Component { public string text = ""; }
+
+	// A movie plays for its length in the host's time; no picture.
+	public class MovieTexture : Texture
+	{
+		readonly float duration;
+		float _start = -1f;
+		public bool loop;
+		public MovieTexture(string name, float duration) { this.name = name; this.duration = duration; }
+		public bool isPlaying { get { return _start >= 0f && (loop || Time.time - _start < duration); } }
+		public void Play() { _start = Time.time; }
+		public void Stop() { _start = -1f; }
+	}
+
+	public enum ScaleMode { StretchToFill = 0, ScaleAndCrop = 1, ScaleToFit = 2 }
+	public static class GUI { public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { } }
+
+	// The event OnGUI reads: the key the host pressed this frame.
+	public class Event
+	{
+		public KeyCode keyCode;
+		public static Event current { get; set; }
 	}
 
 	public class GUIElement : Behaviour { }
@@ -161,6 +220,14 @@ namespace UnityEngine
 		public Texture texture;
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
+
+		// The rectangle it covers on the screen: its transform's position and scale in screen parts, plus its inset.
+		public Rect GetScreenRect()
+		{
+			Vector3 p = transform.position, s = transform.localScale;
+			float w = s.x * Screen.width + pixelInset.width, h = s.y * Screen.height + pixelInset.height;
+			return new Rect(p.x * Screen.width - s.x * Screen.width * 0.5f + pixelInset.x, p.y * Screen.height - s.y * Screen.height * 0.5f + pixelInset.y, w, h);
+		}
 	}
 
 	public class GUILayoutOption { }
@@ -178,6 +245,7 @@ namespace UnityEngine
 	{
 		public static Color color { get; set; }
 		public static void DrawLine(Vector3 from, Vector3 to) { }
+		public static void DrawIcon(Vector3 center, string name) { }
 	}
 
 	public class AudioClip : Object
@@ -232,6 +300,7 @@ namespace UnityEngine
 	{
 		public float length { get; private set; }
 		public WrapMode wrapMode;
+		public float frameRate = 30f;
 		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
 	}
 
@@ -289,6 +358,18 @@ namespace UnityEngine
 			return true;
 		}
 		public void Stop() { foreach (AnimationState s in _states) { s.enabled = false; s.time = 0f; } }
+		public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0f; }
+
+		// No blending is shown: the asked state plays at once, the others of its layer stop.
+		public void CrossFade(string animation) { CrossFade(animation, 0.3f); }
+		public void CrossFade(string animation, float fadeLength)
+		{
+			AnimationState state = this[animation];
+			if (state == null) return;
+			foreach (AnimationState other in _states) if (other != state && other.layer == state.layer) { other.enabled = false; other.weight = 0f; }
+			state.enabled = true;
+			state.weight = 1f;
+		}
 		public void Sample() { }
 
 		internal override void EngineAwake() { if (playAutomatically && clip != null) Play(); }

@@ -189,6 +189,7 @@ namespace UnityEngine
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+		public Light light { get { return GetComponent<Light>(); } }
 
 		// Unity 3's active: this object only, not its children.
 		public bool active
@@ -302,6 +303,7 @@ namespace UnityEngine
 		public GUITexture guiTexture { get { return gameObjectInternal.guiTexture; } }
 		public Renderer renderer { get { return gameObjectInternal.renderer; } }
 		public Rigidbody rigidbody { get { return gameObjectInternal.rigidbody; } }
+		public Light light { get { return gameObjectInternal.light; } }
 
 		public Component GetComponent(Type type) { return gameObjectInternal.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return gameObjectInternal.GetComponent<T>(); }

@@ -48,11 +48,61 @@ namespace UnityEngine
 		internal override Bounds LocalBox { get { return new Bounds(center, size); } }
 	}
 
+	public class CapsuleCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f, height = 2f;
+		internal override Bounds LocalBox { get { return new Bounds(center, new Vector3(radius * 2f, Mathf.Max(height, radius * 2f), radius * 2f)); } }
+	}
+
+	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public bool isKinematic;
 		public bool useGravity = true;
+		public float mass = 1f;
+		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
+		public void AddForce(float x, float y, float z, ForceMode mode) { AddForce(new Vector3(x, y, z), mode); }
+		public void AddForce(Vector3 force, ForceMode mode)
+		{
+			if (isKinematic) return;
+			float scale = mode == ForceMode.VelocityChange ? 1f : mode == ForceMode.Impulse ? 1f / mass : mode == ForceMode.Acceleration ? Time.fixedDeltaTime : Time.fixedDeltaTime / mass;
+			velocity += force * scale;
+		}
+		public void AddTorque(Vector3 torque, ForceMode mode) { }
+
+		// The body's boxes moved along a direction: the nearest other collider they meet.
+		public bool SweepTest(Vector3 direction, out RaycastHit hitInfo, float distance)
+		{
+			hitInfo = new RaycastHit();
+			bool found = false;
+			foreach (Collider own in gameObject.GetComponents(typeof(Collider)))
+			{
+				RaycastHit hit;
+				if (Physics.Sweep(own, direction.normalized, distance, out hit) && (!found || hit.distance < hitInfo.distance)) { hitInfo = hit; found = true; }
+			}
+			return found;
+		}
+	}
+
+	public class HingeJoint : Component { public bool useMotor; }
+	public class Cloth : Component { public bool enabled = true; }
+	public class InteractiveCloth : Cloth { }
+
+	public struct ContactPoint
+	{
+		public Vector3 point { get; set; }
+		public Vector3 normal { get; set; }
+	}
+
+	public class Collision
+	{
+		public Collider collider { get; internal set; }
+		public ContactPoint[] contacts { get; internal set; }
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct RaycastHit
@@ -81,6 +131,36 @@ namespace UnityEngine
 			return found;
 		}
 
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Raycast(origin, direction, out hitInfo, distance, DefaultRaycastLayers); }
+
+		public static RaycastHit[] RaycastAll(Ray ray, float distance) { return Cast(ray.origin, ray.direction, distance, DefaultRaycastLayers).ToArray(); }
+
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
+		{
+			KeyValuePair<int, int> pair = new KeyValuePair<int, int>(System.Math.Min(layer1, layer2), System.Math.Max(layer1, layer2));
+			if (ignore) ignored.Add(pair); else ignored.Remove(pair);
+		}
+		internal static readonly HashSet<KeyValuePair<int, int>> ignored = new HashSet<KeyValuePair<int, int>>();
+		static bool Ignores(Collider a, Collider b) { return ignored.Contains(new KeyValuePair<int, int>(System.Math.Min(a.gameObject.layer, b.gameObject.layer), System.Math.Max(a.gameObject.layer, b.gameObject.layer))); }
+
+		// A box moved along a direction: the nearest solid collider of another body it meets, by the ray of its centre
+		// against the other boxes grown by its half size.
+		internal static bool Sweep(Collider own, Vector3 direction, float distance, out RaycastHit hitInfo)
+		{
+			hitInfo = new RaycastHit();
+			bool found = false;
+			Bounds box = own.bounds;
+			foreach (Collider c in Colliders())
+			{
+				if (c.isTrigger || c.attachedRigidbody == own.attachedRigidbody && c.attachedRigidbody != null || c == own || Ignores(own, c)) continue;
+				Bounds grown = c.bounds;
+				grown.Expand(box.size);
+				RaycastHit hit;
+				if (Hit(grown, c, box.center, direction, distance, out hit) && (!found || hit.distance < hitInfo.distance)) { hitInfo = hit; found = true; }
+			}
+			return found;
+		}
+
 		internal static List<Collider> Colliders()
 		{
 			List<Collider> all = new List<Collider>();
@@ -89,38 +169,42 @@ namespace UnityEngine
 			return all;
 		}
 
-		// Slab test of the ray against each collider's box.
 		static List<RaycastHit> Cast(Vector3 origin, Vector3 direction, float distance, int layerMask)
 		{
 			List<RaycastHit> hits = new List<RaycastHit>();
+			RaycastHit hit;
 			foreach (Collider c in Colliders())
-			{
-				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
-				Bounds b = c.bounds;
-				float near = 0f, far = distance;
-				Vector3 normal = Vector3.zero;
-				bool missed = false;
-				for (int axis = 0; axis < 3 && !missed; axis++)
-				{
-					float o = axis == 0 ? origin.x : axis == 1 ? origin.y : origin.z;
-					float d = axis == 0 ? direction.x : axis == 1 ? direction.y : direction.z;
-					float lo = axis == 0 ? b.min.x : axis == 1 ? b.min.y : b.min.z;
-					float hi = axis == 0 ? b.max.x : axis == 1 ? b.max.y : b.max.z;
-					if (Mathf.Abs(d) < 1e-8f) { missed = o < lo || o > hi; continue; }
-					float t1 = (lo - o) / d, t2 = (hi - o) / d;
-					if (t1 > t2) { float swap = t1; t1 = t2; t2 = swap; }
-					if (t1 > near)
-					{
-						near = t1;
-						normal = Vector3.zero;
-						if (axis == 0) normal.x = -Mathf.Sign(d); else if (axis == 1) normal.y = -Mathf.Sign(d); else normal.z = -Mathf.Sign(d);
-					}
-					far = Mathf.Min(far, t2);
-					missed = near > far;
-				}
-				if (!missed) hits.Add(new RaycastHit { collider = c, distance = near, point = origin + direction * near, normal = normal });
-			}
+				if ((layerMask & (1 << c.gameObject.layer)) != 0 && Hit(c.bounds, c, origin, direction.normalized, distance, out hit)) hits.Add(hit);
 			return hits;
+		}
+
+		// Slab test of a ray against a box.
+		static bool Hit(Bounds b, Collider c, Vector3 origin, Vector3 direction, float distance, out RaycastHit hit)
+		{
+			hit = new RaycastHit();
+			float near = 0f, far = distance;
+			Vector3 normal = Vector3.zero;
+			for (int axis = 0; axis < 3; axis++)
+			{
+				float o = origin[axis], d = direction[axis], lo = b.min[axis], hi = b.max[axis];
+				if (Mathf.Abs(d) < 1e-8f)
+				{
+					if (o < lo || o > hi) return false;
+					continue;
+				}
+				float t1 = (lo - o) / d, t2 = (hi - o) / d;
+				if (t1 > t2) { float swap = t1; t1 = t2; t2 = swap; }
+				if (t1 > near)
+				{
+					near = t1;
+					normal = Vector3.zero;
+					normal[axis] = -Mathf.Sign(d);
+				}
+				far = Mathf.Min(far, t2);
+				if (near > far) return false;
+			}
+			hit = new RaycastHit { collider = c, distance = near, point = origin + direction * near, normal = normal };
+			return true;
 		}
 
 		internal static void Simulate(float dt)

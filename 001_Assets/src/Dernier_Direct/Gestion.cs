@@ -193,8 +193,8 @@ public partial class Gestion : MonoBehaviour
 			else									StopCurseurDisplay = false;
 		} else {
 			if(PointeurSurPerso != null){
-				if(PointeurSurPerso.GetComponent("Perso SansPhysique")){
-					if(object.Equals(GetDynamicValue(PointeurSurPerso.GetComponent("Perso SansPhysique"), "Cutscenne"), true))		StopCurseurDisplay = true;
+				if(PointeurSurPerso.GetComponent("PlayerController")){
+					if(object.Equals(GetDynamicValue(PointeurSurPerso.GetComponent("PlayerController"), "Cutscenne"), true))		StopCurseurDisplay = true;
 					else																			StopCurseurDisplay = false;
 				}
 				else					StopCurseurDisplay = false;
@@ -419,9 +419,9 @@ public partial class Gestion : MonoBehaviour
 
 	public virtual  void  OpenMenu (  ){
 		CeQuiVienApreLes2Images();
-		CallDynamic(DisplayNumberMain.GetComponent("Display Number"), "Display", 0);					// HighScore
-		CallDynamic(DisplayNumberBest.GetComponent("Display Number"), "Display", OldCount);					// HighScore
-		CallDynamic(DisplayCollectibleMain.GetComponent("Display Collectible"), "Display", new int[]{1, 1, 1});	// Rare
+		CallDynamic(DisplayNumberMain.GetComponent("NumberDisplay"), "Display", 0);					// HighScore
+		CallDynamic(DisplayNumberBest.GetComponent("NumberDisplay"), "Display", OldCount);					// HighScore
+		CallDynamic(DisplayCollectibleMain.GetComponent("CollectibleDisplay"), "Display", new int[]{1, 1, 1});	// Rare
 		Finish.renderer.enabled = true;
 		EncartFinish.renderer.enabled = true;
 	}

@@ -17,7 +17,7 @@ public partial class Gestion : MonoBehaviour
 	public static float MENU_FADE = 2f;
 	private string LevelName = "Level_08_Welnoto";
 	private bool GoRepop;
-	private int CurrentIndex;
+	public int CurrentIndex;
 	private string CurrentName = "";
 	public GameObject[] ComponentMenu;
 	public GameObject[] PointsDeVue;
@@ -266,7 +266,7 @@ public partial class Gestion : MonoBehaviour
 					continue;
 				}
 				RuntimeServices.SetProperty(button.collider, "center", new Vector3(666f, 666f, 666f));
-				UnityScript.Lang.UnityRuntimeServices.Invoke(button.GetComponent("Menu Vite Fait"), "MouseExit", new object[0], typeof(MonoBehaviour));
+				UnityScript.Lang.UnityRuntimeServices.Invoke(button.GetComponent("MenuButton"), "MouseExit", new object[0], typeof(MonoBehaviour));
 			}
 		}
 		int i;
@@ -302,7 +302,7 @@ public partial class Gestion : MonoBehaviour
 		{
 			for (i = 0; i < LevelSelectionButton.Length; i++)
 			{
-				if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityScript.Lang.UnityRuntimeServices.GetProperty(LevelSelectionButton[i].GetComponent("Menu Vite Fait"), "Index"), MaxLevelIndex)))
+				if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityScript.Lang.UnityRuntimeServices.GetProperty(LevelSelectionButton[i].GetComponent("MenuButton"), "Index"), MaxLevelIndex)))
 				{
 					foreach (Transform child in LevelSelectionButton[i].transform)
 					{
@@ -429,8 +429,8 @@ public partial class Gestion : MonoBehaviour
 			obj = TargetPerso;
 		}
 		PointeurSurPerso = (GameObject)obj;
-		RuntimeServices.SetProperty(PointeurSurPerso.GetComponent("Perso SansPhysique"), "ArrayInputName", ArrayInputName);
-		RuntimeServices.SetProperty(PointeurSurPerso.GetComponent("Perso SansPhysique"), "ArrayAxisName", ArrayAxisName);
+		RuntimeServices.SetProperty(PointeurSurPerso.GetComponent("PlayerController"), "ArrayInputName", ArrayInputName);
+		RuntimeServices.SetProperty(PointeurSurPerso.GetComponent("PlayerController"), "ArrayAxisName", ArrayAxisName);
 		LevelEnd = false;
 		ClicEnabled = true;
 		LevelCollectiblesArray = Trieur(LevelCollectiblesArray);
@@ -463,7 +463,7 @@ public partial class Gestion : MonoBehaviour
 		Resolution[] resolutions = UnityEngine.Screen.resolutions;
 		for (int i = 0; i < ToBeDisplayedArray.length; i++)
 		{
-			object resolutionValue = UnityScript.Lang.UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(ToBeDisplayedArray[i], "GetComponent", new object[1] { "Menu Vite Fait" }), "ResolutionValue");
+			object resolutionValue = UnityScript.Lang.UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(ToBeDisplayedArray[i], "GetComponent", new object[1] { "MenuButton" }), "ResolutionValue");
 			IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(UnityScript.Lang.UnityRuntimeServices.GetProperty(ToBeDisplayedArray[i], "transform"));
 			if (RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(resolutionValue, "x"), PreviousResolution.x) && RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(resolutionValue, "y"), PreviousResolution.y))
 			{
@@ -472,11 +472,11 @@ public partial class Gestion : MonoBehaviour
 					Transform child = (Transform)enumerator.Current;
 					if (child.gameObject.name == "Height un")
 					{
-						UnityScript.Lang.UnityRuntimeServices.Invoke(child.gameObject.GetComponent("Display Number"), "Display", new object[1] { PreviousResolution.y }, typeof(MonoBehaviour));
+						UnityScript.Lang.UnityRuntimeServices.Invoke(child.gameObject.GetComponent("NumberDisplay"), "Display", new object[1] { PreviousResolution.y }, typeof(MonoBehaviour));
 					}
 					if (child.gameObject.name == "Width un")
 					{
-						UnityScript.Lang.UnityRuntimeServices.Invoke(child.gameObject.GetComponent("Display Number"), "Display", new object[1] { PreviousResolution.x }, typeof(MonoBehaviour));
+						UnityScript.Lang.UnityRuntimeServices.Invoke(child.gameObject.GetComponent("NumberDisplay"), "Display", new object[1] { PreviousResolution.x }, typeof(MonoBehaviour));
 					}
 				}
 			}
@@ -487,11 +487,11 @@ public partial class Gestion : MonoBehaviour
 					Transform child = (Transform)enumerator.Current;
 					if (child.gameObject.name == "Height mille")
 					{
-						UnityScript.Lang.UnityRuntimeServices.Invoke(child.gameObject.GetComponent("Display Number"), "Display", new object[1] { resolutions[i].height }, typeof(MonoBehaviour));
+						UnityScript.Lang.UnityRuntimeServices.Invoke(child.gameObject.GetComponent("NumberDisplay"), "Display", new object[1] { resolutions[i].height }, typeof(MonoBehaviour));
 					}
 					if (child.gameObject.name == "Width mille")
 					{
-						UnityScript.Lang.UnityRuntimeServices.Invoke(child.gameObject.GetComponent("Display Number"), "Display", new object[1] { resolutions[i].width }, typeof(MonoBehaviour));
+						UnityScript.Lang.UnityRuntimeServices.Invoke(child.gameObject.GetComponent("NumberDisplay"), "Display", new object[1] { resolutions[i].width }, typeof(MonoBehaviour));
 					}
 				}
 			}
@@ -510,8 +510,7 @@ public partial class Gestion : MonoBehaviour
 
 	public virtual IEnumerator CountDownReso(object TempsMax)
 	{
-		CountDownIterator countDown = new CountDownIterator(TempsMax, this);
-		return countDown.GetEnumerator();
+		return TriggerFadeIn(TempsMax);
 	}
 
 	public virtual void BypassReso()

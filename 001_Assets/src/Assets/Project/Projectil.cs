@@ -3,10 +3,10 @@ using UnityEngine;
 [System.Serializable]
 public class Projectil : MonoBehaviour {
    private float JumpValue  = 0.2f;
-    private string  Direction = string.Empty;
+    public string  Direction = string.Empty;
     private float  Vitesse = 0.2f;
     private float  Power = 1;
-    private Vector3 VecteurDirection  = Vector3.zero;
+    public Vector3 VecteurDirection  = Vector3.zero;
     private GameObject  Poutre ;
     public GameObject  TQPVU ;
 	public GameObject  TQPVD ;
@@ -156,12 +156,12 @@ public class Projectil : MonoBehaviour {
 	            }
 	        }
 	        
-	        if (this.ModeUpdate  !=  null  && this.ModeUpdate .GetComponent ( "Poutre One Shot" ) != null && this.ModeUpdate .GetComponent ( "Poutre One Shot" ).DistancePoutre  <= this.ModeUpdate .transform .localScale .y  * this.ModeUpdate .collider .size .y ){
+	        if (this.ModeUpdate  !=  null  && this.ModeUpdate .GetComponent ( "FireBeam" ) != null && this.ModeUpdate .GetComponent ( "FireBeam" ).DistancePoutre  <= this.ModeUpdate .transform .localScale .y  * this.ModeUpdate .collider .size .y ){
 	            if (!this.MisAJour ){
 	                this.MisAJour  = true  ;
-	                ((dynamic) Reference.Find ( "Perso" ).GetComponent ( "Perso SansPhysique" )).MiseAJourTQP(this.ModeUpdate );
+	                ((dynamic) Reference.Find ( "Perso" ).GetComponent ( "PlayerController" )).MiseAJourTQP(this.ModeUpdate );
 	            }
-	            this.ModeUpdate .GetComponent ( "Poutre One Shot" ).ObjetAPoucer  = null  ;
+	            this.ModeUpdate .GetComponent ( "FireBeam" ).ObjetAPoucer  = null  ;
 	            this.Destruction (  ) ;
 	        }
 	        
@@ -189,7 +189,7 @@ public class Projectil : MonoBehaviour {
 
     public void  Destruction (){
         if (this.TriggerToUpdate  !=  null  ){
-            this.TriggerToUpdate .GetComponent ( "Omni Trigger" ).AplyExitAction();
+            this.TriggerToUpdate .GetComponent ( "ActionTrigger" ).AplyExitAction();
         }
         if (this.LinkedParticules  != null ){
             this.LinkedParticules .transform .parent  = null  ;
@@ -211,12 +211,12 @@ public class Projectil : MonoBehaviour {
 
     public void  Spawn (dynamic Prefab,dynamic other){
         this.Unfertile  = false  ;
-        if (other .collider .gameObject .GetComponent ( "Poutre One Shot" ) != null ){
-            this.Metal  = other .collider .gameObject .GetComponent ( "Poutre One Shot" ).Metal  ;
-            if (other .collider .gameObject .GetComponent ( "Poutre One Shot" ).FadeOut  != 0 ){
+        if (other .collider .gameObject .GetComponent ( "FireBeam" ) != null ){
+            this.Metal  = other .collider .gameObject .GetComponent ( "FireBeam" ).Metal  ;
+            if (other .collider .gameObject .GetComponent ( "FireBeam" ).FadeOut  != 0 ){
                 this.Metal  = true  ;
 			}
-            foreach (var child in other .collider .gameObject .GetComponent ( "Poutre One Shot" ).LeGraph .transform ){
+            foreach (var child in other .collider .gameObject .GetComponent ( "FireBeam" ).LeGraph .transform ){
                 if (child .gameObject .renderer .material .mainTexture  == this.UnfertileTexture4 ){
                     this.Unfertile  = true  ;
                 }
@@ -231,9 +231,9 @@ public class Projectil : MonoBehaviour {
                 }
             }
         }
-        else if (other .collider .gameObject .GetComponentInChildren ( typeof( MonoBehaviour ) ).gameObject .GetComponent ( "Poutre One Shot" ) != null ){
-            this.Metal  = other .collider .gameObject .GetComponentInChildren ( typeof( MonoBehaviour ) ).gameObject .GetComponent ( "Poutre One Shot" ).Metal  ;
-            foreach (var child in other .collider .gameObject .GetComponentInChildren ( typeof( MonoBehaviour ) ).gameObject .GetComponent ( "Poutre One Shot" ).LeGraph .transform ){
+        else if (other .collider .gameObject .GetComponentInChildren ( typeof( MonoBehaviour ) ).gameObject .GetComponent ( "FireBeam" ) != null ){
+            this.Metal  = other .collider .gameObject .GetComponentInChildren ( typeof( MonoBehaviour ) ).gameObject .GetComponent ( "FireBeam" ).Metal  ;
+            foreach (var child in other .collider .gameObject .GetComponentInChildren ( typeof( MonoBehaviour ) ).gameObject .GetComponent ( "FireBeam" ).LeGraph .transform ){
                 if (child .gameObject .renderer .material .mainTexture  == this.UnfertileTexture4 ){
                     this.Unfertile  = true  ;
                 }
@@ -257,7 +257,7 @@ public class Projectil : MonoBehaviour {
                 this.Graph .renderer .enabled  = false  ;
                 this.gameObject .layer  = 2  ;
                 
-                if (other .gameObject .GetComponent ( "Poutre One Shot" ) != null ){
+                if (other .gameObject .GetComponent ( "FireBeam" ) != null ){
                     if (Mathf .RoundToInt ((other .collider .size .y  * other .transform .lossyScale .y  - 0.5f)) != 0 ){
                         this.Limite  = other .transform .TransformDirection (0, 1, 0) * Mathf .RoundToInt ((other .collider .size .y  * other .transform .lossyScale .y  - 0.5f)) / 2    ;
                     }
@@ -321,7 +321,7 @@ public class Projectil : MonoBehaviour {
                 
                 RaycastHit test  ;
                 
-                if (other.gameObject .GetComponent ( "Poutre One Shot" ) != null ){
+                if (other.gameObject .GetComponent ( "FireBeam" ) != null ){
                     this.VecteurNormal  = Vector3.Project (this.transform .position  - other.transform.position , other.transform.TransformDirection (1, 0, 0))    ;
                     if(!Physics.Raycast((this.SpawnPos-(Vector3.Normalize(this.VecteurNormal)*0.1f)), this.VecteurNormal, out test, 0.2f, 1<<8)){
         				//+0.1 pour être sur d'être du bon côté
@@ -337,24 +337,24 @@ public class Projectil : MonoBehaviour {
                 
                 if (this.Poutre  != null ){
                     foreach (Transform child in this.Poutre .transform ){
-                        if (child .gameObject .GetComponent ( "Poutre One Shot" ) ){
+                        if (child .gameObject .GetComponent ( "FireBeam" ) ){
                             this.ModeUpdate  = child .gameObject  ;
                         }
                     }
-                    this.RandomAudio(this.SoundTQPPousse, this.ModeUpdate.GetComponent ( "Poutre One Shot" ).AudioSourceTQP);
-                    if (other.collider.gameObject.GetComponent ( "Poutre One Shot" ) != null ){
-                        if (other.collider.gameObject.GetComponent ( "Poutre One Shot" ).HaveChild == false ){
-                            other.collider.gameObject.GetComponent ( "Poutre One Shot" ).HaveChild  = true  ;
+                    this.RandomAudio(this.SoundTQPPousse, this.ModeUpdate.GetComponent ( "FireBeam" ).AudioSourceTQP);
+                    if (other.collider.gameObject.GetComponent ( "FireBeam" ) != null ){
+                        if (other.collider.gameObject.GetComponent ( "FireBeam" ).HaveChild == false ){
+                            other.collider.gameObject.GetComponent ( "FireBeam" ).HaveChild  = true  ;
                         }
-                        other.collider.gameObject.GetComponent ( "Poutre One Shot" ).ChildArray .Push (this.Poutre   ) ;
-                        this.ModeUpdate.gameObject.GetComponent ( "Poutre One Shot" ).Parent  = other.gameObject  ;
+                        other.collider.gameObject.GetComponent ( "FireBeam" ).ChildArray .Push (this.Poutre   ) ;
+                        this.ModeUpdate.gameObject.GetComponent ( "FireBeam" ).Parent  = other.gameObject  ;
                         float temp  = (other.collider .gameObject .transform .parent .transform .position .z  + 0.02f)    ;
                         Vector3 PoutrePos  = this.Poutre .transform .position  ;
                         PoutrePos .z  = temp  ;
                         this.Poutre .transform .position  = PoutrePos  ;
                     }
                     
-                    ((dynamic) Reference.Find ( "Perso" ).GetComponent ( "Perso SansPhysique" )).AddTQP(this.Poutre );
+                    ((dynamic) Reference.Find ( "Perso" ).GetComponent ( "PlayerController" )).AddTQP(this.Poutre );
                     
                 }
             }
@@ -382,7 +382,7 @@ public class Projectil : MonoBehaviour {
         this.CheckSurfaceAndPlaySound(this.RandomArrayHitBois, this.RandomArrayHitTerre, this.RandomArrayHitPlanche, this.RandomArrayHitMetal, this.AudioSourceHit, (object) other);
         if (other.collider .transform .position .y  <= this.transform .position .y ){
             
-            if (this.TestPlateformeMobile (other.collider .gameObject .tag ) && other.collider .gameObject .GetComponent ( "Collider Trigger" ) == null  && this.transform .parent  != other.collider .transform  && other.gameObject .name  != "Collider ascenceur"){
+            if (this.TestPlateformeMobile (other.collider .gameObject .tag ) && other.collider .gameObject .GetComponent ( "PlatformCollisionHandler" ) == null  && this.transform .parent  != other.collider .transform  && other.gameObject .name  != "Collider ascenceur"){
                 this.transform .parent  = other.collider .transform  ;
             }
         }
@@ -397,29 +397,29 @@ public class Projectil : MonoBehaviour {
             
             if (other.collider .gameObject .name  != "PlanPourCliquer" && other.collider .gameObject .name  != "Curseur"){
                 
-                if (other.collider .gameObject .GetComponent ( "Poutre One Shot" ) ){
-                    if (((dynamic) other.collider .gameObject .GetComponent ( "Poutre One Shot" )).Metal  == false ){
+                if (other.collider .gameObject .GetComponent ( "FireBeam" ) ){
+                    if (((dynamic) other.collider .gameObject .GetComponent ( "FireBeam" )).Metal  == false ){
                         this.Graph .renderer .enabled  = false  ;
                         this.gameObject .layer  = 2  ;
                     }
                     
-                    ((dynamic) other.collider .gameObject .GetComponent ( "Poutre One Shot" )).Delete (  ) ;
+                    ((dynamic) other.collider .gameObject .GetComponent ( "FireBeam" )).Delete (  ) ;
                     this.Feedback  = (GameObject ) UnityEngine.Object.Instantiate (this.FeedbackKill , this.transform .position  + this.DecalageFeedback , Quaternion.identity ) ;
                 }
-                if (other.collider .gameObject .GetComponent ( "Collider Trigger" ) != null && ((dynamic) other.collider .gameObject .GetComponent ( "Collider Trigger" )).ReportObjetAPoucer != other.collider.gameObject){
-                    if (((dynamic) other.collider .gameObject .GetComponent ( "Collider Trigger" )).ReportObjetAPoucer .GetComponent ( "Poutre One Shot" ).Metal  == false ){
+                if (other.collider .gameObject .GetComponent ( "PlatformCollisionHandler" ) != null && ((dynamic) other.collider .gameObject .GetComponent ( "PlatformCollisionHandler" )).ReportObjetAPoucer != other.collider.gameObject){
+                    if (((dynamic) other.collider .gameObject .GetComponent ( "PlatformCollisionHandler" )).ReportObjetAPoucer .GetComponent ( "FireBeam" ).Metal  == false ){
                         this.Graph .renderer .enabled  = false  ;
                         this.gameObject .layer  = 2  ;
                     }
                     
-                    ((dynamic) other.collider .gameObject .GetComponent ( "Collider Trigger" )).ReportObjetAPoucer .GetComponent ( "Poutre One Shot" ).Delete (  ) ;
+                    ((dynamic) other.collider .gameObject .GetComponent ( "PlatformCollisionHandler" )).ReportObjetAPoucer .GetComponent ( "FireBeam" ).Delete (  ) ;
                     this.Feedback  = (GameObject ) UnityEngine.Object.Instantiate (this.FeedbackKill , this.transform .position  + this.DecalageFeedback , Quaternion.identity ) ;
                 }
             }
         }
         else{
             
-            if (other.collider.gameObject .GetComponent ( "Poutre One Shot" )  && this.gameObject .layer == 13   ){
+            if (other.collider.gameObject .GetComponent ( "FireBeam" )  && this.gameObject .layer == 13   ){
                 this.TestSpawn(other, false);
             }
             
@@ -476,10 +476,10 @@ public class Projectil : MonoBehaviour {
                 
             }
             
-            else if (other.collider .gameObject .GetComponent ( "Collider Trigger" ) && this.gameObject .layer == 13  ){
-                if (((dynamic) other.collider .gameObject .GetComponent ( "Collider Trigger" )).ReportObjetAPoucer != other.collider.gameObject  && ((dynamic) other.collider .gameObject .GetComponent ( "Collider Trigger" )).ReportObjetAPoucer .GetComponent ( "Poutre One Shot" ).Metal  == false ){
+            else if (other.collider .gameObject .GetComponent ( "PlatformCollisionHandler" ) && this.gameObject .layer == 13  ){
+                if (((dynamic) other.collider .gameObject .GetComponent ( "PlatformCollisionHandler" )).ReportObjetAPoucer != other.collider.gameObject  && ((dynamic) other.collider .gameObject .GetComponent ( "PlatformCollisionHandler" )).ReportObjetAPoucer .GetComponent ( "FireBeam" ).Metal  == false ){
                     
-                    this.TestSpawn(((dynamic) other.collider .gameObject .GetComponent ( "Collider Trigger" )).ReportObjetAPoucer, true);
+                    this.TestSpawn(((dynamic) other.collider .gameObject .GetComponent ( "PlatformCollisionHandler" )).ReportObjetAPoucer, true);
                 }
                 
             }
@@ -496,8 +496,8 @@ public class Projectil : MonoBehaviour {
 
     public void  TestSpawn (dynamic other,dynamic ExeptionTQP){
         
-        other .collider .gameObject .GetComponent ( "Collider Trigger" ).UpdateCornerPosition (this.gameObject );
-        this.CornerArrayProxy  = other .collider .gameObject .GetComponent ( "Collider Trigger" ).PosCornerArray   ;
+        other .collider .gameObject .GetComponent ( "PlatformCollisionHandler" ).UpdateCornerPosition (this.gameObject );
+        this.CornerArrayProxy  = other .collider .gameObject .GetComponent ( "PlatformCollisionHandler" ).PosCornerArray   ;
         
         // Bridage 2 décimales
         Vector3 Corner3  = (Vector3) this.CornerArrayProxy [3 ]   ;
@@ -521,7 +521,7 @@ public class Projectil : MonoBehaviour {
                     this.Spawn (this.TQPHG, other)   ;
                     
                 }
-                else if (other.collider .gameObject .GetComponent ( "Poutre One Shot" ) != null || ExeptionTQP == true ){
+                else if (other.collider .gameObject .GetComponent ( "FireBeam" ) != null || ExeptionTQP == true ){
                     if (this.transform .position .y  > other.transform .position .y  ){
                         this.Spawn (this.TQPVU, other)   ;
                     }
@@ -536,7 +536,7 @@ public class Projectil : MonoBehaviour {
                 if (Mathf .Abs (Corner3 .x  - Corner2 .x ) < Mathf .Abs (Corner3 .y  - Corner1 .y )){
                     this.Spawn (this.TQPHD, other)   ;
                 }
-                else if (other.collider .gameObject .GetComponent ( "Poutre One Shot" ) != null || ExeptionTQP == true ){
+                else if (other.collider .gameObject .GetComponent ( "FireBeam" ) != null || ExeptionTQP == true ){
                     
                     if (this.transform .position .y  > other.transform .position .y  ){
                         this.Spawn (this.TQPVU, other)   ;
@@ -555,7 +555,7 @@ public class Projectil : MonoBehaviour {
                     this.Spawn (this.TQPVD, other)   ;
                 }
             }
-            else if (other.collider .gameObject .GetComponent ( "Poutre One Shot" ) != null || ExeptionTQP == true ){
+            else if (other.collider .gameObject .GetComponent ( "FireBeam" ) != null || ExeptionTQP == true ){
                 if (this.transform .position .x  > other.transform .position .x  ){
                     this.Spawn (this.TQPHD, other)   ;
                 }

@@ -8,8 +8,8 @@ public class BulletPickup : MonoBehaviour {
 	
 	public virtual void OnTriggerEnter (Collider other){
 		if(other.gameObject.name == "Perso"){
-			(other.gameObject.GetComponent("Perso SansPhysique") as Perso).Bullet = Bullet;
-			(other.gameObject.GetComponent("Perso SansPhysique") as Perso).BadBullet = BadBullet;
+			(other.gameObject.GetComponent("PlayerController") as PlayerController).Bullet = Bullet;
+			(other.gameObject.GetComponent("PlayerController") as PlayerController).BadBullet = BadBullet;
 			Destroy(gameObject);
 		}
 	}
@@ -17,8 +17,8 @@ public class BulletPickup : MonoBehaviour {
 	public virtual void Start (){
 		if(((Reference.Find("WorldOperator"))&&(((Reference.Find("WorldOperator").GetComponent(typeof(MonoBehaviour))) as Gestion).CurrentIndex>=140)))
 		{		
-			(Reference.Find("Perso").GetComponent("Perso SansPhysique") as Perso).Bullet = Bullet;
-			(Reference.Find("Perso").GetComponent("Perso SansPhysique") as Perso).BadBullet = BadBullet;			
+			(Reference.Find("Perso").GetComponent("PlayerController") as PlayerController).Bullet = Bullet;
+			(Reference.Find("Perso").GetComponent("PlayerController") as PlayerController).BadBullet = BadBullet;			
 			Destroy(this.gameObject);
 		}
 	}

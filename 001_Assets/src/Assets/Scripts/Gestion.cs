@@ -15,37 +15,37 @@ public partial class Gestion : MonoBehaviour
 		else if (Application.loadedLevel <= 12)
 			DisplayCurrentLevel[Application.loadedLevel - 1].renderer.enabled = true;
 		for (int index3 = 0; index3 < DisplayNumberArray.Length; index3++)
-			UnityRuntimeServices.Invoke(DisplayNumberArray[index3].GetComponent("Display Number"), "Display", new object[1]
+			UnityRuntimeServices.Invoke(DisplayNumberArray[index3].GetComponent("NumberDisplay"), "Display", new object[1]
 			{
-				LevelArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayNumberArray[index3].GetComponent("Display Number"), "LinkedLevelIndex"))]
+				LevelArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayNumberArray[index3].GetComponent("NumberDisplay"), "LinkedLevelIndex"))]
 			}, typeof(MonoBehaviour));
 		for (int index4 = 0; index4 < DisplayCollectibleArray.Length; index4++)
-			UnityRuntimeServices.Invoke(DisplayCollectibleArray[index4].GetComponent("Display Collectible"), "Display", new object[1]
+			UnityRuntimeServices.Invoke(DisplayCollectibleArray[index4].GetComponent("CollectibleDisplay"), "Display", new object[1]
 			{
-				ReturnBinaryArray(CollectiblesArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayCollectibleArray[index4].GetComponent("Display Collectible"), "LinkedLevelIndex"))])
+				ReturnBinaryArray(CollectiblesArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayCollectibleArray[index4].GetComponent("CollectibleDisplay"), "LinkedLevelIndex"))])
 			}, typeof(MonoBehaviour));
 		for (int index6 = 0; index6 < DisplayFresqueArray.Length; index6++)
 		{
-			UnityRuntimeServices.Invoke(DisplayFresqueArray[index6].GetComponent("Display Fresque"), "Display", new object[1]
+			UnityRuntimeServices.Invoke(DisplayFresqueArray[index6].GetComponent("BitMaterialSelector"), "Display", new object[1]
 			{
-				ReturnBinaryArray(CollectiblesArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayFresqueArray[index6].GetComponent("Display Fresque"), "LinkedLevelIndex"))])
+				ReturnBinaryArray(CollectiblesArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayFresqueArray[index6].GetComponent("BitMaterialSelector"), "LinkedLevelIndex"))])
 			}, typeof(MonoBehaviour));
-			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(DisplayFresqueArray[index6].GetComponent("Display Fresque"), "LinkedLevelIndex"), MaxLevelIndex)))
+			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(DisplayFresqueArray[index6].GetComponent("BitMaterialSelector"), "LinkedLevelIndex"), MaxLevelIndex)))
 				DisplayFresqueArray[index6].renderer.material = VoidMaterial;
 		}
 		if (Application.loadedLevelName == "Start")
 		{
 			if (!(MidLevel == "Mid"))
 			{
-				UnityRuntimeServices.Invoke(DisplayNumberMain.GetComponent("Display Number"), "Display", new object[1]
+				UnityRuntimeServices.Invoke(DisplayNumberMain.GetComponent("NumberDisplay"), "Display", new object[1]
 				{
 					0
 				}, typeof(MonoBehaviour));
-				UnityRuntimeServices.Invoke(DisplayNumberBest.GetComponent("Display Number"), "Display", new object[1]
+				UnityRuntimeServices.Invoke(DisplayNumberBest.GetComponent("NumberDisplay"), "Display", new object[1]
 				{
 					LevelArray[NextLevel]
 				}, typeof(MonoBehaviour));
-				UnityRuntimeServices.Invoke(DisplayCollectibleMain.GetComponent("Display Collectible"), "Display", new object[1]
+				UnityRuntimeServices.Invoke(DisplayCollectibleMain.GetComponent("CollectibleDisplay"), "Display", new object[1]
 				{
 					ReturnBinaryArray(CollectiblesArray[NextLevel])
 				}, typeof(MonoBehaviour));
@@ -55,15 +55,15 @@ public partial class Gestion : MonoBehaviour
 		}
 		else
 		{
-			UnityRuntimeServices.Invoke(DisplayNumberMain.GetComponent("Display Number"), "Display", new object[1]
+			UnityRuntimeServices.Invoke(DisplayNumberMain.GetComponent("NumberDisplay"), "Display", new object[1]
 			{
 				GetCollectibleCount()
 			}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(DisplayNumberBest.GetComponent("Display Number"), "Display", new object[1]
+			UnityRuntimeServices.Invoke(DisplayNumberBest.GetComponent("NumberDisplay"), "Display", new object[1]
 			{
 				LevelArray[Application.loadedLevel]
 			}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(DisplayCollectibleMain.GetComponent("Display Collectible"), "Display", new object[1]
+			UnityRuntimeServices.Invoke(DisplayCollectibleMain.GetComponent("CollectibleDisplay"), "Display", new object[1]
 			{
 				LevelCollectiblesEtatRare
 			}, typeof(MonoBehaviour));
@@ -155,7 +155,7 @@ public partial class Gestion : MonoBehaviour
 				Transform transform = (Transform)current;
 				if (((UnityEngine.Object)transform.gameObject).name == "Height mille")
 				{
-					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("Display Number"), "Display", new object[1]
+					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 					{
 						resolutions[index1].height
 					}, typeof(MonoBehaviour));
@@ -163,7 +163,7 @@ public partial class Gestion : MonoBehaviour
 				}
 				if (((UnityEngine.Object)transform.gameObject).name == "Width mille")
 				{
-					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("Display Number"), "Display", new object[1]
+					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 					{
 						resolutions[index1].width
 					}, typeof(MonoBehaviour));
@@ -180,22 +180,22 @@ public partial class Gestion : MonoBehaviour
 			Transform transform = (Transform)current;
 			if (((UnityEngine.Object)transform.gameObject).name == "Height un")
 			{
-				UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("Display Number"), "Display", new object[1]
+				UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 				{
 					UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(Target, "GetComponent", new object[1]
 					{
-						"Menu Vite Fait"
+						"MenuButton"
 					}), "ResolutionValue"), "y")
 				}, typeof(MonoBehaviour));
 				UnityRuntimeServices.Update(enumerator1, transform);
 			}
 			if (((UnityEngine.Object)transform.gameObject).name == "Width un")
 			{
-				UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("Display Number"), "Display", new object[1]
+				UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 				{
 					UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(Target, "GetComponent", new object[1]
 					{
-						"Menu Vite Fait"
+						"MenuButton"
 					}), "ResolutionValue"), "x")
 				}, typeof(MonoBehaviour));
 				UnityRuntimeServices.Update(enumerator1, transform);
@@ -203,7 +203,7 @@ public partial class Gestion : MonoBehaviour
 		}
 		StartCoroutine(DelayedResize(UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(Target, "GetComponent", new object[1]
 		{
-			"Menu Vite Fait"
+			"MenuButton"
 		}), "ResolutionValue")));
 	}
 
@@ -242,11 +242,11 @@ public partial class Gestion : MonoBehaviour
 		for (int index = 0; index < resolutions.Length; ++index)
 		{
 			Conteneur = (GameObject) UnityEngine.Object.Instantiate(PrefabResolution, TitreResolution.transform.position - new Vector3(0.0f, 0.25f + (float) index * 0.1f - Mathf.Floor((float)resolutions.Length) / 2f * 0.1f * Mathf.Floor(Mathf.Floor((float) index) / (Mathf.Floor((float)resolutions.Length) / 2f)), 0.3f - Mathf.Floor(Mathf.Floor((float) index) / (Mathf.Floor((float)resolutions.Length) / 2f)) * 0.6f), PrefabResolution.transform.rotation);
-			RuntimeServices.SetProperty(Conteneur.GetComponent("Menu Vite Fait"), "TargetGestion", gameObject);
+			RuntimeServices.SetProperty(Conteneur.GetComponent("MenuButton"), "TargetGestion", gameObject);
 			int num1 = resolutions[index].width;
 			Component component;
 			object target;
-			RuntimeServices.SetProperty(target = UnityRuntimeServices.GetProperty(component = Conteneur.GetComponent("Menu Vite Fait"), "ResolutionValue"), "x", num1);
+			RuntimeServices.SetProperty(target = UnityRuntimeServices.GetProperty(component = Conteneur.GetComponent("MenuButton"), "ResolutionValue"), "x", num1);
 			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[1]
 			{
 				new UnityRuntimeServices.MemberValueTypeChange(component, "ResolutionValue", target)
@@ -254,7 +254,7 @@ public partial class Gestion : MonoBehaviour
 			int num2 = resolutions[index].height;
 			Component component1;
 			object target1;
-			RuntimeServices.SetProperty(target1 = UnityRuntimeServices.GetProperty(component1 = Conteneur.GetComponent("Menu Vite Fait"), "ResolutionValue"), "y", num2);
+			RuntimeServices.SetProperty(target1 = UnityRuntimeServices.GetProperty(component1 = Conteneur.GetComponent("MenuButton"), "ResolutionValue"), "y", num2);
 			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[1]
 			{
 				new UnityRuntimeServices.MemberValueTypeChange(component1, "ResolutionValue", target1)
@@ -268,7 +268,7 @@ public partial class Gestion : MonoBehaviour
 				Transform transform = (Transform)current;
 				if (((UnityEngine.Object)transform.gameObject).name == "Height mille")
 				{
-					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("Display Number"), "Display", new object[1]
+					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 					{
 						resolutions[index].height
 					}, typeof(MonoBehaviour));
@@ -276,7 +276,7 @@ public partial class Gestion : MonoBehaviour
 				}
 				if (((UnityEngine.Object)transform.gameObject).name == "Width mille")
 				{
-					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("Display Number"), "Display", new object[1]
+					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 					{
 						resolutions[index].width
 					}, typeof(MonoBehaviour));
@@ -297,7 +297,7 @@ public partial class Gestion : MonoBehaviour
 					Transform transform = (Transform)current;
 					if (((UnityEngine.Object)transform.gameObject).name == "Height un")
 					{
-						UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("Display Number"), "Display", new object[1]
+						UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 						{
 							resolutions[index].height
 						}, typeof(MonoBehaviour));
@@ -305,7 +305,7 @@ public partial class Gestion : MonoBehaviour
 					}
 					if (((UnityEngine.Object)transform.gameObject).name == "Width un")
 					{
-						UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("Display Number"), "Display", new object[1]
+						UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 						{
 							resolutions[index].width
 						}, typeof(MonoBehaviour));

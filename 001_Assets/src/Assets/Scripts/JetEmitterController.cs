@@ -47,8 +47,8 @@ public class JetEmitterController : MonoBehaviour {
 				clone = (GameObject)Instantiate(LikedEmitter, LikedGraph.transform.position, LikedEmitter.transform.rotation);
 				LikedCone.renderer.enabled = false;
 				(LikedJet.GetComponent(typeof(ParticleEmitter))as ParticleEmitter).emit =false;
-				if((((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).GetComponent("Poutre One Shot") as Poutre_One_Shot).Go==false){
-				((((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).GetComponent("Poutre One Shot")) as Poutre_One_Shot).Go = true;
+				if((((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).GetComponent("FireBeam") as FireBeam).Go==false){
+				((((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).GetComponent("FireBeam")) as FireBeam).Go = true;
 				
 		}
 				}
@@ -56,15 +56,15 @@ public class JetEmitterController : MonoBehaviour {
 					if(
 					TimerTQP<40){TimerTQP += 1;}
 		}
-		if(((((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).GetComponent("Poutre One Shot")) as Poutre_One_Shot).Go ==true){
-	((((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).GetComponent("Poutre One Shot")) as Poutre_One_Shot).ScaleUpdate();
+		if(((((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).GetComponent("FireBeam")) as FireBeam).Go ==true){
+	((((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).GetComponent("FireBeam")) as FireBeam).ScaleUpdate();
 	}
 	
 	
-		if((((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).GetComponent("Poutre One Shot") as Poutre_One_Shot).DistancePoutre<=((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).transform.localScale.y*(((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).collider as BoxCollider).size.y){
+		if((((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).GetComponent("FireBeam") as FireBeam).DistancePoutre<=((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).transform.localScale.y*(((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).collider as BoxCollider).size.y){
 			
-			(((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).GetComponent("Poutre One Shot")as Poutre_One_Shot).ObjetAPoucer = null;
-			(Reference.Find("TriggerOperator").GetComponent("Trigger Operator") as TriggerDispatcher).EndTQPTrigger(this.gameObject);
+			(((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).GetComponent("FireBeam")as FireBeam).ObjetAPoucer = null;
+			(Reference.Find("TriggerOperator").GetComponent("TriggerDispatcher") as TriggerDispatcher).EndTQPTrigger(this.gameObject);
 			Destroy(gameObject);
 	}
 	}

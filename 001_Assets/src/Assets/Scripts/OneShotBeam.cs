@@ -10,11 +10,11 @@ public class OneShotBeam : MonoBehaviour {
 	public void OnTriggerEnter (Collider other) {
 		
 		//on regarde si l'objet dans lequel on rentre est une poutre one shot
-		if(other.collider.gameObject.GetComponent("Poutre One Shot"))
+		if(other.collider.gameObject.GetComponent("FireBeam"))
 		{
-			if(false.Equals(UnityRuntimeServices.GetProperty(other.collider.gameObject.GetComponent("Poutre One Shot"), "Metal")))
+			if(false.Equals(UnityRuntimeServices.GetProperty(other.collider.gameObject.GetComponent("FireBeam"), "Metal")))
 			{
-				UnityRuntimeServices.Invoke(other.collider.gameObject.GetComponent("Poutre One Shot"), "Delete", new object[0], typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(other.collider.gameObject.GetComponent("FireBeam"), "Delete", new object[0], typeof(MonoBehaviour));
 			}
 		}
 	}

@@ -9,14 +9,14 @@ public class SurfaceMortelle : MonoBehaviour {
 	
 	public virtual void OnTriggerEnter (Collider other){
 		if(other.name == "Perso"){
-			if((((other.GetComponent("Perso SansPhysique")) as Perso).Dead==false)){
-				(other.GetComponent("Perso SansPhysique") as Perso).Dead = true;
+			if((((other.GetComponent("PlayerController")) as PlayerController).Dead==false)){
+				(other.GetComponent("PlayerController") as PlayerController).Dead = true;
 				if(transform.parent!=null){
 				if(transform.parent.gameObject.name!="TriggerChute_v2"){
-						(other.GetComponent("Perso SansPhysique") as Perso).RandomAudio((other.GetComponent("Perso SansPhysique") as Perso).DeathSound, (other.GetComponent("Perso SansPhysique") as Perso).AudioSourceDeath);
+						(other.GetComponent("PlayerController") as PlayerController).RandomAudio((other.GetComponent("PlayerController") as PlayerController).DeathSound, (other.GetComponent("PlayerController") as PlayerController).AudioSourceDeath);
 				}
 						}else{
-					(other.GetComponent("Perso SansPhysique") as Perso).RandomAudio((other.GetComponent("Perso SansPhysique") as Perso).DeathSound, (other.GetComponent("Perso SansPhysique") as Perso).AudioSourceDeath);
+					(other.GetComponent("PlayerController") as PlayerController).RandomAudio((other.GetComponent("PlayerController") as PlayerController).DeathSound, (other.GetComponent("PlayerController") as PlayerController).AudioSourceDeath);
 				}
 			
 			}}	

@@ -20,7 +20,7 @@ public class TriggerDispatcher : MonoBehaviour {
 			for(;i<TargetArrayEnter.length;i=i+1)
 				{
 					if(TargetArrayEnter[i]!=null){
-					UnityRuntimeServices.Invoke((TargetArrayEnter[i] as GameObject).GetComponent("Omni Trigger"), "EnterUpdate", new object[0], typeof(MonoBehaviour));
+					UnityRuntimeServices.Invoke((TargetArrayEnter[i] as GameObject).GetComponent("ActionTrigger"), "EnterUpdate", new object[0], typeof(MonoBehaviour));
 				}
 				}
 		}
@@ -31,7 +31,7 @@ public class TriggerDispatcher : MonoBehaviour {
 			for(;i<TargetArrayExit.length;i=i+1)
 				{
 					if(TargetArrayExit[i]!=null){
-					UnityRuntimeServices.Invoke((TargetArrayExit[i] as GameObject).GetComponent("Omni Trigger"), "ExitUpdate", new object[0], typeof(MonoBehaviour));
+					UnityRuntimeServices.Invoke((TargetArrayExit[i] as GameObject).GetComponent("ActionTrigger"), "ExitUpdate", new object[0], typeof(MonoBehaviour));
 					}
 				}
 		}
@@ -43,7 +43,7 @@ public class TriggerDispatcher : MonoBehaviour {
 			for(;i<TargetArrayTQP.length;i=i+1)
 				{
 					if(TargetArrayTQP[i]!=null){
-					UnityRuntimeServices.Invoke((TargetArrayTQP[i] as GameObject).GetComponent("Trigger Poutre"), "MyFakeUpdate", new object[0], typeof(MonoBehaviour));
+					UnityRuntimeServices.Invoke((TargetArrayTQP[i] as GameObject).GetComponent("JetEmitterController"), "MyFakeUpdate", new object[0], typeof(MonoBehaviour));
 					}
 				}
 		}
@@ -54,7 +54,7 @@ public class TriggerDispatcher : MonoBehaviour {
 			for(;i<TargetArrayFeu.length;i=i+1)
 				{
 					if(TargetArrayFeu[i]!=null){
-					UnityRuntimeServices.Invoke((TargetArrayFeu[i] as GameObject).GetComponent("Collider Feu"), "FakeUpdate", new object[0], typeof(MonoBehaviour));
+					UnityRuntimeServices.Invoke((TargetArrayFeu[i] as GameObject).GetComponent("FireSpreader"), "FakeUpdate", new object[0], typeof(MonoBehaviour));
 					}
 				}
 		}

@@ -132,7 +132,7 @@ public partial class Gestion : MonoBehaviour
 		}
 		for (int frame = 0; frame < 13; frame++)
 			yield return null;
-		UnityScript.Lang.UnityRuntimeServices.Invoke(DisplayNumberMain.GetComponent("Display Number"), "DisplayPlusPlus", new object[]{ GetCollectibleCount() }, typeof(MonoBehaviour));
+		UnityScript.Lang.UnityRuntimeServices.Invoke(DisplayNumberMain.GetComponent("NumberDisplay"), "DisplayPlusPlus", new object[]{ GetCollectibleCount() }, typeof(MonoBehaviour));
 		EtapeLevelEnd = EtapeLevelEnd + 1;
 	}
 	
@@ -183,7 +183,7 @@ public partial class Gestion : MonoBehaviour
 			if(tmpFondNoir.guiTexture.color.a < 0.2f && OnOff == false)
 			{
 				OnOff = true;
-				Boo.Lang.Runtime.RuntimeServices.SetProperty(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "Controlable", true);
+				Boo.Lang.Runtime.RuntimeServices.SetProperty(Reference.Find("Perso").GetComponent("PlayerController"), "Controlable", true);
 			}
 		}
 		StartCoroutine(TimeScaleFadeIn(0, 0.008f));

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Reflection;
+using System;
 
 [System.Serializable]
 
@@ -62,7 +63,7 @@ public class ActionTrigger : MonoBehaviour {
 		}else{
 		
 			IndexEnter = 0;
-			CallMember(Reference.Find("TriggerOperator").GetComponent("Trigger Operator"), "EndEnterTrigger", gameObject);
+			CallMember(Reference.Find("TriggerOperator").GetComponent("TriggerDispatcher"), "EndEnterTrigger", gameObject);
 			
 		}
 	}
@@ -75,7 +76,7 @@ public class ActionTrigger : MonoBehaviour {
 		}else{
 		
 			IndexExit = 0;
-			CallMember(Reference.Find("TriggerOperator").GetComponent("Trigger Operator"), "EndExitTrigger", gameObject);
+			CallMember(Reference.Find("TriggerOperator").GetComponent("TriggerDispatcher"), "EndExitTrigger", gameObject);
 		
 		}
 	}
@@ -101,11 +102,11 @@ public class ActionTrigger : MonoBehaviour {
 		
 			foreach(Transform child in assets[index].transform){
 				
-				if(child.gameObject.GetComponent("Trigger Poutre")){
+				if(child.gameObject.GetComponent("JetEmitterController")){
 					
-					SetMember(child.gameObject.GetComponent("Trigger Poutre"), "TimerTQP", 0);
+					SetMember(child.gameObject.GetComponent("JetEmitterController"), "TimerTQP", 0);
 					
-					CallMember(Reference.Find("TriggerOperator").GetComponent("Trigger Operator"), "AddTQPTrigger", child.gameObject);
+					CallMember(Reference.Find("TriggerOperator").GetComponent("TriggerDispatcher"), "AddTQPTrigger", child.gameObject);
 					
 				}
 			}
@@ -157,20 +158,20 @@ public class ActionTrigger : MonoBehaviour {
 		
 			if(assets[index].gameObject == gameObject){
 				
-				CallMember(Reference.Find("TriggerOperator").GetComponent("Trigger Operator"), "EndEnterTrigger", gameObject);
-				CallMember(Reference.Find("TriggerOperator").GetComponent("Trigger Operator"), "EndExitTrigger", gameObject);
+				CallMember(Reference.Find("TriggerOperator").GetComponent("TriggerDispatcher"), "EndEnterTrigger", gameObject);
+				CallMember(Reference.Find("TriggerOperator").GetComponent("TriggerDispatcher"), "EndExitTrigger", gameObject);
 				
 			}
 			
 			if((assets[index] != null) && (assets[index].gameObject.tag == "FeuADelete")){
 			
 				foreach(Transform child in assets[index].transform){
-					if(child.gameObject.GetComponent("Collider Feu")){
+					if(child.gameObject.GetComponent("FireSpreader")){
 					
-						if(System.Convert.ToBoolean(GetMember(child.gameObject.GetComponent("Collider Feu"), "PersoToUpdate")) == true)
-							SetMember(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "EnFeu", System.Convert.ToDouble(GetMember(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "EnFeu")) - 1);
+						if(System.Convert.ToBoolean(GetMember(child.gameObject.GetComponent("FireSpreader"), "PersoToUpdate")) == true)
+							SetMember(Reference.Find("Perso").GetComponent("PlayerController"), "EnFeu", System.Convert.ToDouble(GetMember(Reference.Find("Perso").GetComponent("PlayerController"), "EnFeu")) - 1);
 							
-						CallMember(Reference.Find("TriggerOperator").GetComponent("Trigger Operator"), "EndFeu", child.gameObject);
+						CallMember(Reference.Find("TriggerOperator").GetComponent("TriggerDispatcher"), "EndFeu", child.gameObject);
 						
 					}
 				}
@@ -208,11 +209,11 @@ public class ActionTrigger : MonoBehaviour {
 		}else if(actions[index].idAction == 9){
 			
 			foreach(Transform child in assets[index].transform){
-				if((child.gameObject.GetComponent("Collider Feu")) && (System.Convert.ToBoolean(GetMember(child.GetComponent("Collider Feu"), "Go")) == false)){
+				if((child.gameObject.GetComponent("FireSpreader")) && (System.Convert.ToBoolean(GetMember(child.GetComponent("FireSpreader"), "IsIgnited")) == false)){
 						
-					SetMember(child.GetComponent("Collider Feu"), "Go", true);
+					SetMember(child.GetComponent("FireSpreader"), "IsIgnited", true);
 						
-					CallMember(Reference.Find("TriggerOperator").GetComponent("Trigger Operator"), "AddFeu", child.gameObject);
+					CallMember(Reference.Find("TriggerOperator").GetComponent("TriggerDispatcher"), "AddFeu", child.gameObject);
 				}
 			}
 			
@@ -256,10 +257,10 @@ public class ActionTrigger : MonoBehaviour {
 		
 		}else if(actions[index].idAction == 13){
 		
-			if(System.Convert.ToBoolean(GetMember(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "Controlable")) == true){
-				SetMember(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "Controlable", false);
+			if(System.Convert.ToBoolean(GetMember(Reference.Find("Perso").GetComponent("PlayerController"), "Controlable")) == true){
+				SetMember(Reference.Find("Perso").GetComponent("PlayerController"), "Controlable", false);
 			}else{
-				SetMember(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "Controlable", true);
+				SetMember(Reference.Find("Perso").GetComponent("PlayerController"), "Controlable", true);
 			}
 			
 			index = index + 1;
@@ -267,23 +268,23 @@ public class ActionTrigger : MonoBehaviour {
 		}else if(actions[index].idAction == 14){
 		
 			if(assets[index] != null)
-				CallMember(assets[index].GetComponent("Omni Trigger"), "AplyEnterAction");
+				CallMember(assets[index].GetComponent("ActionTrigger"), "AplyEnterAction");
 			
 			index = index + 1;
 		
 		}else if(actions[index].idAction == 15){
 		
 			if(assets[index] != null)
-				CallMember(assets[index].GetComponent("Omni Trigger"), "AplyExitAction");
+				CallMember(assets[index].GetComponent("ActionTrigger"), "AplyExitAction");
 			
 			index = index + 1;
 			
 		}else if(actions[index].idAction == 16){
 		
-			if(System.Convert.ToBoolean(GetMember(assets[index].GetComponent("Omni Trigger"), "Activation")) == true){
-				SetMember(assets[index].GetComponent("Omni Trigger"), "Activation", false);
+			if(System.Convert.ToBoolean(GetMember(assets[index].GetComponent("ActionTrigger"), "Activation")) == true){
+				SetMember(assets[index].GetComponent("ActionTrigger"), "Activation", false);
 			}else{
-				SetMember(assets[index].GetComponent("Omni Trigger"), "Activation", true);
+				SetMember(assets[index].GetComponent("ActionTrigger"), "Activation", true);
 			}
 			
 			index = index + 1;
@@ -293,10 +294,10 @@ public class ActionTrigger : MonoBehaviour {
 			if(Reference.Find("WorldOperator"))
 				CallMember(Reference.Find("WorldOperator").GetComponent("Gestion"), "DisplayEndMenu", actions[index].Description);
 			if(Reference.Find("Perso"))
-				SetMember(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "Controlable", false);
+				SetMember(Reference.Find("Perso").GetComponent("PlayerController"), "Controlable", false);
 			if(Reference.Find("TriggerOperator")){
-				CallMember(Reference.Find("TriggerOperator").GetComponent("Trigger Operator"), "EndEnterTrigger", gameObject);
-				CallMember(Reference.Find("TriggerOperator").GetComponent("Trigger Operator"), "EndExitTrigger", gameObject);
+				CallMember(Reference.Find("TriggerOperator").GetComponent("TriggerDispatcher"), "EndEnterTrigger", gameObject);
+				CallMember(Reference.Find("TriggerOperator").GetComponent("TriggerDispatcher"), "EndExitTrigger", gameObject);
 			}
 			
 			Destroy(gameObject);
@@ -402,9 +403,9 @@ public class ActionTrigger : MonoBehaviour {
 		}else if(actions[index].idAction == 33){
 		
 			foreach(Transform child in assets[index].transform){
-				if(child.gameObject.GetComponent("Collider Feu")){
+				if(child.gameObject.GetComponent("FireSpreader")){
 					
-					((ParticleEmitter)CallMember(GetMember(child.GetComponent("Collider Feu"), "FeedbackFeu"), "GetComponent", typeof(ParticleEmitter))).emit = false;
+					((ParticleEmitter)CallMember(GetMember(child.GetComponent("FireSpreader"), "FeedbackFeu"), "GetComponent", typeof(ParticleEmitter))).emit = false;
 					
 				}
 			}
@@ -413,9 +414,9 @@ public class ActionTrigger : MonoBehaviour {
 		}else if(actions[index].idAction == 34){
 		
 			foreach(Transform child in assets[index].transform){
-				if(child.gameObject.GetComponent("Collider Feu")){
+				if(child.gameObject.GetComponent("FireSpreader")){
 					
-					((ParticleEmitter)CallMember(GetMember(child.GetComponent("Collider Feu"), "FeedbackFeu"), "GetComponent", typeof(ParticleEmitter))).emit = true;
+					((ParticleEmitter)CallMember(GetMember(child.GetComponent("FireSpreader"), "FeedbackFeu"), "GetComponent", typeof(ParticleEmitter))).emit = true;
 					
 				}
 			}
@@ -512,13 +513,13 @@ public class ActionTrigger : MonoBehaviour {
 					AplyEnterAction();
 				}
 			
-			if ((other.gameObject.name == "Feu") && (System.Convert.ToBoolean(GetMember(other.gameObject.GetComponent("Collider Feu"), "Go")) == true) && (TriggerFeu == value)){
+			if ((other.gameObject.name == "Feu") && (System.Convert.ToBoolean(GetMember(other.gameObject.GetComponent("FireSpreader"), "IsIgnited")) == true) && (TriggerFeu == value)){
 				AplyEnterAction();
 			}
 			
-			if((TriggerTQP == value) && (other.gameObject.GetComponent("Poutre One Shot"))){
+			if((TriggerTQP == value) && (other.gameObject.GetComponent("FireBeam"))){
 				
-				SetMember(other.gameObject.GetComponent("Poutre One Shot"), "TriggerToUpdate", gameObject);
+				SetMember(other.gameObject.GetComponent("FireBeam"), "TriggerToUpdate", gameObject);
 				
 				AplyEnterAction();
 				
@@ -560,13 +561,13 @@ public class ActionTrigger : MonoBehaviour {
 				}
 			}
 			
-			if ((other.gameObject.name == "Feu") && (System.Convert.ToBoolean(GetMember(other.gameObject.GetComponent("Collider Feu"), "Go")) == true) && (TriggerFeu == value)){
+			if ((other.gameObject.name == "Feu") && (System.Convert.ToBoolean(GetMember(other.gameObject.GetComponent("FireSpreader"), "IsIgnited")) == true) && (TriggerFeu == value)){
 				AplyExitAction();
 			}
 			
-			if((TriggerTQP == value) && (other.gameObject.GetComponent("Poutre One Shot"))){
+			if((TriggerTQP == value) && (other.gameObject.GetComponent("FireBeam"))){
 			
-				SetMember(other.gameObject.GetComponent("Poutre One Shot"), "TriggerToUpdate", null);
+				SetMember(other.gameObject.GetComponent("FireBeam"), "TriggerToUpdate", null);
 				
 				AplyExitAction();
 				
@@ -587,7 +588,7 @@ public class ActionTrigger : MonoBehaviour {
 		}
 		
 		if(InDaTrigger == 0)
-			CallMember(CallMember(PointeurSurOperator, "GetComponent", "Trigger Operator"), "AddEnterTrigger", gameObject);
+			CallMember(CallMember(PointeurSurOperator, "GetComponent", "TriggerDispatcher"), "AddEnterTrigger", gameObject);
 			
 		InDaTrigger++;
 		
@@ -602,7 +603,7 @@ public class ActionTrigger : MonoBehaviour {
 		InDaTrigger--;
 		
 		if((ActionOnExit.Length != 0)&&(InDaTrigger == 0)){
-			CallMember(CallMember(PointeurSurOperator, "GetComponent", "Trigger Operator"), "AddExitTrigger", gameObject);
+			CallMember(CallMember(PointeurSurOperator, "GetComponent", "TriggerDispatcher"), "AddExitTrigger", gameObject);
 		}
 		
 	}

@@ -55,7 +55,7 @@ public class FireSpreader : MonoBehaviour {
 				}
 		}
 		if (LinkedPoutre != null && IsIgnited == temp1)
-			if ((dynamic)LinkedPoutre.GetComponent<Poutre_One_Shot>().DistancePoutre <= LinkedPoutre.transform.localScale.y * ((dynamic)LinkedPoutre.collider).size.y) {
+			if ((dynamic)LinkedPoutre.GetComponent<FireBeam>().DistancePoutre <= LinkedPoutre.transform.localScale.y * ((dynamic)LinkedPoutre.collider).size.y) {
 				ScalingOk = true;
 				var temp2 = LinkedPoutre.transform.localScale.y + 1;
 				var temp3 = transform.localScale;
@@ -69,21 +69,21 @@ public class FireSpreader : MonoBehaviour {
 				var temp7 = transform.position;
 				temp7.y = temp6;
 				transform.position = temp7;
-				((Poutre_One_Shot)LinkedPoutre.GetComponent("Poutre One Shot")).Burning = true;
-				Reference.Find("TriggerOperator").GetComponent<Trigger_Operator>().EndFeu(gameObject);
+				((FireBeam)LinkedPoutre.GetComponent("FireBeam")).Burning = true;
+				Reference.Find("TriggerOperator").GetComponent<TriggerDispatcher>().EndFeu(gameObject);
 			}
 		if (LinkedFire != null && IsIgnited == temp1)
-			if (((Collider_Feu)LinkedFire.GetComponent("Collider Feu")).Go == false) {
-				((Collider_Feu)LinkedFire.GetComponent("Collider Feu")).Go = true;
-				Reference.Find("TriggerOperator").GetComponent<Trigger_Operator>().AddFeu(LinkedFire);
+			if (((FireSpreader)LinkedFire.GetComponent("FireSpreader")).IsIgnited == false) {
+				((FireSpreader)LinkedFire.GetComponent("FireSpreader")).IsIgnited = true;
+				Reference.Find("TriggerOperator").GetComponent<TriggerDispatcher>().AddFeu(LinkedFire);
 			}
 		if (StopRight == temp1 && StopLeft == temp1 && DaColliderRight != null && DaColliderLeft != null && LinkedPoutre == null)
 			if (((dynamic)DaColliderRight.gameObject).name == "Feu" && ((dynamic)DaColliderLeft.gameObject).name == "Feu") {
 				if ((dynamic)((dynamic)DaColliderRight.gameObject).transform.rotation == (dynamic)((dynamic)DaColliderLeft.gameObject).transform.rotation)
-					Reference.Find("TriggerOperator").GetComponent<Trigger_Operator>().EndFeu(gameObject);
+					Reference.Find("TriggerOperator").GetComponent<TriggerDispatcher>().EndFeu(gameObject);
 			}
-			else if ((dynamic)((dynamic)DaColliderRight.gameObject).GetComponent("Poutre One Shot") == null && ((dynamic)DaColliderRight.gameObject).name != "PoutreScale1front" && (dynamic)((dynamic)DaColliderLeft.gameObject).GetComponent("Poutre One Shot") == null && ((dynamic)DaColliderLeft.gameObject).name != "PoutreScale1front")
-				Reference.Find("TriggerOperator").GetComponent<Trigger_Operator>().EndFeu(gameObject);
+			else if ((dynamic)((dynamic)DaColliderRight.gameObject).GetComponent("FireBeam") == null && ((dynamic)DaColliderRight.gameObject).name != "PoutreScale1front" && (dynamic)((dynamic)DaColliderLeft.gameObject).GetComponent("FireBeam") == null && ((dynamic)DaColliderLeft.gameObject).name != "PoutreScale1front")
+				Reference.Find("TriggerOperator").GetComponent<TriggerDispatcher>().EndFeu(gameObject);
 		if (IsIgnited == temp1) {
 			if (ParticleTimer == 0) {
 				gameObject.layer = 0;
@@ -109,8 +109,8 @@ public class FireSpreader : MonoBehaviour {
 				DemiColliderY = ((dynamic)collider).size.y * transform.localScale.y / 2;
 				if (Physics.Raycast((dynamic)((dynamic)transform.position - ToRelativeUp((DemiColliderY - 0.1f))) - ToRelativeSide((DemiColliderX - 0.3f)), (dynamic)PointeurSurCamera.TransformDirection(-transform.up), out hit, 0.2f, layerMask)) {
 					if (Physics.Raycast(transform.position - ToRelativeSide(DemiColliderX), (dynamic)PointeurSurCamera.TransformDirection(-transform.right), out hit, 0.1f, layerMask2))
-						if (hit.collider.gameObject.GetComponent("Poutre One Shot") == null)
-							if (hit.collider.gameObject.layer == 8 || hit.collider.gameObject.layer == 22 || hit.collider.gameObject.GetComponent("Collider Feu") && hit.collider.gameObject.transform.rotation == transform.rotation) {
+						if (hit.collider.gameObject.GetComponent("FireBeam") == null)
+							if (hit.collider.gameObject.layer == 8 || hit.collider.gameObject.layer == 22 || hit.collider.gameObject.GetComponent("FireSpreader") && hit.collider.gameObject.transform.rotation == transform.rotation) {
 								StopLeft = true;
 								DaColliderLeft = hit.collider;
 								if (!StopRight)
@@ -145,13 +145,13 @@ public class FireSpreader : MonoBehaviour {
 						if (!StopRight)
 							transform.position = transform.position + ToRelativeSide(ScaleFactor);
 					}
-					else if (hit.collider.gameObject.layer != 8 && hit.collider.gameObject.layer != 22 && !hit.collider.gameObject.GetComponent("Collider Feu") && !StopRight)
+					else if (hit.collider.gameObject.layer != 8 && hit.collider.gameObject.layer != 22 && !hit.collider.gameObject.GetComponent("FireSpreader") && !StopRight)
 						transform.position = transform.position + ToRelativeSide(ScaleFactor);
 				}
 				if (Physics.Raycast((dynamic)(((dynamic)transform.position - ToRelativeUp((DemiColliderY - 0.1f))) + ToRelativeSide(DemiColliderX - 0.3f)), (dynamic)PointeurSurCamera.TransformDirection(-transform.up), out hit, 0.2f, layerMask)) {
 					if (Physics.Raycast((dynamic)transform.position + ToRelativeSide(DemiColliderX), (dynamic)PointeurSurCamera.TransformDirection(transform.right), out hit, 0.1f, layerMask2))
-						if (hit.collider.gameObject.GetComponent("Poutre One Shot") == null)
-							if (hit.collider.gameObject.layer == 8 || hit.collider.gameObject.layer == 22 || hit.collider.gameObject.GetComponent("Collider Feu") && hit.collider.gameObject.transform.rotation == transform.rotation) {
+						if (hit.collider.gameObject.GetComponent("FireBeam") == null)
+							if (hit.collider.gameObject.layer == 8 || hit.collider.gameObject.layer == 22 || hit.collider.gameObject.GetComponent("FireSpreader") && hit.collider.gameObject.transform.rotation == transform.rotation) {
 								StopRight = true;
 								DaColliderRight = hit.collider;
 								if (!StopLeft)
@@ -186,7 +186,7 @@ public class FireSpreader : MonoBehaviour {
 						if (!StopLeft)
 							transform.position = transform.position - ToRelativeSide(ScaleFactor);
 					}
-					else if (hit.collider.gameObject.layer != 8 && hit.collider.gameObject.layer != 22 && !hit.collider.gameObject.GetComponent("Collider Feu") && !StopLeft)
+					else if (hit.collider.gameObject.layer != 8 && hit.collider.gameObject.layer != 22 && !hit.collider.gameObject.GetComponent("FireSpreader") && !StopLeft)
 						transform.position = transform.position - ToRelativeSide(ScaleFactor);
 				}
 			}
@@ -197,14 +197,14 @@ public class FireSpreader : MonoBehaviour {
 	
 	public void OnTriggerEnter(Collider other) {
 		bool temp1 = true;
-		Component temp2 = other.GetComponent("Collider Feu");
+		Component temp2 = other.GetComponent("FireSpreader");
 		if (temp2 != null && ParticleTimer == 0)
 			StartCoroutine("CheckForFire", temp2);
-		Component temp3 = other.GetComponent("Omni Trigger");
+		Component temp3 = other.GetComponent("ActionTrigger");
 		if (temp3 != null)
 			StartCoroutine("DelayedTriggerFeu", temp3);
 		if (other.name == "Perso" && IsIgnited == temp1) {
-			((Perso_SansPhysique)((dynamic)other).GetComponent("Perso SansPhysique")).EnFeu = ((dynamic)((Perso_SansPhysique)((dynamic)other).GetComponent("Perso SansPhysique")).EnFeu + 1);
+			((PlayerController)((dynamic)other).GetComponent("PlayerController")).EnFeu = ((dynamic)((PlayerController)((dynamic)other).GetComponent("PlayerController")).EnFeu + 1);
 			PersoToUpdate = true;
 		}
 	}
@@ -215,12 +215,12 @@ public class FireSpreader : MonoBehaviour {
 			if (otherFire.ParticleTimer != 0)
 				if (otherFire.ScalingOk == true && otherFire.LinkedPoutre != null || otherFire.LinkedPoutre == null) {
 					if (LinkedPoutre == null) {
-						Reference.Find("TriggerOperator").GetComponent<Trigger_Operator>().AddFeu(gameObject);
+						Reference.Find("TriggerOperator").GetComponent<TriggerDispatcher>().AddFeu(gameObject);
 						IsIgnited = true;
 						break;
 					}
-					else if ((dynamic)LinkedPoutre.GetComponent<Poutre_One_Shot>().DistancePoutre <= LinkedPoutre.transform.localScale.y * ((dynamic)LinkedPoutre.collider).size.y) {
-						Reference.Find("TriggerOperator").GetComponent<Trigger_Operator>().AddFeu(gameObject);
+					else if ((dynamic)LinkedPoutre.GetComponent<FireBeam>().DistancePoutre <= LinkedPoutre.transform.localScale.y * ((dynamic)LinkedPoutre.collider).size.y) {
+						Reference.Find("TriggerOperator").GetComponent<TriggerDispatcher>().AddFeu(gameObject);
 						IsIgnited = true;
 						break;
 					}
@@ -248,7 +248,7 @@ public class FireSpreader : MonoBehaviour {
 	public void OnTriggerExit(Collider other) {
 		bool temp1 = true;
 		if (other.name == "Perso" && IsIgnited == temp1) {
-			((Perso_SansPhysique)((dynamic)other).GetComponent("Perso SansPhysique")).EnFeu = ((dynamic)((Perso_SansPhysique)((dynamic)other).GetComponent("Perso SansPhysique")).EnFeu - 1);
+			((PlayerController)((dynamic)other).GetComponent("PlayerController")).EnFeu = ((dynamic)((PlayerController)((dynamic)other).GetComponent("PlayerController")).EnFeu - 1);
 			PersoToUpdate = false;
 		}
 	}
@@ -259,7 +259,7 @@ public class FireSpreader : MonoBehaviour {
 		if (FeedbackFeu != null)
 			((ParticleEmitter)FeedbackFeu.GetComponent(typeof(ParticleEmitter))).emit = false;
 		if (IsIgnited == temp1)
-			Reference.Find("TriggerOperator").GetComponent<Trigger_Operator>().AddFeu(gameObject);
+			Reference.Find("TriggerOperator").GetComponent<TriggerDispatcher>().AddFeu(gameObject);
 		gameObject.layer = 13;
 		PointeurSurCamera = Reference.Find("CAMERA").transform;
 		layerMask2 = ~layerMask2;

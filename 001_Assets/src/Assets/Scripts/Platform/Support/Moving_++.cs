@@ -15,11 +15,11 @@ public class PlatformCollisionHandler : MonoBehaviour {
 	private Vector3 Corner2Position;
 	private Vector3 Corner3Position;
 	private Vector3 Corner4Position;
-	private Array PosCornerArray = new Array();
+	public Array PosCornerArray = new Array();
 	private Vector3 FirstCorner;
 	private Vector3 SecondCorner;
 	private float CoefDir;
-	private string ScriptName = "Perso SansPhysique";
+	private string ScriptName = "PlayerController";
 	private bool Dead;
 	private bool SameParent;
 	private bool[] ProxyArrayCollision = new bool[16];
@@ -46,7 +46,7 @@ public class PlatformCollisionHandler : MonoBehaviour {
 			else if (TargetPosition.y <= ProjectionYDeTargetSup){WhereIsPerso = "Haut";}
 			if (!Dead){
 				if (gameObject.layer == 10){
-					SetMember(other.gameObject.GetComponent(ScriptName), "Ejection", RelativeUp * 3 * System.Convert.ToSingle(GetMember(gameObject.GetComponent("Poutre One Shot"), "SpeedPoutre")));
+					SetMember(other.gameObject.GetComponent(ScriptName), "Ejection", RelativeUp * 3 * System.Convert.ToSingle(GetMember(gameObject.GetComponent("FireBeam"), "SpeedPoutre")));
 					if (((Vector3)GetMember(other.gameObject.GetComponent(ScriptName), "Ejection")).y > 0){SetMember(other.gameObject.GetComponent(ScriptName), "Grounded", false);}
 					SetMember(other.gameObject.GetComponent(ScriptName), "JumpValue", 0);
 				}
@@ -70,14 +70,14 @@ public class PlatformCollisionHandler : MonoBehaviour {
 							position.y = xd;
 							other.transform.position = position;
 						}
-						InvokeMember(ReportObjetAPoucer.GetComponent("Collider Trigger"), "UpdateCornerPosition", other);
-						PosCornerArray = (Array)GetMember(ReportObjetAPoucer.GetComponent("Collider Trigger"), "PosCornerArray");
-						if (ReportObjetAPoucer.GetComponent("Poutre One Shot") != null){
-							SetMember(ReportObjetAPoucer.GetComponent("Poutre One Shot"), "ObjetAPoucer", other.gameObject);
+						InvokeMember(ReportObjetAPoucer.GetComponent("PlatformCollisionHandler"), "UpdateCornerPosition", other);
+						PosCornerArray = (Array)GetMember(ReportObjetAPoucer.GetComponent("PlatformCollisionHandler"), "PosCornerArray");
+						if (ReportObjetAPoucer.GetComponent("FireBeam") != null){
+							SetMember(ReportObjetAPoucer.GetComponent("FireBeam"), "ObjetAPoucer", other.gameObject);
 							if (CornerAt(2).y != CornerAt(3).y){
-								SetMember(ReportObjetAPoucer.GetComponent("Poutre One Shot"), "DistanceLimiteX", Mathf.Abs((CornerAt(2).x - CornerAt(1).x) / 2) + DemiColliderOtherX);
+								SetMember(ReportObjetAPoucer.GetComponent("FireBeam"), "DistanceLimiteX", Mathf.Abs((CornerAt(2).x - CornerAt(1).x) / 2) + DemiColliderOtherX);
 							} else {
-								SetMember(ReportObjetAPoucer.GetComponent("Poutre One Shot"), "DistanceLimiteX", Mathf.Abs((CornerAt(2).x - CornerAt(3).x) / 2) + DemiColliderOtherX);
+								SetMember(ReportObjetAPoucer.GetComponent("FireBeam"), "DistanceLimiteX", Mathf.Abs((CornerAt(2).x - CornerAt(3).x) / 2) + DemiColliderOtherX);
 							}
 						}
 						SetMember(other.gameObject.GetComponent(ScriptName), "FakeParent", gameObject);
@@ -92,7 +92,7 @@ public class PlatformCollisionHandler : MonoBehaviour {
 						if (SameParent == false){
 							if (gameObject.transform.parent == other.gameObject.transform.parent){SameParent = true;}else{SameParent = false;}
 						}
-						if (gameObject.GetComponent("Poutre One Shot") != null || ReportObjetAPoucer != gameObject){
+						if (gameObject.GetComponent("FireBeam") != null || ReportObjetAPoucer != gameObject){
 							if (CornerAt(3).y == CornerAt(2).y){SameParent = false;}
 							if (WhereIsPerso == "Droite" && CoefDir > 0){SameParent = false;}
 							if (WhereIsPerso == "Gauche" && CoefDir < 0){SameParent = false;}
@@ -113,7 +113,7 @@ public class PlatformCollisionHandler : MonoBehaviour {
 							}
 							SetMember(other.gameObject.GetComponent(ScriptName), "FakeParent", gameObject);
 						}
-						if (CornerAt(3).y == CornerAt(2).y || ReportObjetAPoucer.GetComponent("Poutre One Shot") != null){
+						if (CornerAt(3).y == CornerAt(2).y || ReportObjetAPoucer.GetComponent("FireBeam") != null){
 							if (transform.position.y >= other.transform.position.y + DemiColliderOtherY || transform.position.y <= other.transform.position.y - DemiColliderOtherY){
 								Debug.Log(RelativeUp);
 								if (RelativeUp == new Vector3(0, 1, 0) || RelativeUp == new Vector3(0, -1, 0)){
@@ -129,15 +129,15 @@ public class PlatformCollisionHandler : MonoBehaviour {
 									other.transform.position = position;
 								}
 							}
-							InvokeMember(ReportObjetAPoucer.GetComponent("Collider Trigger"), "UpdateCornerPosition", other);
-							PosCornerArray = (Array)GetMember(ReportObjetAPoucer.GetComponent("Collider Trigger"), "PosCornerArray");
+							InvokeMember(ReportObjetAPoucer.GetComponent("PlatformCollisionHandler"), "UpdateCornerPosition", other);
+							PosCornerArray = (Array)GetMember(ReportObjetAPoucer.GetComponent("PlatformCollisionHandler"), "PosCornerArray");
 							if (ReportObjetAPoucer.GetComponent("Objet Qui Bouge ++") != null){
 								SetMember(ReportObjetAPoucer.GetComponent("Objet Qui Bouge ++"), "ObjetAPoucer", other.gameObject);
 								SetMember(ReportObjetAPoucer.GetComponent("Objet Qui Bouge ++"), "DistanceLimiteX", Mathf.Abs(transform.position.x - other.transform.position.x));
 							}
-							if (ReportObjetAPoucer.GetComponent("Poutre One Shot") != null){
-								SetMember(ReportObjetAPoucer.GetComponent("Poutre One Shot"), "ObjetAPoucer", other.gameObject);
-								SetMember(ReportObjetAPoucer.GetComponent("Poutre One Shot"), "DistanceLimiteX", Mathf.Abs(transform.position.x - other.transform.position.x));
+							if (ReportObjetAPoucer.GetComponent("FireBeam") != null){
+								SetMember(ReportObjetAPoucer.GetComponent("FireBeam"), "ObjetAPoucer", other.gameObject);
+								SetMember(ReportObjetAPoucer.GetComponent("FireBeam"), "DistanceLimiteX", Mathf.Abs(transform.position.x - other.transform.position.x));
 							}
 						}
 					}

@@ -21,13 +21,13 @@ public class RigidbodyGate : MonoBehaviour {
 			if(DoneEnter == false) {
 				DoneEnter = true;
 				 DoneExit = false;
-				TargetTrigger.GetComponent("Omni Trigger").SendMessage("AplyEnterAction");
+				TargetTrigger.GetComponent("ActionTrigger").SendMessage("AplyEnterAction");
 				}	
 			} else {
 				if(DoneExit == false) {
 					DoneExit = true;
 					DoneEnter = false;
-					TargetTrigger.GetComponent("Omni Trigger").SendMessage("AplyExitAction");
+					TargetTrigger.GetComponent("ActionTrigger").SendMessage("AplyExitAction");
 					}		
 				}
 		}

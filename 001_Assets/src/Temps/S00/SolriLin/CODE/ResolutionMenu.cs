@@ -95,14 +95,14 @@ public class ResolutionMenu : MonoBehaviour {
 					float CalculY = 0.25f + (i)*0.25f - Mathf.Floor(resolutions.Length)/2f * 0.25f * Mathf.Floor(Mathf.Floor((i)) / (Mathf.Floor(resolutions.Length)/2f));
 				
 					Conteneur = (GameObject)Instantiate ( PrefabResolution, TitreResolution.transform.position - new Vector3(0,CalculY,CalculX), PrefabResolution.transform.rotation);
-					RuntimeServices.SetProperty(Conteneur.GetComponent("Menu Vite Fait"), "TargetGestion", gameObject);
+					RuntimeServices.SetProperty(Conteneur.GetComponent("MenuButton"), "TargetGestion", gameObject);
 					
-					Component MenuWidth = Conteneur.GetComponent("Menu Vite Fait");
+					Component MenuWidth = Conteneur.GetComponent("MenuButton");
 					Vector2 ValueWidth = (Vector2)RuntimeServices.GetProperty(MenuWidth, "ResolutionValue");
 					ValueWidth.x = resolutions[i].width;
 					RuntimeServices.SetProperty(MenuWidth, "ResolutionValue", ValueWidth);
 					
-					Component MenuHeight = Conteneur.GetComponent("Menu Vite Fait");
+					Component MenuHeight = Conteneur.GetComponent("MenuButton");
 					Vector2 ValueHeight = (Vector2)RuntimeServices.GetProperty(MenuHeight, "ResolutionValue");
 					ValueHeight.y = resolutions[i].height;
 					RuntimeServices.SetProperty(MenuHeight, "ResolutionValue", ValueHeight);
@@ -288,14 +288,14 @@ public class ResolutionMenu : MonoBehaviour {
 		ResolutionTimer.guiTexture.color = ColorHoldResoT;
 		ResolutionTimer.gameObject.layer = 2;
 		
-		if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(ResolutionKeep.GetComponent("Encors Un Code De Bouton"), "Rollover"), true)) {
-			RuntimeServices.Invoke(ResolutionKeep.GetComponent("Encors Un Code De Bouton"), "ExitMethod", new object[0]);
-			RuntimeServices.SetProperty(ResolutionKeep.GetComponent("Encors Un Code De Bouton"), "Rollover", false);
+		if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(ResolutionKeep.GetComponent("MenuButton2"), "Rollover"), true)) {
+			RuntimeServices.Invoke(ResolutionKeep.GetComponent("MenuButton2"), "ExitMethod", new object[0]);
+			RuntimeServices.SetProperty(ResolutionKeep.GetComponent("MenuButton2"), "Rollover", false);
 			}
 		
-		if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(ResolutionRevert.GetComponent("Encors Un Code De Bouton"), "Rollover"), true)) {
-			RuntimeServices.Invoke(ResolutionRevert.GetComponent("Encors Un Code De Bouton"), "ExitMethod", new object[0]);
-			RuntimeServices.SetProperty(ResolutionRevert.GetComponent("Encors Un Code De Bouton"), "Rollover", false);
+		if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(ResolutionRevert.GetComponent("MenuButton2"), "Rollover"), true)) {
+			RuntimeServices.Invoke(ResolutionRevert.GetComponent("MenuButton2"), "ExitMethod", new object[0]);
+			RuntimeServices.SetProperty(ResolutionRevert.GetComponent("MenuButton2"), "Rollover", false);
 			}
 			
 		SetColliderCenter(KillCollider.collider, new Vector3(666,666,666));
@@ -425,11 +425,11 @@ public class ResolutionMenu : MonoBehaviour {
 	}
 	
 	private static void DisplayNumber(GameObject Holder, object Value) {
-		RuntimeServices.Invoke(Holder.GetComponent("Display Number"), "Display", new object[] { Value });
+		RuntimeServices.Invoke(Holder.GetComponent("NumberDisplay"), "Display", new object[] { Value });
 	}
 	
 	private static Vector2 GetResolutionValue(object Owner) {
-		object Menu = RuntimeServices.Invoke(Owner, "GetComponent", new object[] { "Menu Vite Fait" });
+		object Menu = RuntimeServices.Invoke(Owner, "GetComponent", new object[] { "MenuButton" });
 		return (Vector2)RuntimeServices.GetProperty(Menu, "ResolutionValue");
 	}
 	

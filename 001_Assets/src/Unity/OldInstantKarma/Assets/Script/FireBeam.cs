@@ -11,25 +11,25 @@ public class FireBeam : MonoBehaviour
 
     public float DistancePoutre;
 
-    private bool Go;
+    public bool Go;
 
     private float Done;
 
     private float CurrentDistance;
 
-    private object ObjetAPoucer;
+    public object ObjetAPoucer;
 
-    private float DistanceLimiteX;
+    public float DistanceLimiteX;
 
     public GameObject LinkedFrontPoutre;
 
     public GameObject LeGraph;
 
-    private object ChildArray;
+    public object ChildArray;
 
-    private bool HaveChild;
+    public bool HaveChild;
 
-    private object Parent;
+    public object Parent;
 
     private bool CurrentlyDeleted;
 
@@ -59,7 +59,7 @@ public class FireBeam : MonoBehaviour
 
     public object TargeDelet;
 
-    private int FadeOut;
+    public int FadeOut;
 
     private RaycastHit hit;
 
@@ -79,7 +79,7 @@ public class FireBeam : MonoBehaviour
 
     private int IndexAlpha;
 
-    private bool Burning;
+    public bool Burning;
 
     private int PalierPustule;
 
@@ -122,7 +122,7 @@ public class FireBeam : MonoBehaviour
     {
         if (!RuntimeServices.EqualityOperator(this.Parent, null) && !RuntimeServices.EqualityOperator(this.Parent, this.gameObject))
         {
-            object grandParent = UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(this.Parent, "GetComponent", new object[]{"Poutre One Shot"}), "Parent");
+            object grandParent = UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(this.Parent, "GetComponent", new object[]{"FireBeam"}), "Parent");
             if (!RuntimeServices.EqualityOperator(grandParent, null) && !RuntimeServices.EqualityOperator(grandParent, this.Parent))
             {
                 OBNORIOAchievements.instance.SendMessage("OnThreeBeam");
@@ -130,7 +130,7 @@ public class FireBeam : MonoBehaviour
         }
         if (!RuntimeServices.EqualityOperator(this.Parent, null) && !RuntimeServices.EqualityOperator(this.Parent, this.gameObject))
         {
-            object parentChildren = UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(this.Parent, "GetComponent", new object[]{"Poutre One Shot"}), "ChildArray");
+            object parentChildren = UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(this.Parent, "GetComponent", new object[]{"FireBeam"}), "ChildArray");
             int childCount = 0;
             int index = 0;
             for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", index, UnityRuntimeServices.GetProperty(parentChildren, "length"))); index = checked(index + 1))
@@ -176,13 +176,13 @@ public class FireBeam : MonoBehaviour
                         while (childEnumerator.MoveNext())
                         {
                             object childTransform = childEnumerator.Current;
-                            if (RuntimeServices.ToBool(RuntimeServices.Invoke(UnityRuntimeServices.GetProperty(childTransform, "gameObject"), "GetComponent", new object[]{"Poutre One Shot"})))
+                            if (RuntimeServices.ToBool(RuntimeServices.Invoke(UnityRuntimeServices.GetProperty(childTransform, "gameObject"), "GetComponent", new object[]{"FireBeam"})))
                             {
                                 this.TargeDelet = UnityRuntimeServices.GetProperty(childTransform, "gameObject");
                                 UnityRuntimeServices.Update(childEnumerator, childTransform);
                             }
                         }
-                        UnityRuntimeServices.Invoke(RuntimeServices.Invoke(this.TargeDelet, "GetComponent", new object[]{"Poutre One Shot"}), "Delete", new object[0], typeof(MonoBehaviour));
+                        UnityRuntimeServices.Invoke(RuntimeServices.Invoke(this.TargeDelet, "GetComponent", new object[]{"FireBeam"}), "Delete", new object[0], typeof(MonoBehaviour));
                     }
                 }
             }
@@ -192,18 +192,18 @@ public class FireBeam : MonoBehaviour
                 while (parentEnumerator.MoveNext())
                 {
                     object parentChild = parentEnumerator.Current;
-                    if (RuntimeServices.ToBool(RuntimeServices.Invoke(UnityRuntimeServices.GetProperty(parentChild, "gameObject"), "GetComponent", new object[]{"Poutre One Shot"})))
+                    if (RuntimeServices.ToBool(RuntimeServices.Invoke(UnityRuntimeServices.GetProperty(parentChild, "gameObject"), "GetComponent", new object[]{"FireBeam"})))
                     {
                         this.TargeDelet = UnityRuntimeServices.GetProperty(parentChild, "gameObject");
                         UnityRuntimeServices.Update(parentEnumerator, parentChild);
                     }
                 }
-                if (!RuntimeServices.EqualityOperator(this.TargeDelet, null) && RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(this.TargeDelet, "GetComponent", new object[]{"Poutre One Shot"}), "CurrentlyDeleted"), false))
+                if (!RuntimeServices.EqualityOperator(this.TargeDelet, null) && RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(this.TargeDelet, "GetComponent", new object[]{"FireBeam"}), "CurrentlyDeleted"), false))
                 {
-                    UnityRuntimeServices.Invoke(RuntimeServices.Invoke(this.TargeDelet, "GetComponent", new object[]{"Poutre One Shot"}), "UpdateChildCount", new object[]{this.transform.parent.gameObject}, typeof(MonoBehaviour));
+                    UnityRuntimeServices.Invoke(RuntimeServices.Invoke(this.TargeDelet, "GetComponent", new object[]{"FireBeam"}), "UpdateChildCount", new object[]{this.transform.parent.gameObject}, typeof(MonoBehaviour));
                 }
             }
-            UnityRuntimeServices.Invoke(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "UpdateChildCount", new object[]{this.transform.parent.gameObject}, typeof(MonoBehaviour));
+            UnityRuntimeServices.Invoke(Reference.Find("Perso").GetComponent("PlayerController"), "UpdateChildCount", new object[]{this.transform.parent.gameObject}, typeof(MonoBehaviour));
             this.LeGraph.animation.Stop();
             this.FadeOut = 1;
         }
@@ -401,12 +401,12 @@ public class FireBeam : MonoBehaviour
             }
             if (this.Trigger != this.gameObject)
             {
-                UnityRuntimeServices.Invoke(Reference.Find("TriggerOperator").GetComponent("Trigger Operator"), "EndTQPTrigger", new object[]{this.Trigger.gameObject}, typeof(MonoBehaviour));
+                UnityRuntimeServices.Invoke(Reference.Find("TriggerOperator").GetComponent("TriggerDispatcher"), "EndTQPTrigger", new object[]{this.Trigger.gameObject}, typeof(MonoBehaviour));
                 UnityEngine.Object.Destroy(this.Trigger.gameObject);
             }
             if (!RuntimeServices.EqualityOperator(this.TriggerToUpdate, null))
             {
-                UnityRuntimeServices.Invoke(RuntimeServices.Invoke(this.TriggerToUpdate, "GetComponent", new object[]{"Omni Trigger"}), "AplyExitAction", new object[0], typeof(MonoBehaviour));
+                UnityRuntimeServices.Invoke(RuntimeServices.Invoke(this.TriggerToUpdate, "GetComponent", new object[]{"ActionTrigger"}), "AplyExitAction", new object[0], typeof(MonoBehaviour));
             }
             IEnumerator siblingEnumerator = UnityRuntimeServices.GetEnumerator(UnityRuntimeServices.GetProperty(this.transform.parent, "transform"));
             while (siblingEnumerator.MoveNext())
@@ -419,13 +419,13 @@ public class FireBeam : MonoBehaviour
                     while (fireEnumerator.MoveNext())
                     {
                         object firePart = fireEnumerator.Current;
-                        if (RuntimeServices.ToBool(RuntimeServices.Invoke(UnityRuntimeServices.GetProperty(firePart, "gameObject"), "GetComponent", new object[]{"Collider Feu"})))
+                        if (RuntimeServices.ToBool(RuntimeServices.Invoke(UnityRuntimeServices.GetProperty(firePart, "gameObject"), "GetComponent", new object[]{"FireSpreader"})))
                         {
-                            if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(UnityRuntimeServices.GetProperty(firePart, "gameObject"), "GetComponent", new object[]{"Collider Feu"}), "PersoToUpdate"), true))
+                            if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(UnityRuntimeServices.GetProperty(firePart, "gameObject"), "GetComponent", new object[]{"FireSpreader"}), "PersoToUpdate"), true))
                             {
-                                RuntimeServices.SetProperty(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "EnFeu", RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(Reference.Find("Perso").GetComponent("Perso SansPhysique"), "EnFeu"), 1));
+                                RuntimeServices.SetProperty(Reference.Find("Perso").GetComponent("PlayerController"), "EnFeu", RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(Reference.Find("Perso").GetComponent("PlayerController"), "EnFeu"), 1));
                             }
-                            UnityRuntimeServices.Invoke(Reference.Find("TriggerOperator").GetComponent("Trigger Operator"), "EndFeu", new object[]{UnityRuntimeServices.GetProperty(firePart, "gameObject")}, typeof(MonoBehaviour));
+                            UnityRuntimeServices.Invoke(Reference.Find("TriggerOperator").GetComponent("TriggerDispatcher"), "EndFeu", new object[]{UnityRuntimeServices.GetProperty(firePart, "gameObject")}, typeof(MonoBehaviour));
                             UnityRuntimeServices.Update(fireEnumerator, firePart);
                         }
                     }

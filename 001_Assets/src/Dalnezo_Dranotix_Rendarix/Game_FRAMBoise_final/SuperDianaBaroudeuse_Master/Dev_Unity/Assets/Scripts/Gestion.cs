@@ -29,15 +29,15 @@ public partial class Gestion : MonoBehaviour
         SetGuiAlpha(ResolutionTimer, 0);
         ResolutionTimer.gameObject.layer = 2;
 
-        if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(ResolutionKeep.GetComponent("Encors Un Code De Bouton"), "Rollover"), true))
+        if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(ResolutionKeep.GetComponent("MenuButton2"), "Rollover"), true))
         {
-            UnityRuntimeServices.Invoke(ResolutionKeep.GetComponent("Encors Un Code De Bouton"), "ExitMethod", new object[0], typeof(MonoBehaviour));
-            RuntimeServices.SetProperty(ResolutionKeep.GetComponent("Encors Un Code De Bouton"), "Rollover", false);
+            UnityRuntimeServices.Invoke(ResolutionKeep.GetComponent("MenuButton2"), "ExitMethod", new object[0], typeof(MonoBehaviour));
+            RuntimeServices.SetProperty(ResolutionKeep.GetComponent("MenuButton2"), "Rollover", false);
         }
-        if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(ResolutionRevert.GetComponent("Encors Un Code De Bouton"), "Rollover"), true))
+        if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(ResolutionRevert.GetComponent("MenuButton2"), "Rollover"), true))
         {
-            UnityRuntimeServices.Invoke(ResolutionRevert.GetComponent("Encors Un Code De Bouton"), "ExitMethod", new object[0], typeof(MonoBehaviour));
-            RuntimeServices.SetProperty(ResolutionRevert.GetComponent("Encors Un Code De Bouton"), "Rollover", false);
+            UnityRuntimeServices.Invoke(ResolutionRevert.GetComponent("MenuButton2"), "ExitMethod", new object[0], typeof(MonoBehaviour));
+            RuntimeServices.SetProperty(ResolutionRevert.GetComponent("MenuButton2"), "Rollover", false);
         }
 
         CurrentConfirmation = string.Empty;
@@ -198,9 +198,9 @@ public partial class Gestion : MonoBehaviour
 	{
 		for (int i = 0; i < DisplayNumberArray.Length; i++)
 		{
-			if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(DisplayNumberArray[i].GetComponent("Display Number"), "LinkedLevelIndex"), NextLevel))
+			if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(DisplayNumberArray[i].GetComponent("NumberDisplay"), "LinkedLevelIndex"), NextLevel))
 			{
-				ConfirmLevel(UnityRuntimeServices.GetProperty(DisplayNumberArray[i].transform.parent.gameObject.GetComponent("Menu Vite Fait"), "Level"));
+				ConfirmLevel(UnityRuntimeServices.GetProperty(DisplayNumberArray[i].transform.parent.gameObject.GetComponent("MenuButton"), "Level"));
 				break;
 			}
 		}
@@ -280,9 +280,9 @@ public partial class Gestion : MonoBehaviour
     
     		for (int i = 0; i < DisplayNumberArray.Length; i++)
     		{
-    			if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(DisplayNumberArray[i].transform.parent.gameObject.GetComponent("Menu Vite Fait"), "Level"), LevelName))
+    			if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(DisplayNumberArray[i].transform.parent.gameObject.GetComponent("MenuButton"), "Level"), LevelName))
     			{
-    				DisplayCurrentLevel[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayNumberArray[i].transform.parent.gameObject.GetComponent("Menu Vite Fait"), "Index")) - 1].renderer.enabled = true;
+    				DisplayCurrentLevel[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayNumberArray[i].transform.parent.gameObject.GetComponent("MenuButton"), "Index")) - 1].renderer.enabled = true;
     				break;
     			}
     		}
@@ -369,9 +369,9 @@ public partial class Gestion : MonoBehaviour
 
             for (int i = 0; i < DisplayNumberArray.Length; i++)
             {
-                if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(DisplayNumberArray[i].transform.parent.gameObject.GetComponent("Menu Vite Fait"), "Level"), ZeLevelName))
+                if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(DisplayNumberArray[i].transform.parent.gameObject.GetComponent("MenuButton"), "Level"), ZeLevelName))
                 {
-                    DisplayCurrentLevel[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayNumberArray[i].transform.parent.gameObject.GetComponent("Menu Vite Fait"), "Index")) - 1].renderer.enabled = true;
+                    DisplayCurrentLevel[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayNumberArray[i].transform.parent.gameObject.GetComponent("MenuButton"), "Index")) - 1].renderer.enabled = true;
                     break;
                 }
             }
