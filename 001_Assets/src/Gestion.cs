@@ -319,7 +319,7 @@ public partial class Gestion : MonoBehaviour
 			}
 			UnityRuntimeServices.Invoke(DisplayNumberBest.GetComponent("NumberDisplay"), "Display", new object[]{LevelArray[Application.loadedLevel]}, typeof(MonoBehaviour));
 			OBNORIOAchievements.instance.SendMessage("OnLevelCompleted");
-			OBNORIOAchievements.instance.SendMessage("OnCountCollectible", Somme(LevelArray));
+			OBNORIOAchievements.instance.SendMessage("OnCountCollectible", (int) Somme(LevelArray));
 			OBNORIOAchievements.instance.SendMessage("OnCountRare", NumRare());
 			EtapeLevelEnd++;
 		}

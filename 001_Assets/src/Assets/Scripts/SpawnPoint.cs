@@ -7,6 +7,7 @@ public class SpawnPoint : MonoBehaviour {
 	private bool SpawnReady = false;
 	
 	public virtual void Awake (){
+		Main();
 		if(!Reference.Find("WorldOperator") || Application.loadedLevelName == "Level_12_Welnoto"){
 			SpawnReady = true;
 		}

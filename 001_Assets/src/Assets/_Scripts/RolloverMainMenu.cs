@@ -464,6 +464,11 @@ using UnityScript.Lang;
 			MouseColliderManager.SetActive(true);
 		}
 
+		public virtual void Awake()
+		{
+			Main();
+		}
+
 		public virtual void Main()
 		{
 			ScaleZero = gameObject.transform.localScale;

@@ -5,6 +5,10 @@ using System.IO;
 
 public partial class Gestion : MonoBehaviour
 {
+	public virtual void Awake (){
+		Main();
+	}
+
 	public virtual void  Main (){
 		CurentRepop = gameObject.transform.position;
 		for (int inter = 0; inter < ComponentMenu.Length; inter++)

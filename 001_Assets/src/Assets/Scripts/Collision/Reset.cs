@@ -16,6 +16,7 @@ public class Reset : MonoBehaviour
 
     public virtual void Awake()
     {
+        Main();
         GameObject[] gameObjectArray;
         if (Reference.Find("BoutonFinDeJeu") != null)
             return;

@@ -294,6 +294,11 @@ public class MenuButton : MonoBehaviour
 		return;
 	}
 
+	public virtual void Awake()
+	{
+		Main();
+	}
+
 	public virtual void Main()
 	{
 		if (this.guiTexture)

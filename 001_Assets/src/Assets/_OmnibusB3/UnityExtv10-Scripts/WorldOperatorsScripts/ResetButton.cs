@@ -26,6 +26,10 @@ public class ResetButton : MonoBehaviour {
 			}
 		}
 
+	public void Awake (){
+		Main();
+	}
+
 	public void Main (){
 		DontDestroyOnLoad (this) ; 
 		}

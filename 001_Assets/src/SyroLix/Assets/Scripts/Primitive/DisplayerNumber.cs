@@ -294,6 +294,11 @@ public class NumberDisplay : MonoBehaviour
         }
     }
 
+    public virtual void Awake()
+    {
+        Main();
+    }
+
     public virtual void Main()
     {
     }

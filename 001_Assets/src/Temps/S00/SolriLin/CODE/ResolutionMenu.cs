@@ -42,6 +42,7 @@ public class ResolutionMenu : MonoBehaviour {
      private float Decalage;
 	 
 	 public void Awake() {        
+        Main();
         SpawnResolution();
         StartCoroutine("FadeIn");
         SetColliderCenter(Reference.Find("BT APPLY").collider, new Vector3(666,666,666));

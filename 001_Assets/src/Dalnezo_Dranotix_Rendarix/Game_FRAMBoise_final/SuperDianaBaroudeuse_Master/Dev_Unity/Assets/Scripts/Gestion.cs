@@ -135,7 +135,7 @@ public partial class Gestion : MonoBehaviour
 
         GameObject PointeurSurAnimeCameraMenu = Reference.Find("Conteneur Camera Pour Anime");
 
-        GameObject Fondu = Reference.Find("FonduCam");
+        GameObject Fondu = Reference.Find("FadeCam");
         GameObject TargetCamera = Reference.Find("Conteneur Anime");
 
 		CustomCursor.SetActive(false);
@@ -235,11 +235,12 @@ public partial class Gestion : MonoBehaviour
 			if ( System.IO.File.Exists(filePath) ) System.IO.File.Delete(filePath);
 			
 			for ( int i = 0; i < 20; i++ )
+			foreach ( string kind in new string[] { "_Communs_", "_Rares_" } )
 			{
-				filePath = Application.dataPath + "\\EtatCollectible" + CurrentConfirmation + "_" + i + "_Mid.data";	
+				filePath = Application.dataPath + "\\EtatCollectible" + CurrentConfirmation + "_" + i + kind + "Mid.data";	
 				if ( System.IO.File.Exists(filePath) ) System.IO.File.Delete(filePath);
 				
-				filePath = Application.dataPath + "\\EtatCollectible" + CurrentConfirmation + "_" + i + "_.data";	
+				filePath = Application.dataPath + "\\EtatCollectible" + CurrentConfirmation + "_" + i + kind + ".data";	
 				if ( System.IO.File.Exists(filePath) ) System.IO.File.Delete(filePath);
 			}
 		
