@@ -12,11 +12,19 @@ public static class Program
 		Host.Echo = line => Console.WriteLine("[" + Time.time.ToString("0.00") + "] " + line);
 		Host.DataPath = Path.Combine(Path.GetTempPath(), "Bralalia", "Data");
 		Directory.CreateDirectory(Host.DataPath);
-		Host.AddScene("Boot", Boot);
-		Host.AddScene("Uncanny", Uncanny);
+		Scenes.AddAll();
 
 		Application.LoadLevel(0);
+		Run(12f);
+		if (Application.loadedLevelName == "Scene Resolution")
+		{
+			Run(4f);
+			Click("BT APPLY", Camera.main);
+			Run(4f);
+		}
 		Run(1f);
+		Click("Slot01", Camera.main);
+		Run(14f);
 		for (int i = 0; i < AchievementManager.countAchievements; i++)
 			Console.WriteLine(AchievementManager.GetAchievementByIndex(i));
 	}
@@ -36,29 +44,15 @@ public static class Program
 		}
 	}
 
-	static Achievement Achievement(string name, int targetPoints)
+	// The mouse goes over an object as the camera sees it, presses and lets go.
+	static void Click(string name, Camera camera)
 	{
-		return new Achievement { name = name, targetPoints = targetPoints, iconLocked = new Texture2D(64, 64), iconUnlocked = new Texture2D(64, 64), notification = new Texture2D(256, 64) };
-	}
-
-	// The boot scene: the achievements wrapper with the standalone SDK under it, the achievements, the game events.
-	static void Boot()
-	{
-		GameObject sdk = new GameObject("ExternalSDKManager");
-		sdk.AddComponent<ExternalSDKManager>().LevelToLoad = "Uncanny";
-		AchievementManager manager = sdk.AddComponent<AchievementManager>();
-		manager.achievements.AddRange(new[] { Achievement("FIRST_FRAGMENT", 1), Achievement("FRAGMENT1", 1), Achievement("THREE_BEAM", 1),
-			Achievement("SQUEEZE", 1), Achievement("ALL_COLLECTIBLES", 30), Achievement("PERFECT:Level_01_Darsh", 1) });
-		GameObject standalone = new GameObject("StandaloneSDK");
-		standalone.transform.parent = sdk.transform;
-		standalone.AddComponent<StandaloneSDK>();
-		new GameObject("OBNORIOAchievements").AddComponent<OBNORIOAchievements>();
-	}
-
-	static void Uncanny()
-	{
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		Host.MousePosition = camera.WorldToScreenPoint(GameObject.Find(name).transform.position);
+		Host.Echo("Click on " + name);
+		Host.Step();
+		Host.SetMouseButton(0, true);
+		Host.Step();
+		Host.SetMouseButton(0, false);
+		Host.Step();
 	}
 }

@@ -44,19 +44,26 @@ namespace Boo.Lang.Runtime
 			return value;
 		}
 
+		// The method of that name and count whose parameters take the arguments (else the first of that name and count),
+		// from the most derived class up.
 		public static object Invoke(object target, string name, object[] args)
 		{
-			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			MethodInfo chosen = null;
+			bool fitted = false;
+			for (Type t = target.GetType(); t != null && !fitted; t = t.BaseType)
 				foreach (MethodInfo method in t.GetMethods(Members | BindingFlags.DeclaredOnly))
 				{
 					ParameterInfo[] parameters = method.GetParameters();
-					if (method.Name != name || parameters.Length != args.Length) continue;
-					object[] values = new object[args.Length];
-					for (int i = 0; i < args.Length; i++) values[i] = Coerce(args[i], parameters[i].ParameterType);
-					try { return method.Invoke(target, values); }
-					catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+					if (method.Name != name || parameters.Length != args.Length || method.IsGenericMethodDefinition) continue;
+					if (Array.TrueForAll(parameters, p => args[p.Position] == null || Fits(args[p.Position], p.ParameterType))) { chosen = method; fitted = true; break; }
+					if (chosen == null) chosen = method;
 				}
-			throw new MissingMethodException(target.GetType().Name, name);
+			if (chosen == null) throw new MissingMethodException(target.GetType().Name, name);
+			ParameterInfo[] types = chosen.GetParameters();
+			object[] values = new object[args.Length];
+			for (int i = 0; i < args.Length; i++) values[i] = Coerce(args[i], types[i].ParameterType);
+			try { return chosen.Invoke(target, values); }
+			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
 		}
 
 		public static object GetSlice(object target, string name, object[] args)

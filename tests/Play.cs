@@ -51,6 +51,49 @@ public static class Play
 		Host.Step();
 	}
 
+	/// <summary>The game's build as the start program gives it, booted, then the scene asked for.</summary>
+	public static void Game(string scene, string dataFolder = null, System.Action before = null)
+	{
+		NewSession(dataFolder);
+		if (before != null) before();
+		Scenes.AddAll();
+		Application.LoadLevel("Boot");
+		Until(() => Application.loadedLevelName == "Uncanny", 1f);
+		if (scene == "Uncanny") return;
+		Application.LoadLevel(scene);
+		Host.Step();
+	}
+
+	/// <summary>The title screen and its manager, with the new game started in a slot and played into the first level.</summary>
+	public static Gestion NewGame(string slot, string dataFolder = null)
+	{
+		Game("Start", dataFolder);
+		GameObject.Find(slot).GetComponent<RolloverMainMenu>().MethodOnMouseDown();
+		GameObject.Find(slot).GetComponent<RolloverMainMenu>().MethodOnMouseUp();
+		Until(() => Application.loadedLevelName == "Level_01_Darsh" && World.FonduAuNoir.layer == 2, 20f);
+		return World;
+	}
+
+	public static Gestion World { get { return GameObject.Find("WorldOperator").GetComponent<Gestion>(); } }
+
+	/// <summary>Steps the loop until the condition holds; fails past the time given.</summary>
+	public static void Until(Func<bool> condition, float seconds)
+	{
+		for (float t = 0f; !condition(); t += Host.FrameTime)
+		{
+			Assert.True(t < seconds, "still waiting after " + seconds + " s, in " + Application.loadedLevelName + "; logged: " + string.Join("\n", Host.Logged));
+			Host.Step();
+		}
+	}
+
+	/// <summary>The save file of that name, as the game names it (a backslash after the data folder).</summary>
+	public static string Save(string name) { return Application.dataPath + "\\" + name; }
+
+	public static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+	}
+
 	public static GameObject Object(string name, Vector3 position)
 	{
 		GameObject go = new GameObject(name);

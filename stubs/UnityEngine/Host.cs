@@ -21,6 +21,7 @@ namespace UnityEngine
 		static List<Component> pendingAwake;
 		static int pendingLevel = -1;
 		static float fixedClock;
+		static GameObject mouseDownOn;
 
 		/// <summary>The scenes of the build, in order: a name and what creates its objects (the host's part).</summary>
 		public static readonly List<KeyValuePair<string, Action>> Scenes = new List<KeyValuePair<string, Action>>();
@@ -59,11 +60,12 @@ namespace UnityEngine
 		{
 			objects.Clear(); awake.Clear(); started.Clear(); routines.Clear(); doomed.Clear(); Scenes.Clear(); Logged.Clear(); Played.Clear();
 			keys.Clear(); previousKeys.Clear(); Axes.Clear(); Array.Clear(mouse, 0, 3); Array.Clear(previousMouse, 0, 3);
-			MousePosition = Vector3.zero; pendingAwake = null; pendingLevel = -1; fixedClock = 0f; QuitRequested = false;
+			MousePosition = Vector3.zero; mouseDownOn = null; pendingAwake = null; pendingLevel = -1; fixedClock = 0f; QuitRequested = false;
 			Time.time = Time.realtimeSinceStartup = 0f; Time.timeScale = 1f; Time.frameCount = 0; Time.deltaTime = 0f;
 			Application.loadedLevel = -1; Application.loadedLevelName = "";
 			Random.generator = new System.Random(0);
-			Physics.touching.Clear();
+			Physics.touching.Clear(); Physics.ignored.Clear();
+			QualitySettings.currentLevel = QualityLevel.Good; Screen.showCursor = true;
 			Screen.width = 1024; Screen.height = 768;
 		}
 
@@ -73,7 +75,7 @@ namespace UnityEngine
 			for (int i = 0; i < frames; i++) Step();
 		}
 
-		// One frame: fixed steps with physics, Start, Update, coroutines, engine parts, LateUpdate, OnGUI, then
+		// One frame: Start, fixed steps with physics, Update, coroutines, engine parts, LateUpdate, OnGUI, then
 		// the destroys and the level load asked for during the frame.
 		public static void Step()
 		{
@@ -81,6 +83,7 @@ namespace UnityEngine
 			Time.realtimeSinceStartup += FrameTime;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
+			foreach (Component c in Scripts()) if (!started.Contains(c) && awake.Contains(c)) { started.Add(c); c.CallMessage("Start", null, false); }
 			while (fixedClock + Time.fixedDeltaTime <= Time.time + 1e-6f)
 			{
 				fixedClock += Time.fixedDeltaTime;
@@ -90,7 +93,7 @@ namespace UnityEngine
 				Physics.Simulate(Time.fixedDeltaTime);
 				Time.deltaTime = delta;
 			}
-			foreach (Component c in Scripts()) if (!started.Contains(c) && awake.Contains(c)) { started.Add(c); c.CallMessage("Start", null, false); }
+			MouseEvents();
 			ForEachScript("Update");
 			foreach (Coroutine routine in routines.ToArray())
 			{
@@ -100,12 +103,30 @@ namespace UnityEngine
 			routines.RemoveAll(r => r.done);
 			foreach (GameObject go in Live()) if (go.active) foreach (Component c in go.components.ToArray()) c.Tick(Time.deltaTime);
 			ForEachScript("LateUpdate");
+			Event.current = new Event { keyCode = keys.Except(previousKeys).FirstOrDefault() };
 			ForEachScript("OnGUI");
 			foreach (KeyValuePair<Object, float> pair in doomed.ToArray())
 				if (pair.Value <= Time.time) { doomed.Remove(pair); DestroyNow(pair.Key); }
 			if (pendingLevel >= 0) LoadNow();
 			previousKeys.Clear(); previousKeys.UnionWith(keys);
 			Array.Copy(mouse, previousMouse, 3);
+		}
+
+		// OnMouseDown to the collider under the mouse in the main camera when the left button goes down, OnMouseUp to
+		// the same one when it goes up.
+		static void MouseEvents()
+		{
+			RaycastHit hit;
+			if (Input.GetMouseButtonDown(0) && Camera.main != null && Physics.Raycast(Camera.main.ScreenPointToRay(MousePosition), out hit))
+			{
+				mouseDownOn = hit.collider.gameObject;
+				mouseDownOn.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+			}
+			if (Input.GetMouseButtonUp(0) && mouseDownOn != null)
+			{
+				mouseDownOn.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+				mouseDownOn = null;
+			}
 		}
 
 		static IEnumerable<Component> Scripts()

@@ -386,7 +386,7 @@ namespace UnityEngine
 			{
 				if (!s.enabled) continue;
 				s.time += deltaTime * s.speed;
-				if (s.time >= s.length && (s.wrapMode == WrapMode.Default || s.wrapMode == WrapMode.Once)) { s.enabled = false; s.time = 0f; }
+				if ((s.speed < 0 ? s.time <= 0f : s.time >= s.length) && (s.wrapMode == WrapMode.Default || s.wrapMode == WrapMode.Once)) { s.enabled = false; s.time = 0f; }
 			}
 		}
 	}

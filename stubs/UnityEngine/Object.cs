@@ -115,7 +115,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					if (!engine && !f.IsPublic && f.GetCustomAttributes(typeof(SerializeField), true).Length == 0) continue;
 					if (!engine && !Serializable(f.FieldType)) continue;
 					f.SetValue(to, CopyValue(f.GetValue(from), map, engine));
@@ -125,7 +125,7 @@ namespace UnityEngine
 			to.OnCloned();
 		}
 
-		static bool Serializable(Type type)
+		internal static bool Serializable(Type type)
 		{
 			if (type.IsArray) return Serializable(type.GetElementType());
 			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(type.GetGenericArguments()[0]);
@@ -224,7 +224,23 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.gameObjectInternal = this;
 			components.Add(c);
+			SerializedDefaults(c);
 			return c;
+		}
+
+		// As Unity's serialization leaves a script: a serialized field that is null holds an empty array, an empty
+		// string or a new instance of its serializable class.
+		static void SerializedDefaults(Component c)
+		{
+			if (c.GetType().Assembly == typeof(Object).Assembly) return;
+			for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					Type type = f.FieldType;
+					if (f.GetValue(c) != null || f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0 || !f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
+					if (type == typeof(object) || type.IsInterface || type.IsAbstract || typeof(Object).IsAssignableFrom(type) || !Serializable(type) || !type.IsValueType && !type.IsArray && type != typeof(string) && type.GetConstructor(Type.EmptyTypes) == null) continue;
+					f.SetValue(c, type.IsArray ? Array.CreateInstance(type.GetElementType(), 0) : type == typeof(string) ? "" : Activator.CreateInstance(type));
+				}
 		}
 
 		// Awake and OnEnable when added, or once the scene being built is complete; required components come first.

@@ -43,8 +43,8 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center = Vector3.zero;
-		public Vector3 size = Vector3.one;
+		public Vector3 center { get; set; }
+		public Vector3 size { get; set; } = Vector3.one;
 		internal override Bounds LocalBox { get { return new Bounds(center, size); } }
 	}
 

@@ -12,6 +12,11 @@ public class Reset : MonoBehaviour
 
     public virtual void Update()
     {
+        if (this.Slot != string.Empty && Application.loadedLevelName == "Start" && Reference.Find("WorldOperator") != null)
+        {
+            UnityRuntimeServices.Invoke(Reference.Find("WorldOperator").GetComponent(typeof (MonoBehaviour)), "InitFromReset", new object[] { this.Slot }, typeof (MonoBehaviour));
+            UnityEngine.Object.Destroy(this.gameObject);
+        }
     }
 
     public virtual void Awake()

@@ -1,0 +1,391 @@
+// The scenes of the game as the host builds them: the objects each scene holds, with the Inspector values the
+// scripts read. Unity's scene files are not part of the project; art is blank (named placeholder materials,
+// textures, clips). The build order puts the first level at index 1, as the save data's level arrays expect.
+using System;
+using UnityEngine;
+
+public static class Scenes
+{
+	public static void AddAll()
+	{
+		Host.AddScene("Boot", Boot);
+		Host.AddScene("Level_01_Darsh", Level);
+		Host.AddScene("Uncanny", Uncanny);
+		Host.AddScene("Scene Resolution", Resolution);
+		Host.AddScene("Start", Title);
+		Host.AddScene("Void", () => { });
+		Host.AddScene("Reset", () => Obj("Reset").AddComponent<Reset>());
+	}
+
+	public static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent.transform;
+		go.transform.localPosition = new Vector3(x, y, z);
+		return go;
+	}
+
+	// A mesh that can be shown and clicked: a renderer with a placeholder material and a box collider.
+	public static GameObject Mesh(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)
+	{
+		GameObject go = Obj(name, parent, x, y, z);
+		go.AddComponent<MeshRenderer>().sharedMaterial = Mat(name);
+		go.AddComponent<BoxCollider>();
+		return go;
+	}
+
+	// A screen overlay, hidden.
+	public static GameObject Gui(string name, GameObject parent = null)
+	{
+		GameObject go = Obj(name, parent, 0.5f, 0.5f);
+		go.AddComponent<GUITexture>().color = new Color(0.5f, 0.5f, 0.5f, 0f);
+		go.layer = 2;
+		return go;
+	}
+
+	public static Material Mat(string name) { return new Material((Shader)null) { name = name, mainTexture = Tex(name) }; }
+	public static Texture2D Tex(string name) { return new Texture2D(64, 64) { name = name }; }
+
+	static Material[] Mats(string name, int count)
+	{
+		Material[] materials = new Material[count];
+		for (int i = 0; i < count; i++) materials[i] = Mat(name + " " + i);
+		return materials;
+	}
+
+	static Texture[] Texs(string name, int count)
+	{
+		Texture[] textures = new Texture[count];
+		for (int i = 0; i < count; i++) textures[i] = Tex(name + " " + i);
+		return textures;
+	}
+
+	public static AudioSource Sound(string name, GameObject parent, float length = 1f)
+	{
+		AudioSource source = Obj(name, parent).AddComponent<AudioSource>();
+		source.clip = new AudioClip(name, length);
+		source.playOnAwake = false;
+		return source;
+	}
+
+	// Four digits shown by materials "Chiffre 0" to "Chiffre 9".
+	public static NumberDisplay Digits(string name, GameObject parent, int linkedLevel = 666)
+	{
+		GameObject go = Obj(name, parent);
+		NumberDisplay display = go.AddComponent<NumberDisplay>();
+		Material[] digits = Mats("Chiffre", 10);
+		display.Chifres0 = digits[0]; display.Chifres1 = digits[1]; display.Chifres2 = digits[2]; display.Chifres3 = digits[3]; display.Chifres4 = digits[4];
+		display.Chifres5 = digits[5]; display.Chifres6 = digits[6]; display.Chifres7 = digits[7]; display.Chifres8 = digits[8]; display.Chifres9 = digits[9];
+		display.Void = Mat("Chiffre vide");
+		display.OnesDisplay = Mesh("Un", go);
+		display.TensDisplay = Mesh("Dix", go);
+		display.Cent = Mesh("Cent", go);
+		display.Mille = Mesh("Mille", go);
+		display.LinkedLevelIndex = linkedLevel;
+		return display;
+	}
+
+	// Three rare collectibles shown found / missing / highlighted.
+	public static CollectibleDisplay Rares(string name, GameObject parent, int linkedLevel = 666)
+	{
+		GameObject go = Obj(name, parent);
+		CollectibleDisplay display = go.AddComponent<CollectibleDisplay>();
+		display.ArrayMaterial = new[] { Mat("Rare absent"), Mat("Rare present"), Mat("Rare survol") };
+		display.Collectible01 = Mesh("Rare 01", go);
+		display.Collectible02 = Mesh("Rare 02", go);
+		display.Collectible03 = Mesh("Rare 03", go);
+		display.LinkedLevelIndex = linkedLevel;
+		return display;
+	}
+
+	public static MenuButton Button(string name, GameObject parent, GameObject gestion, string level, int index = 0, int pdv = 666)
+	{
+		MenuButton button = Mesh(name, parent).AddComponent<MenuButton>();
+		button.TargetGestion = gestion;
+		button.Level = level;
+		button.Index = index;
+		button.AssociatedPDV = pdv;
+		return button;
+	}
+
+	// The button of one screen resolution: its width and height, big when it is the current one.
+	static GameObject ResolutionButton()
+	{
+		return Host.Prefab(() =>
+		{
+			GameObject go = Button("Resolution", null, null, "Reso", 0, 4).gameObject;
+			Digits("Width un", go); Digits("Height un", go); Digits("Width mille", go); Digits("Height mille", go);
+			return go;
+		});
+	}
+
+	// The boot scene: the achievements wrapper with the standalone SDK under it, the achievements, the game events.
+	public static void Boot()
+	{
+		GameObject sdk = Obj("ExternalSDKManager");
+		sdk.tag = "INDESTRUCTIBLE";
+		sdk.AddComponent<ExternalSDKManager>().LevelToLoad = "Uncanny";
+		AchievementManager manager = sdk.AddComponent<AchievementManager>();
+		foreach (string name in new[] { "FIRST_FRAGMENT", "FRAGMENT1", "THREE_BEAM", "SQUEEZE", "ALL_COLLECTIBLES", "PERFECT:Level_01_Darsh", "COMPLETE:Level_01_Darsh" })
+			manager.achievements.Add(new Achievement { name = name, targetPoints = name == "ALL_COLLECTIBLES" ? 30 : 1, iconLocked = Tex(name), iconUnlocked = Tex(name), notification = Tex(name) });
+		Obj("StandaloneSDK", sdk).AddComponent<StandaloneSDK>();
+		GameObject events = Obj("OBNORIOAchievements");
+		events.tag = "INDESTRUCTIBLE";
+		events.AddComponent<OBNORIOAchievements>();
+	}
+
+	// The intro: the studio's video, then the title screen or, on a first run, the resolution scene.
+	public static void Uncanny()
+	{
+		GameObject camera = Obj("Main Camera", null, 0, 0, -10);
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		PlayVideoUncanny video = Obj("Video").AddComponent<PlayVideoUncanny>();
+		video.Fondu = Gui("Fondu");
+		video.TargetVideo = new MovieTexture("Uncanny", 4f);
+		video.TargetAudio = Sound("Uncanny", video.gameObject, 4f);
+	}
+
+	// The first run: the screen's resolutions as buttons, applied with a countdown, then the title screen.
+	public static void Resolution()
+	{
+		GameObject camera = Obj("Main Camera", null, 0, 0, -10);
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>().depth = 20;
+		camera.AddComponent<MouseColliderManager>().useMousePosition = true;
+		camera.AddComponent<ResizeViewport>();
+		GameObject title = Obj("Titre Resolution Gestion");
+		ResolutionMenu menu = title.AddComponent<ResolutionMenu>();
+		menu.FonduAuNoir = Gui("Fondu");
+		menu.FonduAuNoir.guiTexture.color = new Color(0, 0, 0, 0.5f);
+		menu.PrefabResolution = ResolutionButton();
+		menu.TitreResolution = title;
+		menu.ResolutionConfirmScreen = Gui("Confirmation Resolution");
+		menu.ResolutionRevert = Gui("Revert");
+		menu.ResolutionRevert.AddComponent<MenuButton2>();
+		menu.ResolutionKeep = Gui("KeepChange");
+		menu.ResolutionKeep.AddComponent<MenuButton2>();
+		menu.ResolutionTimer = Gui("Timer Resolution");
+		menu.InputBackground = Gui("Fond Resolution");
+		menu.KillCollider = Mesh("KillCollider");
+		menu.ChifresReso = Texs("Chiffre Resolution", 11);
+		menu.TextureCurseur = Tex("Curseur");
+		Button("BT APPLY", null, title, "GoToStart").transform.position = new Vector3(3, -3, 0);
+	}
+
+	// The title screen: the three save slots with their bins, Quit and Credits, and the game's manager
+	// ("WorldOperator") with its 3D menu, its dialogs and its fade, which stay for the whole game.
+	public static void Title()
+	{
+		GameObject world = Obj("WorldOperator");
+		Gestion gestion = world.AddComponent<Gestion>();
+		GameObject menu = Obj("Menu 3D", world, 0, -100, 0);
+		Animation effect = Obj("Conteneur Camera Pour Anime", world).AddComponent<Animation>();
+		effect.playAutomatically = false;
+		effect.AddClip(new AnimationClip("EffetCameraMenu", 1f), "EffetCameraMenu");
+		GameObject renderMenu = Obj("RenderMenu", effect.gameObject, 0, -100, -10);
+		renderMenu.AddComponent<Camera>();
+		renderMenu.AddComponent<MouseColliderManager>();
+		renderMenu.AddComponent<ResizeViewport>();
+		GameObject renderMenu2 = Obj("RenderMenu 2", world);
+		renderMenu2.AddComponent<Camera>();
+		GameObject fond = Mesh("Fond Menu", menu);
+		gestion.ComponentMenu = new[] { menu, renderMenu, fond };
+		gestion.TargetCameraPDV = renderMenu;
+		gestion.TargetCameraPDV2 = renderMenu2;
+		gestion.PointsDeVue = new GameObject[5];
+		gestion.TargetLookAt = new GameObject[5];
+		for (int i = 0; i < 5; i++)
+		{
+			gestion.PointsDeVue[i] = Obj("PDV " + i, menu, i * 10, 0, -10);
+			gestion.TargetLookAt[i] = Obj("LookAt " + i, menu, i * 10, 0, 0);
+		}
+		Obj("FadeCam", world).AddComponent<Camera>().depth = -23;
+		Mesh("Plane Render To Texture", menu);
+		gestion.RenderToTextureMaterials = Mats("Render To Texture", 2);
+
+		GameObject fader = Gui("FonduAuNoir", world);
+		Loader loader = fader.AddComponent<Loader>();
+		loader.TargetGestion = world;
+		loader.TargetFonduAuNoir = fader;
+		loader.TargetLevelName = Gui("TransitionNomLevel", fader);
+		loader.TargetFondNoir = Gui("FondNoir", fader);
+		loader.TexturesLevelName = Texs("Nom Level", 12);
+		gestion.FonduAuNoir = fader;
+
+		gestion.DisplayNumberMain = Digits("Score", menu).gameObject;
+		gestion.DisplayNumberBest = Digits("Meilleur Score", menu).gameObject;
+		gestion.DisplayCollectibleMain = Rares("Rares", menu).gameObject;
+		gestion.DisplayBestCollectible = Mesh("Meilleurs Rares", menu);
+		gestion.MessageCollectible = Mesh("Message Nouveau Record", menu);
+		gestion.MessageRare = Mesh("Message Tous Les Rares", menu);
+		gestion.Finish = Mesh("Finish", menu);
+		gestion.EncartFinish = Mesh("Encart Finish", menu);
+		gestion.LevelNameDisplay = Mesh("Nom Du Level", menu);
+		gestion.LevelNameArray = Mats("Nom Level", 12);
+		gestion.TargetTextureOpenMenu = Mesh("Texture Menu", menu);
+		gestion.TextureOpenMenu1 = Tex("Menu 1");
+		gestion.TextureOpenMenu2 = Tex("Menu 2");
+		gestion.FocusFresque = new[] { Mesh("Focus Fresque 1", menu), Mesh("Focus Fresque 2", menu) };
+		gestion.FocusAchievement = new[] { Mesh("Focus Succes 1", menu), Mesh("Focus Succes 2", menu) };
+		gestion.DisplayCurrentLevel = new GameObject[12];
+		gestion.LevelCompleteArray = new GameObject[12];
+		for (int i = 0; i < 12; i++)
+		{
+			gestion.DisplayCurrentLevel[i] = Mesh("Level En Cours " + (i + 1), menu);
+			gestion.LevelCompleteArray[i] = Mesh("Level Fini " + (i + 1), menu);
+		}
+
+		// The buttons of the menu's points of view: play (0), levels (1, 2), achievements (3), options (4).
+		gestion.BoutonEnCours = new[] { Button("3D- CONTINUE", menu, world, "CloseMenu", 0, 0).gameObject, Button("3D- RETRY", menu, world, "Retry", 0, 0).gameObject,
+			Button("3D- TITLE", menu, world, "BackToStart", 0, 0).gameObject };
+		GameObject next = Button("3D- NEXT LVL", menu, world, "CloseMenu", 0, 0).gameObject;
+		gestion.BoutonEnd = new[] { next };
+		gestion.ToBeDisabledAtEnd = new[] { next };
+		for (int i = 0; i < 5; i++) Button("3D- PDV " + i, menu, world, "PDV", i);
+		Button("3D- QUIT", menu, world, "Quiter", 0, 0);
+		MenuButton level1 = Button("3D- LVL 01", menu, world, "Level_01_Darsh", 1, 2);
+		gestion.LevelSelectionButton = new[] { level1.gameObject };
+		gestion.DisplayNumberArray = new[] { Digits("Score LVL 01", level1.gameObject, 1).gameObject };
+		gestion.DisplayCollectibleArray = new[] { Rares("Rares LVL 01", level1.gameObject, 1).gameObject };
+		BitMaterialSelector fresque = Mesh("Fresque LVL 01", menu).AddComponent<BitMaterialSelector>();
+		fresque.MaterialArray = Mats("Fresque", 4);
+		fresque.LinkedLevelIndex = 1;
+		gestion.DisplayFresqueArray = new[] { fresque.gameObject };
+		gestion.LockedMaterial = Mat("Verrou");
+		gestion.VoidMaterial = Mat("Vide");
+		string[] qualities = { "Fastest", "Good", "Fantastic", "Simple" };
+		gestion.DisplayQualityArray = new GameObject[4];
+		for (int i = 0; i < 4; i++) gestion.DisplayQualityArray[i] = Button("3D- " + qualities[i], menu, world, qualities[i], 0, 4).gameObject;
+		gestion.QualityMaterialON = Mats("Qualite ON", 4);
+		gestion.QualityMaterialOFF = Mats("Qualite OFF", 4);
+		gestion.PrefabResolution = ResolutionButton();
+		gestion.TitreResolution = Obj("Titre Resolution", menu);
+		gestion.DisplayResolutionArray = new GameObject[0];
+		gestion.ArrayDisplayKeyCode = new TextMesh[14];
+		for (int i = 0; i < 14; i++)
+		{
+			MenuButton input = Button("3D- INPUT " + i, menu, world, "Input", i, 4);
+			gestion.ArrayDisplayKeyCode[i] = Obj("Touche " + i, input.gameObject).AddComponent<TextMesh>();
+		}
+		gestion.DisplayInputStart = Obj("Touche Start", Button("3D- INPUT START", menu, world, "Input", 42, 4).gameObject).AddComponent<TextMesh>();
+
+		// The dialogs: confirmation, resolution countdown, key remapping.
+		gestion.InputBackground = Gui("Fond Input", world);
+		gestion.InputScreen = Gui("InputScreen", world);
+		gestion.InputScreenTextures = Texs("Input", 3);
+		gestion.KillCollider = Mesh("KillCollider", menu);
+		gestion.ConfirmScreen = Gui("ConfirmScreen", world);
+		gestion.ConfirmYes = Gui("Yes Ingame", world);
+		gestion.ConfirmYes.AddComponent<MenuButton2>();
+		gestion.ConfirmNo = Gui("No InGame", world);
+		gestion.ConfirmNo.AddComponent<MenuButton2>();
+		gestion.TextureLevelConfirm = Tex("Confirmer Level");
+		gestion.TextureTitleConfirm = Tex("Confirmer Titre");
+		gestion.TextureDeleteConfirm = Tex("Confirmer Effacer");
+		gestion.TextureQuitConfirm = Tex("Confirmer Quitter");
+		gestion.ResolutionConfirmScreen = Gui("Confirmation Resolution", world);
+		gestion.ResolutionRevert = Gui("Revert", world);
+		gestion.ResolutionRevert.AddComponent<MenuButton2>();
+		gestion.ResolutionKeep = Gui("KeepChange", world);
+		gestion.ResolutionKeep.AddComponent<MenuButton2>();
+		gestion.ResolutionTimer = Gui("Timer Resolution", world);
+		gestion.ChifresReso = Texs("Chiffre Resolution", 11);
+		gestion.TextureCurseur = Tex("Curseur");
+		gestion.TextureCurseur2 = Tex("Curseur 2");
+
+		// Sounds and the music of the title (scene 4) and of the first level.
+		gestion.AudioSourceSwitch01 = Sound("AudioSource Switch 01", world);
+		gestion.AudioSourceSwitch02 = Sound("AudioSource Switch 02", world);
+		foreach (string name in new[] { "AudioSource RollOver", "AudioSource Clic", "AudioSource Checkpoint", "AudioSource Collectible 01", "AudioSource Collectible 02",
+			"AudioSource Collectible Rare", "AudioSource Collectible 100", "AudioSource Collectible Increm", "AudioSource Collectible Increm Fin" })
+			Sound(name, world);
+		gestion.MusiqueArray = new[] { Music("Titre", 4, world), Music("Darsh", 1, world) };
+		gestion.PrefabRareAlpha = Host.Prefab(() => Mesh("Rare Alpha"));
+
+		GameObject cursor = Obj("Curseur");
+		cursor.AddComponent<GUITexture>();
+		cursor.AddComponent<CustomCursor>();
+
+		// The title screen itself.
+		GameObject title = Obj("Conteneur Anime", null, 0, 0, -10);
+		Animation anime = title.AddComponent<Animation>();
+		anime.playAutomatically = false;
+		foreach (string clip in new[] { "Slot01", "Slot02", "Slot03", "Credits", "BlackFadeOut" }) anime.AddClip(new AnimationClip(clip, 1f), clip);
+		Camera camera = title.AddComponent<Camera>();
+		camera.depth = 20;
+		title.tag = "MainCamera";
+		title.AddComponent<MouseColliderManager>();
+		GameObject fonduUncanny = Gui("Fondu Uncanny");
+		gestion.FonduUncanny = fonduUncanny;
+		SaveSlotDisplay slots = Obj("THE TITLE").AddComponent<SaveSlotDisplay>();
+		slots.DisplayNumberArray = new GameObject[3];
+		slots.NewGameArray = new GameObject[3];
+		slots.PoubellesArray = new GameObject[3];
+		slots.Tetes = new GameObject[3];
+		slots.Boules = new GameObject[3];
+		GameObject[][] lights = new GameObject[3][];
+		GameObject[][] renderers = new GameObject[3][];
+		for (int i = 0; i < 3; i++)
+		{
+			string slot = "Slot0" + (i + 1);
+			RolloverMainMenu rollover = Mesh(slot, null, i * 3 - 3, 0, 0).AddComponent<RolloverMainMenu>();
+			lights[i] = new[] { Obj("Lumiere " + slot + " A"), Obj("Lumiere " + slot + " B") };
+			rollover.LinkedLight = lights[i][0].AddComponent<Light>();
+			rollover.LinkedLight2 = lights[i][1].AddComponent<Light>();
+			rollover.TargetGestion = world;
+			rollover.TargetCamera = title;
+			rollover.Fondu = fonduUncanny;
+			rollover.AnimationName = slot;
+			RolloverMainMenu bin = Mesh("Poubelle0" + (i + 1), null, i * 3 - 3, -2, 0).AddComponent<RolloverMainMenu>();
+			bin.TargetGestion = world;
+			bin.TargetCamera = title;
+			bin.AnimationName = slot;
+			slots.PoubellesArray[i] = bin.gameObject;
+			slots.DisplayNumberArray[i] = Digits("Pourcentage " + slot, rollover.gameObject).gameObject;
+			slots.NewGameArray[i] = Mesh("Nouvelle Partie " + slot, rollover.gameObject);
+			slots.Tetes[i] = Mesh("Tete " + slot, rollover.gameObject);
+			slots.Boules[i] = Obj("Boule " + slot, rollover.gameObject);
+			Mesh("Boule", slots.Boules[i]);
+			renderers[i] = new[] { Mesh("Pourcent " + slot, rollover.gameObject) };
+		}
+		slots.Lights1 = lights[0]; slots.Lights2 = lights[1]; slots.Lights3 = lights[2];
+		slots.RendererArray1 = renderers[0]; slots.RendererArray2 = renderers[1]; slots.RendererArray3 = renderers[2];
+		slots.Textures = Texs("Tete", 3);
+		Mesh("Plan Demo");
+		foreach (string name in new[] { "Quit", "Credits", "Texte Credit" })
+		{
+			RolloverMainMenu rollover = Mesh(name, null, 0, 3, 0).AddComponent<RolloverMainMenu>();
+			rollover.TargetGestion = world;
+			rollover.TargetCamera = title;
+		}
+		Gui("FondNoirInput");
+		Gui("Confirmation");
+		Gui("Yes").AddComponent<MenuButton2>();
+		Gui("No").AddComponent<MenuButton2>();
+		foreach (string name in new[] { "AudioSource RollOverTitle 01", "AudioSource RollOverTitle 02", "AudioSource SelectGameTitle" }) Sound(name, null);
+	}
+
+	static Musique Music(string name, int level, GameObject parent)
+	{
+		AudioSource piste = Sound("Musique " + name, parent, 60f);
+		piste.loop = true;
+		piste.tag = "MUSIC";
+		piste.gameObject.AddComponent<AudioSourceHandler>();
+		return new Musique { Piste = piste, Level = level };
+	}
+
+	// The first level: where the player starts.
+	public static void Level()
+	{
+		GameObject camera = Obj("Main Camera", null, 0, 2, -20);
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		Obj("CAMERA", null, 0, 2, -20);
+		GameObject perso = Obj("Perso", null, 0, 1, 0);
+		perso.AddComponent<Rigidbody>();
+		perso.AddComponent<CapsuleCollider>();
+		perso.AddComponent<PlayerController>().enabled = false;
+		Obj("SpawnPoint", null, 0, 1, 0).AddComponent<SpawnPoint>();
+	}
+}
