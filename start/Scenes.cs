@@ -25,11 +25,18 @@ public static class Scenes
 		return go;
 	}
 
-	// A mesh that can be shown and clicked: a renderer with a placeholder material and a box collider.
+	// A mesh: a renderer with a placeholder material.
 	public static GameObject Mesh(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)
 	{
 		GameObject go = Obj(name, parent, x, y, z);
 		go.AddComponent<MeshRenderer>().sharedMaterial = Mat(name);
+		return go;
+	}
+
+	// A mesh that can be clicked: with a box collider.
+	public static GameObject Solid(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)
+	{
+		GameObject go = Mesh(name, parent, x, y, z);
 		go.AddComponent<BoxCollider>();
 		return go;
 	}
@@ -100,7 +107,7 @@ public static class Scenes
 
 	public static MenuButton Button(string name, GameObject parent, GameObject gestion, string level, int index = 0, int pdv = 666)
 	{
-		MenuButton button = Mesh(name, parent).AddComponent<MenuButton>();
+		MenuButton button = Solid(name, parent).AddComponent<MenuButton>();
 		button.TargetGestion = gestion;
 		button.Level = level;
 		button.Index = index;
@@ -167,7 +174,7 @@ public static class Scenes
 		menu.ResolutionKeep.AddComponent<MenuButton2>();
 		menu.ResolutionTimer = Gui("Timer Resolution");
 		menu.InputBackground = Gui("Fond Resolution");
-		menu.KillCollider = Mesh("KillCollider");
+		menu.KillCollider = Solid("KillCollider");
 		menu.ChifresReso = Texs("Chiffre Resolution", 11);
 		menu.TextureCurseur = Tex("Curseur");
 		Button("BT APPLY", null, title, "GoToStart").transform.position = new Vector3(3, -3, 0);
@@ -274,7 +281,7 @@ public static class Scenes
 		gestion.InputBackground = Gui("Fond Input", world);
 		gestion.InputScreen = Gui("InputScreen", world);
 		gestion.InputScreenTextures = Texs("Input", 3);
-		gestion.KillCollider = Mesh("KillCollider", menu);
+		gestion.KillCollider = Solid("KillCollider", menu);
 		gestion.ConfirmScreen = Gui("ConfirmScreen", world);
 		gestion.ConfirmYes = Gui("Yes Ingame", world);
 		gestion.ConfirmYes.AddComponent<MenuButton2>();
@@ -294,13 +301,14 @@ public static class Scenes
 		gestion.TextureCurseur = Tex("Curseur");
 		gestion.TextureCurseur2 = Tex("Curseur 2");
 
-		// Sounds and the music of the title (scene 4) and of the first level.
+		// Sounds and the music of the title (scene 4) and of the first level, whose triggers may switch to its second theme.
 		gestion.AudioSourceSwitch01 = Sound("AudioSource Switch 01", world);
 		gestion.AudioSourceSwitch02 = Sound("AudioSource Switch 02", world);
 		foreach (string name in new[] { "AudioSource RollOver", "AudioSource Clic", "AudioSource Checkpoint", "AudioSource Collectible 01", "AudioSource Collectible 02",
 			"AudioSource Collectible Rare", "AudioSource Collectible 100", "AudioSource Collectible Increm", "AudioSource Collectible Increm Fin" })
 			Sound(name, world);
-		gestion.MusiqueArray = new[] { Music("Titre", 4, world), Music("Darsh", 1, world) };
+		gestion.MusiqueArray = new[] { Music("Titre", 4, world), Music("Darsh", 1, world), Music("Darsh Boss", 1, world) };
+		gestion.MusiqueArray[2].Locked = true;
 		gestion.PrefabRareAlpha = Host.Prefab(() => Mesh("Rare Alpha"));
 
 		GameObject cursor = Obj("Curseur");
@@ -329,7 +337,7 @@ public static class Scenes
 		for (int i = 0; i < 3; i++)
 		{
 			string slot = "Slot0" + (i + 1);
-			RolloverMainMenu rollover = Mesh(slot, null, i * 3 - 3, 0, 0).AddComponent<RolloverMainMenu>();
+			RolloverMainMenu rollover = Solid(slot, null, i * 3 - 3, 0, 0).AddComponent<RolloverMainMenu>();
 			lights[i] = new[] { Obj("Lumiere " + slot + " A"), Obj("Lumiere " + slot + " B") };
 			rollover.LinkedLight = lights[i][0].AddComponent<Light>();
 			rollover.LinkedLight2 = lights[i][1].AddComponent<Light>();
@@ -337,7 +345,7 @@ public static class Scenes
 			rollover.TargetCamera = title;
 			rollover.Fondu = fonduUncanny;
 			rollover.AnimationName = slot;
-			RolloverMainMenu bin = Mesh("Poubelle0" + (i + 1), null, i * 3 - 3, -2, 0).AddComponent<RolloverMainMenu>();
+			RolloverMainMenu bin = Solid("Poubelle0" + (i + 1), null, i * 3 - 3, -2, 0).AddComponent<RolloverMainMenu>();
 			bin.TargetGestion = world;
 			bin.TargetCamera = title;
 			bin.AnimationName = slot;
@@ -353,9 +361,10 @@ public static class Scenes
 		slots.RendererArray1 = renderers[0]; slots.RendererArray2 = renderers[1]; slots.RendererArray3 = renderers[2];
 		slots.Textures = Texs("Tete", 3);
 		Mesh("Plan Demo");
-		foreach (string name in new[] { "Quit", "Credits", "Texte Credit" })
+		string[] others = { "Quit", "Credits", "Texte Credit" };
+		for (int i = 0; i < 3; i++)
 		{
-			RolloverMainMenu rollover = Mesh(name, null, 0, 3, 0).AddComponent<RolloverMainMenu>();
+			RolloverMainMenu rollover = Solid(others[i], null, i * 3 - 3, 3, 0).AddComponent<RolloverMainMenu>();
 			rollover.TargetGestion = world;
 			rollover.TargetCamera = title;
 		}

@@ -180,7 +180,7 @@ public class FlowTests
 			GameObject camera = Scenes.Obj("Main Camera", null, 0, 0, -10);
 			camera.tag = "MainCamera";
 			camera.AddComponent<Camera>();
-			Scenes.Mesh("Bouton Reset").AddComponent<ResetButton>();
+			Scenes.Solid("Bouton Reset").AddComponent<ResetButton>();
 		});
 		Application.LoadLevel("Credits");
 		Host.Step();

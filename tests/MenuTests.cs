@@ -1,0 +1,228 @@
+// Part 001, the menus: the title screen, the in-game 3D menu, its options and dialogs, the music and the displays.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	static void Press(string button)
+	{
+		MenuButton menuButton = GameObject.Find(button).GetComponent<MenuButton>();
+		menuButton.MouseDown();
+		menuButton.MouseUp();
+	}
+
+	static void Key(KeyCode key)
+	{
+		Host.Press(key);
+		Host.Step();
+		Host.Release(key);
+		Host.Step();
+	}
+
+	[Fact]
+	public void TitleScreenShowsEachSlotsCompletionAndItsObjectsReactToTheCursor()
+	{
+		Play.Game("Start", null, () =>
+		{
+			using (BinaryWriter writer = new BinaryWriter(File.Create(Play.Save("Slot02.data"))))
+			{
+				for (int i = 0; i < 28; i++) writer.Write(i >= 1 && i <= 12 ? 100 : 0);
+				for (int i = 0; i < 28; i++) writer.Write(0);
+				foreach (int value in new[] { 1, 0, 0, 12, 1 }) writer.Write(value);
+			}
+		});
+		SaveSlotDisplay slots = GameObject.Find("THE TITLE").GetComponent<SaveSlotDisplay>();
+		Assert.True(slots.Lights2[0].light.enabled);
+		Assert.Same(slots.Textures[2], slots.Tetes[1].renderer.material.mainTexture);
+		Assert.False(slots.NewGameArray[1].renderer.enabled);
+		Assert.True(slots.Boules[1].transform.GetChild(0).renderer.enabled);
+		NumberDisplay percent = slots.DisplayNumberArray[1].GetComponent<NumberDisplay>();
+		Assert.Same(percent.Chifres1, percent.Cent.renderer.material);
+		Assert.Same(percent.Chifres0, percent.OnesDisplay.renderer.material);
+		Assert.Equal(Vector3.zero, ((BoxCollider)slots.PoubellesArray[1].collider).center);
+		Assert.True(slots.NewGameArray[0].renderer.enabled);
+		Assert.False(slots.PoubellesArray[0].renderer.enabled);
+
+		GameObject slot = GameObject.Find("Slot01");
+		Host.MousePosition = Camera.main.WorldToScreenPoint(slot.transform.position);
+		Host.Step(2);
+		Assert.True(slot.GetComponent<RolloverMainMenu>().LinkedLight.enabled);
+		Assert.Equal(1.2f, slot.transform.localScale.x, 3);
+
+		RolloverMainMenu quit = GameObject.Find("Quit").GetComponent<RolloverMainMenu>();
+		quit.MethodOnMouseDown();
+		quit.MethodOnMouseUp();
+		Assert.Equal(16, GameObject.Find("Confirmation").layer);
+		Assert.Equal(new Vector3(666, 666, 666), ((BoxCollider)slot.collider).center);
+		GameObject.Find("No").GetComponent<MenuButton2>().ClicMethod();
+		Assert.Equal(2, GameObject.Find("Confirmation").layer);
+		Assert.Equal(new Vector3(0, 0, -5), ((BoxCollider)slot.collider).center);
+	}
+
+	[Fact]
+	public void EscapeOpensAndClosesTheMenuWhoseButtonsMoveTheViewAndAct()
+	{
+		Gestion gestion = Play.NewGame("Slot01");
+		Key(KeyCode.Escape);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(20f, gestion.TargetCameraPDV.camera.depth);
+		Assert.True(gestion.ComponentMenu[2].renderer.enabled);
+
+		Press("3D- PDV 2");
+		Host.Run(1.1f);
+		Assert.Equal(gestion.PointsDeVue[2].transform.position, gestion.TargetCameraPDV.transform.position);
+		Press("3D- QUIT");
+		Assert.Equal("Quit", Play.Private<string>(gestion, "CurrentConfirmation"));
+		Assert.Same(gestion.TextureQuitConfirm, gestion.ConfirmScreen.guiTexture.texture);
+		gestion.ConfirmNo.GetComponent<MenuButton2>().ClicMethod();
+		Assert.Equal(0f, gestion.ConfirmScreen.guiTexture.color.a);
+
+		Key(KeyCode.Escape);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(gestion.ComponentMenu[2].renderer.enabled);
+		Key(KeyCode.JoystickButton7);
+		Assert.Equal(0f, Time.timeScale);
+	}
+
+	[Fact]
+	public void OptionsSetTheQualityTheResolutionWithItsCountdownAndTheKeys()
+	{
+		Gestion gestion = Play.NewGame("Slot01");
+		Key(KeyCode.Escape);
+		Press("3D- PDV 4");
+		Host.Run(1.1f);
+		Press("3D- Fastest");
+		Assert.Equal(QualityLevel.Fastest, QualitySettings.currentLevel);
+		Assert.Same(gestion.QualityMaterialON[0], gestion.DisplayQualityArray[0].renderer.material);
+
+		MenuButton small = null;
+		foreach (object button in gestion.ToBeDisplayedArray)
+			if (((GameObject)button).GetComponent<MenuButton>().ResolutionValue == new Vector2(800, 600)) small = ((GameObject)button).GetComponent<MenuButton>();
+		small.MouseDown();
+		small.MouseUp();
+		Assert.Equal(800, Screen.width);
+		Assert.Equal("Reso", Play.Private<string>(gestion, "CurrentConfirmation"));
+		Host.Run(12f);
+		Assert.Equal(1280, Screen.width);
+		small.MouseDown();
+		small.MouseUp();
+		Host.Step();
+		gestion.ResolutionKeep.GetComponent<MenuButton2>().ClicMethod();
+		Host.Run(12f);
+		Assert.Equal(800, Screen.width);
+		Press("3D- PDV 0");
+		Host.Run(1.1f);
+		Assert.Equal(800, new BinaryReader(File.OpenRead(Play.Save("Resolution.data"))).ReadInt32());
+
+		Press("3D- INPUT 4");
+		Assert.Equal(1f, gestion.InputScreen.guiTexture.color.a);
+		Key(KeyCode.Q);
+		Assert.Equal(KeyCode.Q, Play.Private<KeyCode[]>(gestion, "ArrayInputName")[4]);
+		Assert.Equal("Q", gestion.ArrayDisplayKeyCode[4].text);
+		Press("3D- INPUT 8");
+		Host.Axes["Axe 3"] = 1f;
+		Host.Step(2);
+		Assert.Equal("Axe 3", CustomCursor.axisArray[0]);
+		Assert.Equal(0f, gestion.InputScreen.guiTexture.color.a);
+		Assert.Contains("Axe 3", File.ReadAllText(Play.Save("Slot01_Keys.data")));
+	}
+
+	[Fact]
+	public void DialogsDeleteASlotWithAllItsFilesAndQuit()
+	{
+		string folder = Play.NewSession();
+		Gestion played = Play.NewGame("Slot01", folder);
+		played.SaveCollectible();
+		Play.Set(played, "MidLevel", "Mid");
+		played.SaveCollectible();
+		Assert.Equal(6, Directory.GetFiles(folder, "Data\\*Slot01*").Length);
+
+		Play.Game("Start", folder);
+		RolloverMainMenu bin = GameObject.Find("Poubelle01").GetComponent<RolloverMainMenu>();
+		bin.MethodOnMouseDown();
+		bin.MethodOnMouseUp();
+		Gestion gestion = Play.World;
+		Assert.Same(gestion.TextureDeleteConfirm, gestion.ConfirmScreen.guiTexture.texture);
+		gestion.ConfirmYes.GetComponent<MenuButton2>().ClicMethod();
+		Assert.Empty(Directory.GetFiles(folder, "Data\\*Slot01*"));
+		Assert.True(GameObject.Find("THE TITLE").GetComponent<SaveSlotDisplay>().NewGameArray[0].renderer.enabled);
+
+		gestion.ConfirmQuit();
+		gestion.ConfirmYes.GetComponent<MenuButton2>().ClicMethod();
+		Assert.True(Host.QuitRequested);
+	}
+
+	[Fact]
+	public void MusicFollowsTheLevelAndIsSwitchedStoppedAndFadedByName()
+	{
+		Gestion gestion = Play.NewGame("Slot01");
+		AudioSource titre = GameObject.Find("Musique Titre").audio, darsh = GameObject.Find("Musique Darsh").audio, boss = GameObject.Find("Musique Darsh Boss").audio;
+		Assert.Equal("Musique Titre", Host.Played.Find(clip => clip.StartsWith("Musique")));
+		Assert.True(darsh.isPlaying);
+		Assert.Equal(0f, titre.volume);
+		float full = darsh.GetComponent<AudioSourceHandler>().maxVolume;
+		Assert.Equal(full, darsh.volume);
+
+		gestion.SwitchMusique("Musique Darsh Boss");
+		Host.Run(1.1f);
+		Assert.True(boss.isPlaying);
+		Assert.Equal(full, boss.volume);
+		Assert.Equal(0f, darsh.volume);
+		gestion.StopAll();
+		Assert.False(titre.isPlaying || darsh.isPlaying || boss.isPlaying);
+		gestion.PlayAudio("Musique Darsh");
+		Assert.True(darsh.isPlaying);
+		gestion.FadeIn("Musique Darsh", 0.5f);
+		Host.Run(0.6f);
+		Assert.Equal(full, darsh.volume);
+		gestion.FadeOutAll();
+		Host.Run(1.1f);
+		Assert.Equal(0f, darsh.volume);
+	}
+
+	[Fact]
+	public void DisplaysShowDigitsCountUpAndShowRaresAndFresques()
+	{
+		Play.Game("Start");
+		Gestion gestion = Play.World;
+		NumberDisplay score = gestion.DisplayNumberMain.GetComponent<NumberDisplay>();
+		score.Display(1205);
+		Assert.Same(score.Chifres1, score.Mille.renderer.material);
+		Assert.Same(score.Chifres2, score.Cent.renderer.material);
+		Assert.Same(score.Chifres0, score.TensDisplay.renderer.material);
+		Assert.Same(score.Chifres5, score.OnesDisplay.renderer.material);
+		score.Display(7);
+		Assert.Same(score.Void, score.Mille.renderer.material);
+
+		Host.Played.Clear();
+		score.DisplayPlusPlus(3);
+		Host.Step(8);
+		Assert.Same(score.Chifres3, score.OnesDisplay.renderer.material);
+		Assert.Equal(new[] { "AudioSource Collectible Increm", "AudioSource Collectible Increm", "AudioSource Collectible Increm", "AudioSource Collectible Increm Fin" },
+			Host.Played.FindAll(clip => clip.StartsWith("AudioSource Collectible")));
+
+		CollectibleDisplay rares = gestion.DisplayCollectibleMain.GetComponent<CollectibleDisplay>();
+		rares.Display(new[] { 0, 1, 0 });
+		Assert.Same(rares.ArrayMaterial[1], rares.Collectible01.renderer.material);
+		Assert.Same(rares.ArrayMaterial[0], rares.Collectible02.renderer.material);
+		rares.ParentRollover();
+		Assert.Same(rares.ArrayMaterial[2], rares.Collectible01.renderer.material);
+		rares.ParentRollout();
+		Assert.Same(rares.ArrayMaterial[1], rares.Collectible01.renderer.material);
+
+		BitMaterialSelector fresque = gestion.DisplayFresqueArray[0].GetComponent<BitMaterialSelector>();
+		fresque.Display(new[] { 0, 0, 1 });
+		Assert.Same(fresque.MaterialArray[2], fresque.renderer.material);
+
+		MenuButton level = GameObject.Find("3D- LVL 01").GetComponent<MenuButton>();
+		level.MaterialRollover = new[] { Scenes.Mat("Bouton"), Scenes.Mat("Bouton survol") };
+		RolloverMaterialSwapper swapper = Scenes.Mesh("Cadre", level.gameObject).AddComponent<RolloverMaterialSwapper>();
+		swapper.Material01 = Scenes.Mat("Cadre");
+		swapper.Material02 = Scenes.Mat("Cadre survol");
+		level.TriggerMouseEnter();
+		Assert.Same(swapper.Material02, swapper.renderer.material);
+		level.TriggerMouseExit();
+		Assert.Same(swapper.Material01, swapper.renderer.material);
+	}
+}
