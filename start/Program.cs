@@ -1,6 +1,7 @@
 // The start program: the host's part that Unity's player does. It creates the objects each scene holds, with the
 // Inspector values the scripts read, hands the scenes to the engine stand-in, runs its loop and prints what the
-// game does. The save data goes in a folder of the system's temporary folder.
+// game does. The save data goes in a folder of the system's temporary folder and stays there: the first run goes
+// through the resolution scene and starts a new game in slot 1, the next ones continue it from the title's menu.
 using System;
 using System.IO;
 using UnityEngine;
@@ -24,9 +25,14 @@ public static class Program
 		}
 		Run(1f);
 		Click("Slot01", Camera.main);
+		Run(3f);
+		if (Time.timeScale == 0)
+			Click("3D- CONTINUE", GameObject.Find("RenderMenu").camera);
 		Run(14f);
 		for (int i = 0; i < AchievementManager.countAchievements; i++)
 			Console.WriteLine(AchievementManager.GetAchievementByIndex(i));
+		foreach (string file in Directory.GetFiles(Path.GetDirectoryName(Host.DataPath), "Data\\*"))
+			Console.WriteLine("Saved: " + Path.GetFileName(file));
 	}
 
 	// Steps the loop, telling each level that gets loaded.

@@ -105,9 +105,9 @@ public static class Scenes
 		return display;
 	}
 
-	public static MenuButton Button(string name, GameObject parent, GameObject gestion, string level, int index = 0, int pdv = 666)
+	public static MenuButton Button(string name, GameObject parent, GameObject gestion, string level, int index = 0, int pdv = 666, float x = 0, float y = 0)
 	{
-		MenuButton button = Solid(name, parent).AddComponent<MenuButton>();
+		MenuButton button = Solid(name, parent, x, y).AddComponent<MenuButton>();
 		button.TargetGestion = gestion;
 		button.Level = level;
 		button.Index = index;
@@ -244,13 +244,13 @@ public static class Scenes
 		}
 
 		// The buttons of the menu's points of view: play (0), levels (1, 2), achievements (3), options (4).
-		gestion.BoutonEnCours = new[] { Button("3D- CONTINUE", menu, world, "CloseMenu", 0, 0).gameObject, Button("3D- RETRY", menu, world, "Retry", 0, 0).gameObject,
-			Button("3D- TITLE", menu, world, "BackToStart", 0, 0).gameObject };
-		GameObject next = Button("3D- NEXT LVL", menu, world, "CloseMenu", 0, 0).gameObject;
+		gestion.BoutonEnCours = new[] { Button("3D- CONTINUE", menu, world, "CloseMenu", 0, 0, -2, 1).gameObject, Button("3D- RETRY", menu, world, "Retry", 0, 0, 0, 1).gameObject,
+			Button("3D- TITLE", menu, world, "BackToStart", 0, 0, 2, 1).gameObject };
+		GameObject next = Button("3D- NEXT LVL", menu, world, "CloseMenu", 0, 0, -2, -1).gameObject;
 		gestion.BoutonEnd = new[] { next };
 		gestion.ToBeDisabledAtEnd = new[] { next };
-		for (int i = 0; i < 5; i++) Button("3D- PDV " + i, menu, world, "PDV", i);
-		Button("3D- QUIT", menu, world, "Quiter", 0, 0);
+		for (int i = 0; i < 5; i++) Button("3D- PDV " + i, menu, world, "PDV", i, 666, i * 2 - 4, -3);
+		Button("3D- QUIT", menu, world, "Quiter", 0, 0, 2, -1);
 		MenuButton level1 = Button("3D- LVL 01", menu, world, "Level_01_Darsh", 1, 2);
 		gestion.LevelSelectionButton = new[] { level1.gameObject };
 		gestion.DisplayNumberArray = new[] { Digits("Score LVL 01", level1.gameObject, 1).gameObject };

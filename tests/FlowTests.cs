@@ -55,7 +55,10 @@ public class FlowTests
 		small.MouseUp();
 		Assert.Equal(800, Screen.width);
 		Assert.Equal(1f, GameObject.Find("Confirmation Resolution").guiTexture.color.a);
-		Host.Run(12f);
+		Host.Run(5.6f);
+		ResolutionMenu menu = GameObject.Find("Titre Resolution Gestion").GetComponent<ResolutionMenu>();
+		Assert.Same(menu.ChifresReso[5], menu.ResolutionTimer.guiTexture.texture);
+		Host.Run(6.4f);
 		Assert.Equal(1280, Screen.width);
 		Assert.Equal(0f, GameObject.Find("Confirmation Resolution").guiTexture.color.a);
 
@@ -132,6 +135,8 @@ public class FlowTests
 		Host.AddScene("Level_02_Bralalia", Scenes.Level);
 		Loader loader = gestion.FonduAuNoir.GetComponent<Loader>();
 		gestion.LoadLevelWithFade("Level_02_Bralalia");
+		gestion.LoadLevelWithFade("Level_01_Darsh");
+		Assert.Equal("Level_02_Bralalia", loader.IndexLevel);
 		Host.Step();
 		Assert.Same(loader.TexturesLevelName[1], loader.TargetLevelName.guiTexture.texture);
 		Assert.Equal(16, gestion.FonduAuNoir.layer);

@@ -75,6 +75,8 @@ public class MenuTests
 		Press("3D- QUIT");
 		Assert.Equal("Quit", Play.Private<string>(gestion, "CurrentConfirmation"));
 		Assert.Same(gestion.TextureQuitConfirm, gestion.ConfirmScreen.guiTexture.texture);
+		Key(KeyCode.Escape);
+		Assert.Equal(0f, Time.timeScale);
 		gestion.ConfirmNo.GetComponent<MenuButton2>().ClicMethod();
 		Assert.Equal(0f, gestion.ConfirmScreen.guiTexture.color.a);
 
@@ -126,6 +128,36 @@ public class MenuTests
 		Assert.Equal("Axe 3", CustomCursor.axisArray[0]);
 		Assert.Equal(0f, gestion.InputScreen.guiTexture.color.a);
 		Assert.Contains("Axe 3", File.ReadAllText(Play.Save("Slot01_Keys.data")));
+	}
+
+	[Fact]
+	public void EscapeCancelsARemappingAndKeyNamesAreShownOnTwoLines()
+	{
+		Gestion gestion = Play.NewGame("Slot01");
+		Key(KeyCode.Escape);
+		Press("3D- INPUT 5");
+		Key(KeyCode.Escape);
+		Assert.Equal(0f, gestion.InputScreen.guiTexture.color.a);
+		Assert.Equal(KeyCode.D, Play.Private<KeyCode[]>(gestion, "ArrayInputName")[5]);
+		Assert.Equal("Joystick\nButton0", gestion.ArrayDisplayKeyCode[1].text);
+		Assert.Equal("Joystick\nButton7", gestion.DisplayInputStart.text);
+	}
+
+	[Fact]
+	public void CollectibleCountsReadThreeBitsCountFoundRaresAndSumTheTwelveLevels()
+	{
+		Play.Game("Start");
+		Gestion gestion = Play.World;
+		Assert.Equal(new[] { 1, 0, 1 }, gestion.ReturnBinaryArray(5));
+		Assert.Equal(new[] { 0, 1, 1 }, gestion.ReturnBinaryArray(6));
+		Play.Private<int[]>(gestion, "CollectiblesArray")[3] = 5;
+		Assert.Equal(1, gestion.NumRare());
+		int[] levels = Play.Private<int[]>(gestion, "LevelArray");
+		levels[0] = 50; levels[1] = 10; levels[12] = 20; levels[13] = 99;
+		Assert.Equal(30f, gestion.Somme(levels));
+		GameObject right = Scenes.Obj("A", null, 2, 0), low = Scenes.Obj("B", null, 1, -1), high = Scenes.Obj("C", null, 1, 1);
+		UnityScript.Lang.Array sorted = gestion.Trieur(new UnityScript.Lang.Array(right, high, low));
+		Assert.Equal(new object[] { low, high, right }, new object[] { sorted[0], sorted[1], sorted[2] });
 	}
 
 	[Fact]
