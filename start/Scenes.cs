@@ -134,7 +134,7 @@ public static class Scenes
 		sdk.AddComponent<ExternalSDKManager>().LevelToLoad = "Uncanny";
 		AchievementManager manager = sdk.AddComponent<AchievementManager>();
 		foreach (string name in new[] { "FIRST_FRAGMENT", "FRAGMENT1", "THREE_BEAM", "SQUEEZE", "ALL_COLLECTIBLES", "PERFECT:Level_01_Darsh", "COMPLETE:Level_01_Darsh" })
-			manager.achievements.Add(new Achievement { name = name, targetPoints = name == "ALL_COLLECTIBLES" ? 30 : 1, iconLocked = Tex(name), iconUnlocked = Tex(name), notification = Tex(name) });
+			manager.achievements.Add(new Achievement { name = name, targetPoints = name == "ALL_COLLECTIBLES" ? 3 : 1, iconLocked = Tex(name), iconUnlocked = Tex(name), notification = Tex(name) });
 		Obj("StandaloneSDK", sdk).AddComponent<StandaloneSDK>();
 		GameObject events = Obj("OBNORIOAchievements");
 		events.tag = "INDESTRUCTIBLE";
@@ -251,14 +251,23 @@ public static class Scenes
 		gestion.ToBeDisabledAtEnd = new[] { next };
 		for (int i = 0; i < 5; i++) Button("3D- PDV " + i, menu, world, "PDV", i, 666, i * 2 - 4, -3);
 		Button("3D- QUIT", menu, world, "Quiter", 0, 0, 2, -1);
-		MenuButton level1 = Button("3D- LVL 01", menu, world, "Level_01_Darsh", 1, 2);
-		gestion.LevelSelectionButton = new[] { level1.gameObject };
-		gestion.DisplayNumberArray = new[] { Digits("Score LVL 01", level1.gameObject, 1).gameObject };
-		gestion.DisplayCollectibleArray = new[] { Rares("Rares LVL 01", level1.gameObject, 1).gameObject };
-		BitMaterialSelector fresque = Mesh("Fresque LVL 01", menu).AddComponent<BitMaterialSelector>();
-		fresque.MaterialArray = Mats("Fresque", 4);
-		fresque.LinkedLevelIndex = 1;
-		gestion.DisplayFresqueArray = new[] { fresque.gameObject };
+		// The level buttons (the levels of the build and the one after), their scores, rares and fresques.
+		gestion.LevelSelectionButton = new GameObject[2];
+		gestion.DisplayNumberArray = new GameObject[2];
+		gestion.DisplayCollectibleArray = new GameObject[2];
+		gestion.DisplayFresqueArray = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			string level = "Level_0" + (i + 1) + "_Darsh";
+			MenuButton button = Button("3D- LVL 0" + (i + 1), menu, world, level, i + 1, 2, i * 2, 0);
+			gestion.LevelSelectionButton[i] = button.gameObject;
+			gestion.DisplayNumberArray[i] = Digits("Score " + level, button.gameObject, i + 1).gameObject;
+			gestion.DisplayCollectibleArray[i] = Rares("Rares " + level, button.gameObject, i + 1).gameObject;
+			BitMaterialSelector fresque = Mesh("Fresque " + level, menu).AddComponent<BitMaterialSelector>();
+			fresque.MaterialArray = Mats("Fresque", 4);
+			fresque.LinkedLevelIndex = i + 1;
+			gestion.DisplayFresqueArray[i] = fresque.gameObject;
+		}
 		gestion.LockedMaterial = Mat("Verrou");
 		gestion.VoidMaterial = Mat("Vide");
 		string[] qualities = { "Fastest", "Good", "Fantastic", "Simple" };
@@ -384,17 +393,115 @@ public static class Scenes
 		return new Musique { Piste = piste, Level = level };
 	}
 
-	// The first level: where the player starts.
+	// The first level: the player on a floor of boxes, three collectibles and a rare one, a checkpoint, spikes.
 	public static void Level()
 	{
-		GameObject camera = Obj("Main Camera", null, 0, 2, -20);
+		GameObject follower = Obj("CAMERA", null, 0, 3, 0);
+		follower.AddComponent<ControleCamera>();
+		GameObject camera = Obj("Main Camera", follower, 0, 0, -20);
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
-		Obj("CAMERA", null, 0, 2, -20);
-		GameObject perso = Obj("Perso", null, 0, 1, 0);
-		perso.AddComponent<Rigidbody>();
-		perso.AddComponent<CapsuleCollider>();
-		perso.AddComponent<PlayerController>().enabled = false;
+		foreach (string name in new[] { "Camera", "RenderToTexture", "Sub Camera" }) Obj(name, follower, 0, 0, -20).AddComponent<Camera>().enabled = false;
+		GameObject plan = Solid("PlanPourCliquer", null, 0, 0, 1);
+		plan.transform.localScale = new Vector3(1000, 1000, 0.1f);
+		plan.collider.isTrigger = true;
+		Floor("Sol", 0, -0.5f, 60, 1);
+		Perso(0, 1);
 		Obj("SpawnPoint", null, 0, 1, 0).AddComponent<SpawnPoint>();
+		for (int i = 0; i < 3; i++) Pickup("Collectible " + (i + 1), 4 + i, false);
+		Pickup("Collectible Rare", 8, true);
+		CheckPoint check = Trigger("CheckPoint 1", 12, 1).AddComponent<CheckPoint>();
+		check.Index = 1;
+		check.LinkedLight = Obj("Lumiere CheckPoint 1", check.gameObject);
+		check.LinkedLight.AddComponent<Light>().enabled = false;
+		check.LinkedParticles = Obj("Particules CheckPoint 1", check.gameObject);
+		check.LinkedParticles.AddComponent<ParticleEmitter>();
+		Trigger("Pics", 20, 0.5f).AddComponent<SurfaceMortelle>();
+	}
+
+	// A box of ground on the layer the player stands on.
+	public static GameObject Floor(string name, float x, float y, float width, float height)
+	{
+		GameObject floor = Solid(name, null, x, y);
+		floor.transform.localScale = new Vector3(width, height, 2);
+		floor.layer = 8;
+		floor.tag = "Sol Terre";
+		return floor;
+	}
+
+	public static GameObject Trigger(string name, float x, float y)
+	{
+		GameObject go = Solid(name, null, x, y);
+		go.collider.isTrigger = true;
+		return go;
+	}
+
+	static void Pickup(string name, float x, bool rare)
+	{
+		Collectible collectible = Trigger(name, x, 1).AddComponent<Collectible>();
+		collectible.Rare = rare;
+		collectible.EffetParticules = Effect("Eclat");
+		if (rare) Mesh("3D-CollectibleRare-Plan", collectible.gameObject);
+	}
+
+	// A particle effect that is gone once its particles are (its emitter is not simulated: at once).
+	static GameObject Effect(string name)
+	{
+		return Host.Prefab(() =>
+		{
+			GameObject go = Obj(name);
+			go.AddComponent<ParticleEmitterCleanup>();
+			return go;
+		});
+	}
+
+	static AudioClip[] Clips(string name) { return new[] { new AudioClip(name, 0.3f) }; }
+
+	// The player: its capsule and body, its model and animations, its cursors, particles, lights and sounds.
+	public static PlayerController Perso(float x, float y)
+	{
+		GameObject go = Obj("Perso", null, x, y);
+		go.layer = 14;
+		go.transform.localScale = new Vector3(0.5997781f, 1.742374f, 1);
+		go.AddComponent<Rigidbody>();
+		CapsuleCollider capsule = go.AddComponent<CapsuleCollider>();
+		capsule.height = 1;
+		capsule.radius = 0.25f;
+		PlayerController perso = go.AddComponent<PlayerController>();
+		Obj("PersoSprite", go);
+		perso.ModelPerso = Obj("Model Perso");
+		perso.TargetMesh = Mesh("Mesh Perso", perso.ModelPerso);
+		perso.TagetRetournement = Obj("Retournement", perso.ModelPerso);
+		GameObject anime = Obj("Animation Perso", perso.ModelPerso);
+		perso.TagetAnimation3D = anime;
+		Animation animation = anime.AddComponent<Animation>();
+		foreach (string clip in new[] { "Attente", "Course", "Marche Croupis", "Croupis", "Glisse", "Saut", "Saut Culminant", "Tombe", "Chute Mortelle",
+			"Lance Haut", "Lance DerriereHaut", "Lance Derriere", "Lance DerrierBas", "Lance Bas", "Lance DevantBas", "Lance Devant", "Lance DevantHaut" })
+			animation.AddClip(new AnimationClip(clip, 1f) { wrapMode = clip.StartsWith("Lance") ? WrapMode.Once : WrapMode.Loop }, clip);
+		perso.TargetCurseur = Mesh("Curseur Perso");
+		perso.TargetCurseurJ = Mesh("Curseur Joystick");
+		perso.PrefabDeath = Effect("Mort");
+		perso.EmitterJump = Effect("Poussiere Saut");
+		perso.EmitterLand = Effect("Poussiere Atterrissage");
+		perso.EmitterFumeePerso = Obj("Fumee", go);
+		perso.EmitterFumeePerso.AddComponent<ParticleEmitter>();
+		perso.EmitterFumeeGlissade = Obj("Fumee Glissade", go);
+		perso.EmitterFumeeGlissade.AddComponent<ParticleEmitter>();
+		perso.EmitterCollectible01 = Obj("Eclats Collectible", go).AddComponent<ParticleEmitter>();
+		perso.EmitterCollectible02 = Obj("Halo Collectible", go).AddComponent<ParticleEmitter>();
+		perso.LightCollectible = Obj("Lumiere Collectible", go).AddComponent<Light>();
+		perso.RareEmitterCollectible01 = Obj("Eclats Rare", go).AddComponent<ParticleEmitter>();
+		perso.RareEmitterCollectible02 = Obj("Halo Rare", go).AddComponent<ParticleEmitter>();
+		perso.RareLightCollectible = Obj("Lumiere Rare", go).AddComponent<Light>();
+		perso.TextureOriginale = Tex("Perso");
+		perso.ArrayTextureMain = Texs("TQP", 9);
+		perso.ArrayTextureExtr = Texs("TQP pointe", 9);
+		foreach (System.Reflection.FieldInfo field in typeof(PlayerController).GetFields())
+		{
+			if (field.FieldType == typeof(AudioSource)) field.SetValue(perso, Sound(field.Name, go));
+			if (field.FieldType == typeof(AudioClip[])) field.SetValue(perso, Clips(field.Name));
+			if (field.FieldType == typeof(AudioClip)) field.SetValue(perso, new AudioClip(field.Name, 0.3f));
+		}
+		return perso;
 	}
 }

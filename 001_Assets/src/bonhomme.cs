@@ -220,6 +220,19 @@ public class PlayerController : MonoBehaviour
 		return target.GetType().GetMethod(memberName, argTypes).Invoke(target, args);
 	}
 	
+	public int[] TheThingIsOfLayer {
+		get {
+			int[] layers = new int[TheThing.Length];
+			for(int i=0;(i<TheThing.Length);i=i+1)
+				layers[i]=TheThing[i].layer;
+			return layers;
+		}
+	}
+	
+	public void  Awake (){
+		Main();
+	}
+	
 	public void  Start (){
 		ScaleZero=TargetCurseur.transform.localScale*1.5F;
 		ScaleZeroJ=TargetCurseurJ.transform.localScale*1.5F;

@@ -64,7 +64,7 @@ namespace UnityEngine
 			Time.time = Time.realtimeSinceStartup = 0f; Time.timeScale = 1f; Time.frameCount = 0; Time.deltaTime = 0f;
 			Application.loadedLevel = -1; Application.loadedLevelName = "";
 			Random.generator = new System.Random(0);
-			Physics.touching.Clear(); Physics.ignored.Clear();
+			Physics.touching.Clear(); Physics.ignored.Clear(); Physics.colliding.Clear();
 			QualitySettings.currentLevel = QualityLevel.Good; Screen.showCursor = true;
 			Screen.width = 1024; Screen.height = 768;
 		}
@@ -103,6 +103,7 @@ namespace UnityEngine
 			routines.RemoveAll(r => r.done);
 			foreach (GameObject go in Live()) if (go.active) foreach (Component c in go.components.ToArray()) c.Tick(Time.deltaTime);
 			ForEachScript("LateUpdate");
+			Camera.RenderFrame();
 			Event.current = new Event { keyCode = keys.Except(previousKeys).FirstOrDefault() };
 			ForEachScript("OnGUI");
 			foreach (KeyValuePair<Object, float> pair in doomed.ToArray())

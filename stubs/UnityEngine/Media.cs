@@ -73,6 +73,7 @@ namespace UnityEngine
 		bool _instanced;
 		Material _material;
 		public bool enabled { get { return _enabled; } set { _enabled = value; } }
+		internal bool seen;
 		public Material sharedMaterial { get { return _material; } set { _material = value; _instanced = false; } }
 
 		// The renderer's own copy of its material, made on first use.
@@ -138,6 +139,35 @@ namespace UnityEngine
 		}
 
 		public void Render() { }
+
+		// What the engine does when the cameras render a frame, in depth order: OnPreRender and OnPostRender to each
+		// camera's scripts; then a renderer that came into the sight of a camera, or went out of all, hears
+		// OnBecameVisible / OnBecameInvisible.
+		internal static void RenderFrame()
+		{
+			List<Camera> cameras = new List<Camera>(allCameras);
+			cameras.Sort((a, b) => a.depth.CompareTo(b.depth));
+			foreach (Camera c in cameras)
+			{
+				c.SendMessage("OnPreRender", SendMessageOptions.DontRequireReceiver);
+				c.SendMessage("OnPostRender", SendMessageOptions.DontRequireReceiver);
+			}
+			foreach (GameObject go in Host.Live())
+			{
+				Renderer r = go.renderer;
+				if (r == null || !go.active) continue;
+				bool seen = r.enabled && cameras.Exists(c => c.Sees(go.transform.position));
+				if (seen == r.seen) continue;
+				r.seen = seen;
+				go.SendMessage(seen ? "OnBecameVisible" : "OnBecameInvisible", SendMessageOptions.DontRequireReceiver);
+			}
+		}
+
+		bool Sees(Vector3 point)
+		{
+			Vector3 screen = WorldToScreenPoint(point);
+			return screen.z > nearClipPlane && screen.z < farClipPlane && pixelRect.Contains(screen);
+		}
 
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{

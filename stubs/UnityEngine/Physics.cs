@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine (Unity 3.x): plain physics, no physics engine. Colliders are axis-aligned boxes around
-// their shapes; raycasts test them; each fixed step moves the rigidbodies that are not kinematic and sends the
-// trigger messages of the pairs that begin, go on or end overlapping.
+// their shapes; raycasts and sweeps test them; each fixed step moves the rigidbodies that are not kinematic, stops
+// them at solid faces and sends the collision and trigger messages. No rotation, no bounce, no friction.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -207,17 +207,62 @@ namespace UnityEngine
 			return true;
 		}
 
+		// One fixed step: each body that is not kinematic falls and moves by its velocity, one axis after the other
+		// (vertical first), up to the faces of the solid colliders of other bodies or of none, where that part of its
+		// velocity stops; a body found sunk into one is put back on its face. Then the collision and trigger messages of
+		// the pairs that begin, go on or end touching.
 		internal static void Simulate(float dt)
 		{
 			List<Collider> all = Colliders();
+			Dictionary<KeyValuePair<Collider, Collider>, ContactPoint> contacts = new Dictionary<KeyValuePair<Collider, Collider>, ContactPoint>();
 			HashSet<Rigidbody> moved = new HashSet<Rigidbody>();
 			foreach (Collider c in all)
 			{
-				Rigidbody body = c.rigidbody;
+				Rigidbody body = c.attachedRigidbody;
 				if (body == null || body.isKinematic || !moved.Add(body)) continue;
 				if (body.useGravity) body.velocity += gravity * dt;
-				body.transform.position += body.velocity * dt;
+				List<Collider> own = all.FindAll(o => o.attachedRigidbody == body && !o.isTrigger);
+				foreach (int axis in new[] { 1, 0, 2 })
+				{
+					float step = body.velocity[axis] * dt;
+					Collider stop = null, stopper = null;
+					foreach (Collider o in own)
+					{
+						Bounds b = o.bounds;
+						foreach (Collider other in all)
+						{
+							if (other.isTrigger || other.attachedRigidbody == body || Ignores(o, other)) continue;
+							Bounds ob = other.bounds;
+							if (!Overlap(b, ob, (axis + 1) % 3) || !Overlap(b, ob, (axis + 2) % 3)) continue;
+							if (step > 0 ? ob.center[axis] <= b.center[axis] || ob.min[axis] - b.max[axis] > step : step == 0 || ob.center[axis] >= b.center[axis] || ob.max[axis] - b.min[axis] < step) continue;
+							step = step > 0 ? ob.min[axis] - b.max[axis] : ob.max[axis] - b.min[axis];
+							stop = o;
+							stopper = other;
+						}
+					}
+					Vector3 shift = Vector3.zero;
+					shift[axis] = step;
+					body.transform.position += shift;
+					if (stop == null) continue;
+					Vector3 normal = Vector3.zero, point = stop.bounds.center;
+					normal[axis] = body.velocity[axis] > 0 ? -1f : 1f;
+					point[axis] = body.velocity[axis] > 0 ? stop.bounds.max[axis] : stop.bounds.min[axis];
+					Vector3 velocity = body.velocity;
+					velocity[axis] = 0f;
+					body.velocity = velocity;
+					contacts[new KeyValuePair<Collider, Collider>(stop, stopper)] = new ContactPoint { point = point, normal = normal };
+				}
 			}
+			foreach (KeyValuePair<KeyValuePair<Collider, Collider>, ContactPoint> contact in contacts)
+			{
+				string message = colliding.ContainsKey(contact.Key) ? "OnCollisionStay" : "OnCollisionEnter";
+				Collide(contact.Key.Key, contact.Key.Value, contact.Value, message);
+			}
+			foreach (KeyValuePair<KeyValuePair<Collider, Collider>, ContactPoint> contact in colliding)
+				if (!contacts.ContainsKey(contact.Key) && contact.Key.Key && contact.Key.Value) Collide(contact.Key.Key, contact.Key.Value, contact.Value, "OnCollisionExit");
+			colliding.Clear();
+			foreach (KeyValuePair<KeyValuePair<Collider, Collider>, ContactPoint> contact in contacts) colliding.Add(contact.Key, contact.Value);
+
 			Bounds[] boxes = all.ConvertAll(c => c.bounds).ToArray();
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
 			for (int i = 0; i < all.Count; i++)
@@ -232,6 +277,17 @@ namespace UnityEngine
 				if (!now.Contains(pair) && pair.Key && pair.Value) Send(pair, "OnTriggerExit");
 			touching.Clear();
 			touching.UnionWith(now);
+		}
+
+		internal static readonly Dictionary<KeyValuePair<Collider, Collider>, ContactPoint> colliding = new Dictionary<KeyValuePair<Collider, Collider>, ContactPoint>();
+
+		static bool Overlap(Bounds a, Bounds b, int axis) { return a.min[axis] < b.max[axis] - 1e-4f && a.max[axis] > b.min[axis] + 1e-4f; }
+
+		// Both sides hear of it, each with the other's collider and the normal turned towards itself.
+		static void Collide(Collider a, Collider b, ContactPoint contact, string message)
+		{
+			a.SendMessage(message, new Collision { collider = b, contacts = new[] { contact } }, SendMessageOptions.DontRequireReceiver);
+			if (b) b.SendMessage(message, new Collision { collider = a, contacts = new[] { new ContactPoint { point = contact.point, normal = contact.normal * -1f } } }, SendMessageOptions.DontRequireReceiver);
 		}
 
 		static void Send(KeyValuePair<Collider, Collider> pair, string message)

@@ -57,7 +57,11 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return parentInternal == null ? localRotation : parentInternal.rotation * localRotation; }
-			set { localRotation = parentInternal == null ? value : Quaternion.Inverse(parentInternal.rotation) * value; }
+			set
+			{
+				if (Quaternion.Dot(value, value) < 1e-12f) value = Quaternion.identity; // a zero quaternion turns nothing
+				localRotation = parentInternal == null ? value : Quaternion.Inverse(parentInternal.rotation) * value;
+			}
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }

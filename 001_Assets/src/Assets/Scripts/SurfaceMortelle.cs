@@ -22,6 +22,10 @@ public class SurfaceMortelle : MonoBehaviour {
 			}}	
 		}
 	
+	public virtual void Awake (){
+		Main();
+	}
+	
 	public virtual void Main (){
 		gameObject.layer = 2;
 	}

@@ -35,6 +35,10 @@ public class SwitchRenderSettings : MonoBehaviour {
 		RenderSettings.ambientLight = PreviousLightColor;
 	}
 	
+	public virtual void Awake (){
+		Main();
+	}
+	
 	public virtual void Main (){
 	}
 }

@@ -17,6 +17,10 @@ public class TriggerSoundPlayer : MonoBehaviour {
 		}
 	}
 	
+	public virtual void Awake (){
+		Main();
+	}
+	
 	public virtual void Main (){
 	}
 }

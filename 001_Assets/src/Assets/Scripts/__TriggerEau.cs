@@ -70,6 +70,10 @@ public class TriggerEau : MonoBehaviour {
 	
 	}
 	
+	public virtual void Awake (){
+		Main();
+	}
+	
 	public virtual void Main (){
 	}
 

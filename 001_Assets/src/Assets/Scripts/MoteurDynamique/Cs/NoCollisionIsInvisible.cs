@@ -21,6 +21,10 @@ public class NoCollisionIsInvisible : MonoBehaviour
 		return;
 	}
 
+	public virtual void Awake (){
+		Main();
+	}
+	
 	public virtual void Main()
 	{
 		return;
