@@ -251,11 +251,10 @@ public static class Scenes
 		gestion.ToBeDisabledAtEnd = new[] { next };
 		for (int i = 0; i < 5; i++) Button("3D- PDV " + i, menu, world, "PDV", i, 666, i * 2 - 4, -3);
 		Button("3D- QUIT", menu, world, "Quiter", 0, 0, 2, -1);
-		// The level buttons (the levels of the build and the one after), their scores, rares and fresques.
+		// The buttons of the level of the build and the one after with their scores and rares; the fresques of the twelve.
 		gestion.LevelSelectionButton = new GameObject[2];
 		gestion.DisplayNumberArray = new GameObject[2];
 		gestion.DisplayCollectibleArray = new GameObject[2];
-		gestion.DisplayFresqueArray = new GameObject[2];
 		for (int i = 0; i < 2; i++)
 		{
 			string level = "Level_0" + (i + 1) + "_Darsh";
@@ -263,7 +262,11 @@ public static class Scenes
 			gestion.LevelSelectionButton[i] = button.gameObject;
 			gestion.DisplayNumberArray[i] = Digits("Score " + level, button.gameObject, i + 1).gameObject;
 			gestion.DisplayCollectibleArray[i] = Rares("Rares " + level, button.gameObject, i + 1).gameObject;
-			BitMaterialSelector fresque = Mesh("Fresque " + level, menu).AddComponent<BitMaterialSelector>();
+		}
+		gestion.DisplayFresqueArray = new GameObject[12];
+		for (int i = 0; i < 12; i++)
+		{
+			BitMaterialSelector fresque = Mesh("Fresque " + (i + 1), menu).AddComponent<BitMaterialSelector>();
 			fresque.MaterialArray = Mats("Fresque", 4);
 			fresque.LinkedLevelIndex = i + 1;
 			gestion.DisplayFresqueArray[i] = fresque.gameObject;
