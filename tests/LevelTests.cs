@@ -115,4 +115,160 @@ public class LevelTests
 		Assert.Equal(12f, Perso.transform.position.x, 1);
 		Assert.False(OBNORIOAchievements.instance.perfect);
 	}
+
+	[Fact]
+	public void CollectiblesArePickedUpCountedSavedAtTheCheckpointAndRestoredAfterARespawn()
+	{
+		Gestion gestion = Play.NewGame("Slot01");
+		RunRightUntil(8.5f, 3f);
+		Assert.Equal(3, gestion.GetCollectibleCount());
+		Assert.Equal(new[] { 0, 1, 1 }, Play.Private<int[]>(gestion, "LevelCollectiblesEtatRare"));
+		Assert.Null(GameObject.Find("Collectible 2"));
+		Assert.Contains("AudioSource Collectible 01", Host.Played);
+		Assert.Contains("AudioSource Collectible Rare", Host.Played);
+		Assert.True(AchievementManager.GetAchievementByName("FIRST_FRAGMENT").earned);
+		Assert.True(Perso.GetComponent<PlayerController>().RareLightCollectible.intensity > 0);
+
+		RunRightUntil(19f, 4f);
+		Play.Until(() => Perso.GetComponent<PlayerController>().Dead, 1f);
+		Play.Until(() => gestion.FonduAuNoir.layer == 16, 2f);
+		Play.Until(() => gestion.FonduAuNoir.layer == 2, 6f);
+		Assert.Equal(3, gestion.GetCollectibleCount());
+		Assert.Null(GameObject.Find("Collectible 1"));
+		Assert.Null(GameObject.Find("Collectible Rare"));
+		Assert.NotNull(GameObject.Find("Rare Alpha(Clone)"));
+	}
+
+	[Fact]
+	public void TheLevelEndCountsUpShowsTheNextLevelButtonAndUnlocksTheLevelsAchievements()
+	{
+		Gestion gestion = Play.NewGame("Slot01");
+		RunRightUntil(8.5f, 3f);
+		Host.Run(0.5f);
+		gestion.DisplayEndMenu("Level_02_Darsh");
+		Play.Until(() => Play.Private<int>(gestion, "EtapeLevelEnd") >= 3, 8f);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(3, Play.Private<int[]>(gestion, "LevelArray")[1]);
+		NumberDisplay score = gestion.DisplayNumberMain.GetComponent<NumberDisplay>();
+		Assert.Same(score.Chifres3, score.OnesDisplay.renderer.material);
+		Assert.True(gestion.MessageCollectible.renderer.enabled);
+		GameObject next = GameObject.Find("3D- NEXT LVL");
+		Assert.True(next.renderer.enabled);
+		Assert.Equal(Vector3.zero, ((BoxCollider)next.collider).center);
+		foreach (string name in new[] { "PERFECT:Level_01_Darsh", "COMPLETE:Level_01_Darsh", "ALL_COLLECTIBLES" })
+			Assert.True(AchievementManager.GetAchievementByName(name).earned, name);
+		Assert.Equal(2, System.BitConverter.ToInt32(File.ReadAllBytes(Play.Save("Slot01.data")), 56 * 4));
+
+		Host.AddScene("Level_02_Darsh", Scenes.Level);
+		MenuButton button = next.GetComponent<MenuButton>();
+		button.MouseDown();
+		button.MouseUp();
+		Play.Until(() => Application.loadedLevelName == "Level_02_Darsh" && gestion.FonduAuNoir.layer == 2, 14f);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	static GameObject Prefab(string name, bool emitter)
+	{
+		return Host.Prefab(() =>
+		{
+			GameObject go = Scenes.Obj(name);
+			if (emitter) go.AddComponent<ParticleEmitter>();
+			return go;
+		});
+	}
+
+	[Fact]
+	public void WaterSplashesAndRipplesUnderThePlayerSpikesKillAndTheVoidRemovesWhatFalls()
+	{
+		PlayerController perso = Level();
+		TriggerEau water = Scenes.Trigger("Eau", 3, 0.5f).AddComponent<TriggerEau>();
+		water.PrefabRiple = Prefab("Ride", true);
+		water.PrefabLand = Prefab("Plouf", false);
+		water.PrefabJump = Prefab("Sortie", false);
+		water.AudioClips = new[] { new AudioClip("Eau", 0.5f) };
+		water.AudioSources = new[] { Scenes.Sound("Eau 1", water.gameObject), Scenes.Sound("Eau 2", water.gameObject), Scenes.Sound("Eau 3", water.gameObject) };
+		Host.Step();
+		ParticleEmitter ripple = GameObject.Find("Ride(Clone)").GetComponent<ParticleEmitter>();
+		Assert.False(ripple.emit);
+		RunRightUntil(3f, 2f);
+		Assert.NotNull(GameObject.Find("Plouf(Clone)"));
+		Assert.Contains("Eau", Host.Played);
+		Assert.True(ripple.emit);
+		Assert.Equal(Perso.transform.position.x, ripple.transform.position.x, 0);
+		RunRightUntil(4.5f, 1f);
+		Host.Step();
+		Assert.NotNull(GameObject.Find("Sortie(Clone)"));
+		Assert.False(ripple.emit);
+
+		RunRightUntil(19f, 4f);
+		Play.Until(() => perso.Dead, 1f);
+		Assert.Contains("DeathSound", Host.Played);
+
+		Scenes.Trigger("Vide", 40, -10).AddComponent<AntiFall>();
+		GameObject box = Scenes.Solid("Caisse", null, 40, 5);
+		box.AddComponent<Rigidbody>();
+		Play.Until(() => box == null, 2f);
+	}
+
+	[Fact]
+	public void TheCameraFollowsThePlayerAndCamerasSwitchTheRenderSettingsWhileTheyRender()
+	{
+		PlayerController perso = Level();
+		GameObject follower = GameObject.Find("CAMERA");
+		Perso.transform.position = new Vector3(10, 0.871f, 0);
+		Host.Run(1.5f);
+		Assert.Equal(10f, follower.transform.position.x, 1);
+		Assert.Equal(2.871f, follower.transform.position.y, 1);
+
+		RenderSettings.fog = true;
+		GameObject main = GameObject.Find("Main Camera");
+		main.AddComponent<AntiFogCam>();
+		SwitchRenderSettings night = GameObject.Find("Sub Camera").AddComponent<SwitchRenderSettings>();
+		night.camera.enabled = true;
+		night.NewFog = true;
+		night.NewFogDensity = 0.5f;
+		Recorder seenByMain = main.AddComponent<Recorder>(), seenBySub = night.gameObject.AddComponent<Recorder>();
+		Host.Step();
+		Assert.Equal(new[] { "fog False 0.01" }, seenByMain.received);
+		Assert.Equal(new[] { "fog True 0.5" }, seenBySub.received);
+		Assert.True(RenderSettings.fog);
+		Assert.Equal(0.01f, RenderSettings.fogDensity);
+	}
+
+	[Fact]
+	public void HelpersDisableUnseenCollidersEndWithTheirAnimationsOrParticlesAndPlayASoundForTheirTarget()
+	{
+		PlayerController perso = Level();
+		GameObject near = Scenes.Solid("Proche", null, 2, 5);
+		near.AddComponent<NoCollisionIsInvisible>();
+		Host.Step();
+		near.transform.position = new Vector3(100, 5, 0);
+		Host.Step();
+		Assert.Equal(new Vector3(666, 666, 666), ((BoxCollider)near.collider).center);
+		near.transform.position = new Vector3(2, 5, 0);
+		Host.Step();
+		Assert.Equal(Vector3.zero, ((BoxCollider)near.collider).center);
+
+		GameObject animated = Scenes.Obj("Anime");
+		Animation animation = Scenes.Obj("Morceau", animated).AddComponent<Animation>();
+		animation.clip = new AnimationClip("Chute", 0.5f);
+		animated.AddComponent<DestroyOnAnimeEnd>();
+		GameObject trail = Scenes.Obj("Trainee");
+		GameObject emitter = Scenes.Obj("Emetteur", trail);
+		emitter.AddComponent<ParticleEmitter>();
+		trail.AddComponent<ParticleEmitterCleanup>();
+		Host.Run(0.3f);
+		Assert.NotNull(animated);
+		Object.Destroy(emitter);
+		Host.Run(0.4f);
+		Assert.Null(GameObject.Find("Anime"));
+		Assert.Null(GameObject.Find("Trainee"));
+
+		TriggerSoundPlayer sound = Scenes.Trigger("Grincement", 2, 1).AddComponent<TriggerSoundPlayer>();
+		sound.gameObject.AddComponent<AudioSource>();
+		sound.Target = Perso;
+		sound.Sons = new[] { new AudioClip("Grince", 0.5f) };
+		RunRightUntil(2f, 2f);
+		Assert.Contains("Grince", Host.Played);
+	}
 }

@@ -145,4 +145,5 @@ public class Recorder : MonoBehaviour
 	void OnCutsceneStart() { received.Add("Start"); }
 	void OnCutsceneEvent(object name) { received.Add("Event " + name); }
 	void OnCutsceneStop() { received.Add("Stop"); }
+	void OnPreRender() { received.Add("fog " + RenderSettings.fog + " " + RenderSettings.fogDensity); }
 }
