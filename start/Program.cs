@@ -29,10 +29,31 @@ public static class Program
 		if (Time.timeScale == 0)
 			Click("3D- CONTINUE", GameObject.Find("RenderMenu").camera);
 		Run(14f);
+		Report();
+
+		// In the level: run right over the collectibles and the checkpoint into the spikes, then come back to life.
+		Host.Press(KeyCode.D);
+		Run(2f);
+		Report();
+		Run(1.2f);
+		Host.Release(KeyCode.D);
+		Report();
+		Run(5f);
+		Report();
 		for (int i = 0; i < AchievementManager.countAchievements; i++)
 			Console.WriteLine(AchievementManager.GetAchievementByIndex(i));
 		foreach (string file in Directory.GetFiles(Path.GetDirectoryName(Host.DataPath), "Data\\*"))
 			Console.WriteLine("Saved: " + Path.GetFileName(file));
+	}
+
+	// What the player and the manager are at.
+	static void Report()
+	{
+		GameObject perso = GameObject.Find("Perso");
+		Gestion gestion = GameObject.Find("WorldOperator").GetComponent<Gestion>();
+		if (perso != null)
+			Host.Echo("Perso at " + perso.transform.position + (perso.GetComponent<PlayerController>().Dead ? ", dead" : "") + "; collectibles: "
+				+ gestion.GetCollectibleCount() + ", checkpoint: " + gestion.CurrentIndex);
 	}
 
 	// Steps the loop, telling each level that gets loaded.
