@@ -40,6 +40,15 @@ public static class Program
 		Report();
 		Run(5f);
 		Report();
+		Host.Press(KeyCode.D);
+		Run(1.2f);
+		Host.Press(KeyCode.Space);
+		Run(1.5f);
+		Host.Release(KeyCode.Space);
+		Host.Release(KeyCode.D);
+		Report();
+		Run(8f);
+		Host.Echo("End menu: time scale " + Time.timeScale + ", next level button shown: " + GameObject.Find("3D- NEXT LVL").renderer.enabled);
 		for (int i = 0; i < AchievementManager.countAchievements; i++)
 			Console.WriteLine(AchievementManager.GetAchievementByIndex(i));
 		foreach (string file in Directory.GetFiles(Path.GetDirectoryName(Host.DataPath), "Data\\*"))

@@ -1,6 +1,7 @@
 // The scenes of the game as the host builds them: the objects each scene holds, with the Inspector values the
 // scripts read. Unity's scene files are not part of the project; art is blank (named placeholder materials,
-// textures, clips). The build order puts the first level at index 1, as the save data's level arrays expect.
+// textures, clips). The build order puts the levels at indexes 1 and 2, as the save data's level arrays expect; the
+// two levels have the same plain layout.
 using System;
 using UnityEngine;
 
@@ -10,6 +11,7 @@ public static class Scenes
 	{
 		Host.AddScene("Boot", Boot);
 		Host.AddScene("Level_01_Darsh", Level);
+		Host.AddScene("Level_02_Darsh", Level);
 		Host.AddScene("Uncanny", Uncanny);
 		Host.AddScene("Scene Resolution", Resolution);
 		Host.AddScene("Start", Title);
@@ -313,13 +315,13 @@ public static class Scenes
 		gestion.TextureCurseur = Tex("Curseur");
 		gestion.TextureCurseur2 = Tex("Curseur 2");
 
-		// Sounds and the music of the title (scene 4) and of the first level, whose triggers may switch to its second theme.
+		// Sounds and the music of the title (scene 5) and of the first level, whose triggers may switch to its second theme.
 		gestion.AudioSourceSwitch01 = Sound("AudioSource Switch 01", world);
 		gestion.AudioSourceSwitch02 = Sound("AudioSource Switch 02", world);
 		foreach (string name in new[] { "AudioSource RollOver", "AudioSource Clic", "AudioSource Checkpoint", "AudioSource Collectible 01", "AudioSource Collectible 02",
 			"AudioSource Collectible Rare", "AudioSource Collectible 100", "AudioSource Collectible Increm", "AudioSource Collectible Increm Fin" })
 			Sound(name, world);
-		gestion.MusiqueArray = new[] { Music("Titre", 4, world), Music("Darsh", 1, world), Music("Darsh Boss", 1, world) };
+		gestion.MusiqueArray = new[] { Music("Titre", 5, world), Music("Darsh", 1, world), Music("Darsh Boss", 1, world) };
 		gestion.MusiqueArray[2].Locked = true;
 		gestion.PrefabRareAlpha = Host.Prefab(() => Mesh("Rare Alpha"));
 
@@ -396,7 +398,8 @@ public static class Scenes
 		return new Musique { Piste = piste, Level = level };
 	}
 
-	// The first level: the player on a floor of boxes, three collectibles and a rare one, a checkpoint, spikes.
+	// The first level: the player on a floor of boxes, three collectibles and a rare one, a checkpoint, spikes, and past
+	// them the level's end (a trigger whose action opens the end menu, run by the level's trigger dispatcher).
 	public static void Level()
 	{
 		GameObject follower = Obj("CAMERA", null, 0, 3, 0);
@@ -420,6 +423,10 @@ public static class Scenes
 		check.LinkedParticles = Obj("Particules CheckPoint 1", check.gameObject);
 		check.LinkedParticles.AddComponent<ParticleEmitter>();
 		Trigger("Pics", 20, 0.5f).AddComponent<SurfaceMortelle>();
+		Obj("TriggerOperator").AddComponent<TriggerDispatcher>();
+		ActionTrigger end = Trigger("Fin Du Level", 27, 1).AddComponent<ActionTrigger>();
+		end.ActionOnEnter = new[] { new Action { idAction = 18, Description = "Level_02_Darsh" } };
+		end.AssetOnEnter = new GameObject[1];
 	}
 
 	// A box of ground on the layer the player stands on.

@@ -159,7 +159,6 @@ public class LevelTests
 			Assert.True(AchievementManager.GetAchievementByName(name).earned, name);
 		Assert.Equal(2, System.BitConverter.ToInt32(File.ReadAllBytes(Play.Save("Slot01.data")), 56 * 4));
 
-		Host.AddScene("Level_02_Darsh", Scenes.Level);
 		MenuButton button = next.GetComponent<MenuButton>();
 		button.MouseDown();
 		button.MouseUp();
