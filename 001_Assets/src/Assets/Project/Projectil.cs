@@ -703,6 +703,10 @@ public class Projectil : MonoBehaviour {
         }
     }
 
+    public void  Awake (){
+        this.Main();
+    }
+
     public void  Main (){
         if (this.Graph  ==  null  ){
             this.Graph  = this.gameObject  ;

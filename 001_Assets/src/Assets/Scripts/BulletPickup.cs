@@ -24,6 +24,10 @@ public class BulletPickup : MonoBehaviour {
 	}
 	
 	
+	public virtual void Awake (){
+		Main();
+	}
+	
 	public virtual void Main (){
 	}
 	

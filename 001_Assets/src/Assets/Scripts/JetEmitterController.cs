@@ -78,6 +78,10 @@ public class JetEmitterController : MonoBehaviour {
 
 	}
 	
+	public virtual void Awake (){
+		Main();
+	}
+	
 	public virtual void Main (){
 	if(LikedGraph!=null){LikedGraph.renderer.enabled = false;}
 	if(LikedCone!=null){LikedCone.renderer.enabled = false;}

@@ -19,6 +19,10 @@ public class OneShotBeam : MonoBehaviour {
 		}
 	}
 	
+	public void Awake () {
+		Main();
+	}
+	
 	public void Main () {
 		
 		//if not, on met gravity à false

@@ -262,6 +262,10 @@ public class TriggerDispatcher : MonoBehaviour {
 		Gizmos.DrawIcon(transform.position, "Light Gizmo.tiff");
 		}
 		
+	public virtual void Awake (){
+		Main();
+	}
+		
 	public virtual void Main (){
 	}
 

@@ -612,6 +612,10 @@ public class ActionTrigger : MonoBehaviour {
 		Gizmos.DrawIcon (transform.position, "Trigger.jpg");
 	}
 	
+	public virtual void Awake () {
+		Main();
+	}
+	
 	public virtual void Main () {
 		gameObject.layer = 2;
 	}

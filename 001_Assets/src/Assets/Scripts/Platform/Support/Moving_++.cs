@@ -234,6 +234,10 @@ public class PlatformCollisionHandler : MonoBehaviour {
 		return Array1;
 	}
 	
+	public void Awake(){
+		Main();
+	}
+	
 	public void Main(){
 		if (ReportObjetAPoucer == null){
 			ReportObjetAPoucer = gameObject;}

@@ -115,6 +115,7 @@ public class FireBeam : MonoBehaviour
 
     public virtual void Awake()
     {
+        this.Main();
         OBNORIOAchievements.instance.SendMessage("OnNewTQP");
     }
 
@@ -439,6 +440,11 @@ public class FireBeam : MonoBehaviour
             }
             UnityEngine.Object.Destroy(this.transform.parent.gameObject);
         }
+        this.ScaleUpdate();
+    }
+
+    public virtual void ScaleUpdate()
+    {
         if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", this.DistancePoutre, RuntimeServices.InvokeBinaryOperator("op_Multiply", this.transform.localScale.y, UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.collider, "size"), "y")))))
         {
             if (Physics.Raycast((Vector3)RuntimeServices.InvokeBinaryOperator("op_Addition", this.transform.position, RuntimeServices.InvokeBinaryOperator("op_Multiply", this.transform.TransformDirection(0, 1, 0), RuntimeServices.InvokeBinaryOperator("op_Division", RuntimeServices.InvokeBinaryOperator("op_Multiply", this.transform.localScale.y, UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.collider, "size"), "y")), 2))), this.transform.TransformDirection(0, 1, 0), out this.hit, 0.1f))
