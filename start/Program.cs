@@ -31,11 +31,20 @@ public static class Program
 		Run(14f);
 		Report();
 
-		// In the level: run right over the collectibles and the checkpoint into the spikes, then come back to life.
+		// In the level: run right over the seeds, the collectibles and the checkpoint, throw a seed up at the fertile
+		// ceiling, run on into the spikes, then come back to life.
 		Host.Press(KeyCode.D);
 		Run(2f);
+		Host.Release(KeyCode.D);
 		Report();
-		Run(1.2f);
+		Run(1f);
+		Host.SetMouseButton(0, true);
+		Run(0.02f);
+		Host.SetMouseButton(0, false);
+		Run(1.5f);
+		Report();
+		Host.Press(KeyCode.D);
+		Run(2f);
 		Host.Release(KeyCode.D);
 		Report();
 		Run(5f);
@@ -62,7 +71,7 @@ public static class Program
 		Gestion gestion = GameObject.Find("WorldOperator").GetComponent<Gestion>();
 		if (perso != null)
 			Host.Echo("Perso at " + perso.transform.position + (perso.GetComponent<PlayerController>().Dead ? ", dead" : "") + "; collectibles: "
-				+ gestion.GetCollectibleCount() + ", checkpoint: " + gestion.CurrentIndex);
+				+ gestion.GetCollectibleCount() + ", checkpoint: " + gestion.CurrentIndex + ", beams: " + UnityEngine.Object.FindObjectsOfType(typeof(FireBeam)).Length);
 	}
 
 	// Steps the loop, telling each level that gets loaded.

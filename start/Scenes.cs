@@ -398,8 +398,9 @@ public static class Scenes
 		return new Musique { Piste = piste, Level = level };
 	}
 
-	// The first level: the player on a floor of boxes, three collectibles and a rare one, a checkpoint, spikes, and past
-	// them the level's end (a trigger whose action opens the end menu, run by the level's trigger dispatcher).
+	// The first level: the player on a floor of boxes, seeds to pick up, fertile ground on the floor and on the ceiling,
+	// three collectibles and a rare one, a checkpoint, spikes, and past them the level's end (a trigger whose action
+	// opens the end menu, run by the level's trigger dispatcher).
 	public static void Level()
 	{
 		GameObject follower = Obj("CAMERA", null, 0, 3, 0);
@@ -414,6 +415,12 @@ public static class Scenes
 		Floor("Sol", 0, -0.5f, 60, 1);
 		Perso(0, 1);
 		Obj("SpawnPoint", null, 0, 1, 0).AddComponent<SpawnPoint>();
+		Obj("CamA(move)", follower);
+		BulletPickup seeds = Trigger("Graines", 2, 1).AddComponent<BulletPickup>();
+		seeds.Bullet = Seed("Projectil", false);
+		seeds.BadBullet = Seed("Bad Graine", true);
+		Fertile("xFertileGround", -4, 0.05f, 4);
+		Fertile("xFertileGround", 5, 5.2f, 18).transform.eulerAngles = new Vector3(0, 0, 180);
 		for (int i = 0; i < 3; i++) Pickup("Collectible " + (i + 1), 4 + i, false);
 		Pickup("Collectible Rare", 8, true);
 		CheckPoint check = Trigger("CheckPoint 1", 12, 1).AddComponent<CheckPoint>();
@@ -427,6 +434,72 @@ public static class Scenes
 		ActionTrigger end = Trigger("Fin Du Level", 27, 1).AddComponent<ActionTrigger>();
 		end.ActionOnEnter = new[] { new Action { idAction = 18, Description = "Level_02_Darsh" } };
 		end.AssetOnEnter = new GameObject[1];
+	}
+
+	// Fertile ground where seeds sprout beams along its up side: thin, on the layer the player passes through, with moss.
+	public static GameObject Fertile(string name, float x, float y, float width)
+	{
+		GameObject ground = Solid(name, null, x, y);
+		ground.transform.localScale = new Vector3(width, 0.1f, 2);
+		ground.layer = 12;
+		Obj("prefab-fertile-tqp-gros", ground).AddComponent<TQPScaler>();
+		return ground;
+	}
+
+	// A seed the player throws: a good one sprouts a beam (pointing up, down, left or right) where it lands on fertile
+	// ground or a beam; a bad one deletes the beam it hits.
+	public static GameObject Seed(string name, bool bad)
+	{
+		return Host.Prefab(() =>
+		{
+			GameObject go = Solid(name);
+			go.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
+			go.layer = 13;
+			go.AddComponent<Rigidbody>().useGravity = false;
+			Obj("Lumiere Graine", go).AddComponent<Light>();
+			Projectil seed = go.AddComponent<Projectil>();
+			seed.Killing = bad;
+			seed.Graph = go;
+			seed.TQPVU = Beam("TQP VU", 0);
+			seed.TQPHG = Beam("TQP HG", 90);
+			seed.TQPVD = Beam("TQP VD", 180);
+			seed.TQPHD = Beam("TQP HD", 270);
+			seed.FeedbackPouce = Effect("Pousse");
+			seed.FeedbackVoid = Effect("Graine Perdue");
+			seed.FeedbackKill = Effect("Graine Tueuse");
+			seed.AudioSourceHit = Sound("Impact", go);
+			seed.RandomArrayHitBois = seed.RandomArrayHitMetal = seed.RandomArrayHitTerre = seed.RandomArrayHitPlanche = Clips("Impact");
+			seed.SoundTQPPousse = Clips("Pousse");
+			return go;
+		});
+	}
+
+	// A wooden beam that grows 3 units along its up side, turned by an angle around z; the player stands on it.
+	static GameObject Beam(string name, float angle)
+	{
+		return Host.Prefab(() =>
+		{
+			GameObject root = Obj(name);
+			GameObject wood = Solid("PFB_TQP-bois-90", root);
+			wood.layer = 22;
+			wood.transform.localScale = new Vector3(0.5f, 0.1f, 0.5f);
+			FireBeam beam = wood.AddComponent<FireBeam>();
+			wood.AddComponent<PlatformCollisionHandler>();
+			beam.DistancePoutre = 3;
+			beam.LinkedFrontPoutre = wood;
+			beam.LeGraph = Mesh("FBX_TQP_bois_90", wood);
+			beam.LeGraph.AddComponent<Animation>().clip = new AnimationClip("Pousse", 1f);
+			Mesh("FBX_TQP_bois_90_pointe", wood);
+			beam.FeedbackFeuTQP = Obj("Feu TQP", wood);
+			beam.FeedbackFeuTQP.AddComponent<ParticleEmitter>();
+			beam.FeedbackDisparitionTQP = Effect("Disparition");
+			beam.FeedbackCombustionTQP = Effect("Combustion");
+			beam.FeedbackCendreTQP = Effect("Cendre");
+			beam.AudioSourceTQP = Sound("Son TQP", root);
+			beam.SoundTQPKill = Clips("Casse");
+			root.transform.eulerAngles = new Vector3(0, 0, angle);
+			return root;
+		});
 	}
 
 	// A box of ground on the layer the player stands on.

@@ -11,9 +11,7 @@ public class LevelTests
 	// The first level alone, without the manager: the player can be played at once.
 	static PlayerController Level()
 	{
-		Play.NewSession();
-		Scenes.AddAll();
-		Application.LoadLevel("Level_01_Darsh");
+		Play.Game("Level_01_Darsh");
 		Host.Run(0.5f);
 		return Perso.GetComponent<PlayerController>();
 	}
@@ -269,5 +267,53 @@ public class LevelTests
 		sound.Sons = new[] { new AudioClip("Grince", 0.5f) };
 		RunRightUntil(2f, 2f);
 		Assert.Contains("Grince", Host.Played);
+	}
+
+	// The player steps right or not, waits for its seeds to be ready and throws one straight up (the left mouse button
+	// throws a good seed, the right one a bad seed); the seed's flight and the beam's growth are waited for.
+	static void Throw(int button, bool step)
+	{
+		Host.Press(KeyCode.D);
+		Host.Run(step ? 0.4f : 0f);
+		Host.Release(KeyCode.D);
+		Host.Run(1f);
+		Host.SetMouseButton(button, true);
+		Host.Step();
+		Host.SetMouseButton(button, false);
+		Host.Run(1.2f);
+	}
+
+	[Fact]
+	public void SeedsSproutBeamsFromTheCeilingAFourthReplacesTheOldestAndBadSeedsOrOneShotTriggersDeleteThem()
+	{
+		PlayerController perso = Level();
+		RunRightUntil(2.5f, 2f);
+		Assert.NotNull(perso.Bullet);
+		Assert.Null(GameObject.Find("Graines"));
+		GameObject[] beams = Play.Private<GameObject[]>(perso, "ArrayTQP");
+		GameObject[] thrown = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			Throw(0, true);
+			thrown[i] = beams[System.Math.Min(i, 2)];
+			Assert.Equal("TQP VD(Clone)", thrown[i].name);
+		}
+		Assert.Equal(new[] { thrown[1], thrown[2], thrown[3] }, beams);
+		Assert.True(thrown[0] == null);
+		FireBeam grown = (FireBeam)thrown[3].GetComponentInChildren(typeof(FireBeam));
+		Assert.Equal(3f, grown.transform.localScale.y * ((BoxCollider)grown.collider).size.y, 0);
+		Assert.Equal(5.2f - 1.5f, grown.transform.position.y, 1);
+
+		Throw(1, false);
+		Assert.NotEqual(0, grown.FadeOut);
+		Assert.Equal(new[] { thrown[1], thrown[2], Perso }, beams);
+
+		GameObject oneShot = Scenes.Trigger("Casse Poutre", 12.5f, 2.6f);
+		oneShot.transform.localScale = new Vector3(3, 0.4f, 1);
+		oneShot.AddComponent<OneShotBeam>();
+		Throw(0, true);
+		Host.Run(0.5f);
+		Assert.Equal(new[] { thrown[1], thrown[2], Perso }, beams);
+		Assert.Empty(System.Array.FindAll((FireBeam[])Object.FindObjectsOfType(typeof(FireBeam)), b => b.transform.position.x > 11));
 	}
 }

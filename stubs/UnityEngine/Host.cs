@@ -255,7 +255,7 @@ namespace UnityEngine
 		{
 			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
 			{
-				Type t = assembly.GetType(name);
+				Type t = assembly.GetType(name) ?? assembly.GetType("UnityEngine." + name);
 				if (t != null && typeof(Component).IsAssignableFrom(t)) return t;
 			}
 			throw new ArgumentException("Can't add component because class '" + name + "' doesn't exist!");

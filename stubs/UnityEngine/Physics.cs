@@ -178,10 +178,11 @@ namespace UnityEngine
 			return hits;
 		}
 
-		// Slab test of a ray against a box.
+		// Slab test of a ray against a box; as in Unity, a box the ray starts in is not hit.
 		static bool Hit(Bounds b, Collider c, Vector3 origin, Vector3 direction, float distance, out RaycastHit hit)
 		{
 			hit = new RaycastHit();
+			if (b.Contains(origin)) return false;
 			float near = 0f, far = distance;
 			Vector3 normal = Vector3.zero;
 			for (int axis = 0; axis < 3; axis++)
