@@ -316,4 +316,118 @@ public class LevelTests
 		Assert.Equal(new[] { thrown[1], thrown[2], Perso }, beams);
 		Assert.Empty(System.Array.FindAll((FireBeam[])Object.FindObjectsOfType(typeof(FireBeam)), b => b.transform.position.x > 11));
 	}
+
+	// A fire on the level's layout, lit or not, linked to a beam or another fire, under a hearth it spreads from.
+	static FireSpreader Fire(float x, bool lit, GameObject beam, GameObject next)
+	{
+		GameObject prefab = Host.Prefab(() =>
+		{
+			GameObject go = Scenes.Trigger("Feu", 0, 0);
+			FireSpreader fire = go.AddComponent<FireSpreader>();
+			fire.IsIgnited = lit;
+			fire.LinkedPoutre = beam;
+			fire.LinkedFire = next;
+			fire.FeedbackFeu = Scenes.Obj("Flammes", go);
+			fire.FeedbackFeu.AddComponent<ParticleEmitter>();
+			return go;
+		});
+		GameObject copy = (GameObject)Object.Instantiate(prefab, new Vector3(x, 0.5f, 0), Quaternion.identity);
+		copy.name = "Feu";
+		copy.transform.parent = Scenes.Obj("Foyer").transform;
+		return copy.GetComponent<FireSpreader>();
+	}
+
+	[Fact]
+	public void AFireIgnitesItsLinkedBeamAndFireThroughTheDispatcherAndBurnsThePlayerToDeath()
+	{
+		PlayerController perso = Level();
+		Scenes.Sound("AudioSource Feu", null);
+		GameObject beamPrefab = GameObject.Find("Graines").GetComponent<BulletPickup>().Bullet.GetComponent<Projectil>().TQPVU;
+		GameObject beam = (GameObject)Object.Instantiate(beamPrefab, new Vector3(-10, 0, 0), beamPrefab.transform.rotation);
+		FireBeam wood = (FireBeam)beam.GetComponentInChildren(typeof(FireBeam));
+		FireSpreader far = Fire(-14, false, null, null);
+		FireSpreader fire = Fire(-10, true, wood.gameObject, far.gameObject);
+		Host.Run(1f);
+		Assert.True(wood.Burning);
+		Assert.True(far.IsIgnited);
+		Assert.Contains("AudioSource Feu", Host.Played);
+		Assert.Equal(wood.transform.position.y, fire.transform.position.y, 2);
+		Host.Run(5f);
+		Assert.True(beam == null);
+
+		Fire(Perso.transform.position.x, true, null, null);
+		Host.Run(1f);
+		Assert.Equal(1, perso.EnFeu);
+		Assert.False(perso.Dead);
+		Play.Until(() => perso.Dead, 1.5f);
+		Assert.Contains("DeathSound", Host.Played);
+	}
+
+	static Action Act(int id, string description = "") { return new Action { idAction = id, Description = description }; }
+
+	[Fact]
+	public void ATriggersActionsRunInOrderWithTheirDelaysOnEnterAndOnExit()
+	{
+		Gestion gestion = Play.NewGame("Slot01");
+		GameObject lamp = Scenes.Obj("Lampe");
+		lamp.AddComponent<Light>().enabled = false;
+		GameObject follower = GameObject.Find("CAMERA");
+		ActionTrigger trigger = Scenes.Trigger("Declencheur", 5, 1).AddComponent<ActionTrigger>();
+		trigger.transform.localScale = new Vector3(6, 2, 1);
+		trigger.ActionOnEnter = new[] { Act(23, "Musique Darsh Boss"), Act(20), Act(110), Act(31) };
+		trigger.AssetOnEnter = new[] { null, follower, null, lamp };
+		trigger.ActionOnExit = new[] { Act(19), Act(32) };
+		trigger.AssetOnExit = new[] { follower, lamp };
+		ActionTrigger end = Scenes.Trigger("Fin", 11, 1).AddComponent<ActionTrigger>();
+		end.ActionOnEnter = new[] { Act(18, "Level_02_Darsh") };
+		end.AssetOnEnter = new GameObject[1];
+
+		Host.Press(KeyCode.D);
+		Play.Until(() => Play.Private<int>(follower.GetComponent<ControleCamera>(), "Mode") == 1, 1f);
+		Assert.True(GameObject.Find("Musique Darsh Boss").audio.isPlaying);
+		Assert.False(lamp.light.enabled);
+		Play.Until(() => lamp.light.enabled, 0.3f);
+		Play.Until(() => !lamp.light.enabled, 1f);
+		Assert.Equal(0, Play.Private<int>(follower.GetComponent<ControleCamera>(), "Mode"));
+		Play.Until(() => Play.Private<bool>(gestion, "LevelEnd"), 1f);
+		Host.Release(KeyCode.D);
+		Assert.True(end == null);
+		Play.Until(() => Time.timeScale == 0, 3f);
+	}
+
+	[Fact]
+	public void AGateRunsItsTriggerWhileItsBodiesAreAllKinematicAndTheBossTriggerThrowsKinematicBodies()
+	{
+		Level();
+		GameObject lamp = Scenes.Obj("Lampe");
+		lamp.AddComponent<Light>().enabled = false;
+		ActionTrigger door = Scenes.Trigger("Porte", 30, 10).AddComponent<ActionTrigger>();
+		door.ActionOnEnter = new[] { Act(31) };
+		door.AssetOnEnter = new[] { lamp };
+		door.ActionOnExit = new[] { Act(32) };
+		door.AssetOnExit = new[] { lamp };
+		RigidbodyGate gate = Scenes.Obj("Verrou").AddComponent<RigidbodyGate>();
+		Rigidbody[] bodies = new Rigidbody[3];
+		for (int i = 0; i < 3; i++)
+		{
+			bodies[i] = Scenes.Solid("Poids " + i, null, 30 + i * 2, 5).AddComponent<Rigidbody>();
+			bodies[i].isKinematic = true;
+		}
+		gate.Target1 = bodies[0].gameObject; gate.Target2 = bodies[1].gameObject; gate.Target3 = bodies[2].gameObject;
+		gate.TargetTrigger = door.gameObject;
+		Host.Step(3);
+		Assert.True(lamp.light.enabled);
+		bodies[1].isKinematic = false;
+		Host.Step(3);
+		Assert.False(lamp.light.enabled);
+
+		Scenes.Trigger("Boss", 40, 3).AddComponent<TriggerKinematikLV12>();
+		Rigidbody plate = Scenes.Solid("Plaque", null, 40, 3).AddComponent<Rigidbody>();
+		plate.isKinematic = true;
+		Host.Step(2);
+		Assert.False(plate.isKinematic);
+		Assert.True(plate.collider.isTrigger);
+		Assert.Equal(2, plate.gameObject.layer);
+		Assert.NotEqual(Vector3.zero, plate.velocity);
+	}
 }
