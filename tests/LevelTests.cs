@@ -430,4 +430,89 @@ public class LevelTests
 		Assert.Equal(2, plate.gameObject.layer);
 		Assert.NotEqual(Vector3.zero, plate.velocity);
 	}
+
+	static GameObject BeamPrefab(string direction)
+	{
+		Projectil seed = GameObject.Find("Graines").GetComponent<BulletPickup>().Bullet.GetComponent<Projectil>();
+		return direction == "VU" ? seed.TQPVU : seed.TQPHD;
+	}
+
+	[Fact]
+	public void AJetTrapTriggeredByThePlayerBlinksFiresAndLaunchesItsBeam()
+	{
+		Level();
+		GameObject beam = (GameObject)Object.Instantiate(BeamPrefab("HD"), new Vector3(-8, 1, 0), BeamPrefab("HD").transform.rotation);
+		FireBeam wood = (FireBeam)beam.GetComponentInChildren(typeof(FireBeam));
+		wood.enabled = false;
+		GameObject trap = Scenes.Obj("Piege");
+		JetEmitterController jet = Scenes.Obj("Jet", trap).AddComponent<JetEmitterController>();
+		jet.TypeScale = true;
+		jet.LikedPoutre = beam;
+		jet.LikedGraph = Scenes.Mesh("Canon", trap);
+		jet.LikedCone = Scenes.Mesh("Cone", trap);
+		jet.LikedJet = Scenes.Obj("Jet Vapeur", trap);
+		jet.LikedJet.AddComponent<ParticleEmitter>();
+		jet.LikedEmitter = Prefab("Bouffee", false);
+		jet.TextureJet1 = Scenes.Tex("Jet 1");
+		jet.TextureJet2 = Scenes.Tex("Jet 2");
+		jet.SecondTexture = Scenes.Tex("Canon chaud");
+		ActionTrigger trigger = Scenes.Trigger("Declencheur Piege", 0, 1).AddComponent<ActionTrigger>();
+		trigger.ActionOnEnter = new[] { Act(1) };
+		trigger.AssetOnEnter = new[] { trap };
+		Host.Step(3);
+		Assert.True(jet.LikedCone.renderer.enabled);
+		Assert.True(jet.LikedJet.GetComponent<ParticleEmitter>().emit);
+		Assert.Same(jet.TextureJet1, jet.LikedCone.renderer.material.mainTexture);
+		Assert.Equal(0.1f, wood.transform.localScale.y, 2);
+		Host.Step(40);
+		Assert.True(wood.Go);
+		Assert.False(jet.LikedCone.renderer.enabled);
+		Assert.Same(jet.SecondTexture, jet.LikedGraph.renderer.material.mainTexture);
+		Play.Until(() => jet == null, 1f);
+		Assert.Equal(3f, wood.transform.localScale.y, 0);
+		Assert.Equal(-8f + 1.5f, wood.transform.position.x, 1);
+	}
+
+	[Fact]
+	public void AGrowingBeamPushesThePlayerAtItsTipAndASeedOnABeamsSideGraftsABeamFromItsCorners()
+	{
+		PlayerController perso = Level();
+		GameObject upright = BeamPrefab("VU"), flat = BeamPrefab("HD");
+		float before = Perso.transform.position.x;
+		GameObject lying = (GameObject)Object.Instantiate(flat, new Vector3(before - 2.5f, 0.9f, 0), flat.transform.rotation);
+		Host.Step(19);
+		FireBeam pusher = (FireBeam)lying.GetComponentInChildren(typeof(FireBeam));
+		pusher.GetComponent<PlatformCollisionHandler>().OnTriggerEnter(Perso.collider);
+		Assert.Same(Perso, pusher.ObjetAPoucer);
+		Host.Run(0.4f);
+		Assert.Equal(pusher.transform.position.x + pusher.transform.localScale.y / 2 + 0.1f, Perso.transform.position.x, 2);
+		Assert.True(Perso.transform.position.x > before + 0.5f);
+
+		RunRightUntil(2.5f, 2f);
+		Host.Run(1f);
+		float x = Perso.transform.position.x;
+		GameObject trunk = (GameObject)Object.Instantiate(upright, new Vector3(x + 3.5f, 0, 0), upright.transform.rotation);
+		Host.Run(1f);
+		PlatformCollisionHandler side = (PlatformCollisionHandler)trunk.GetComponentInChildren(typeof(PlatformCollisionHandler));
+		side.UpdateCornerPosition(Perso);
+		Vector3[] corners = { (Vector3)side.PosCornerArray[0], (Vector3)side.PosCornerArray[1], (Vector3)side.PosCornerArray[2], (Vector3)side.PosCornerArray[3] };
+		Assert.Equal(corners[0].y, corners[1].y);
+		Assert.Equal(corners[2].y, corners[3].y);
+		Assert.Equal(3.1f, corners[3].y - corners[0].y, 2);
+
+		Host.Axes["Axe 4"] = 1f;
+		Host.Step(2);
+		Host.SetMouseButton(0, true);
+		Host.Step();
+		Host.SetMouseButton(0, false);
+		Host.Axes["Axe 4"] = 0f;
+		Host.Run(1.2f);
+		GameObject graft = Play.Private<GameObject[]>(perso, "ArrayTQP")[0];
+		Assert.Equal("TQP HG(Clone)", graft.name);
+		FireBeam branch = (FireBeam)graft.GetComponentInChildren(typeof(FireBeam));
+		FireBeam stem = (FireBeam)trunk.GetComponentInChildren(typeof(FireBeam));
+		Assert.Same(stem.gameObject, branch.Parent);
+		Assert.True(stem.HaveChild);
+		Assert.InRange(stem.transform.position.x - branch.transform.position.x, 1.4f, 1.6f);
+	}
 }
