@@ -315,6 +315,14 @@ public class LevelTests
 		Host.Run(0.5f);
 		Assert.Equal(new[] { thrown[1], thrown[2], Perso }, beams);
 		Assert.Empty(System.Array.FindAll((FireBeam[])Object.FindObjectsOfType(typeof(FireBeam)), b => b.transform.position.x > 11));
+		Assert.Equal(5, OBNORIOAchievements.instance.tqpCounter);
+
+		GameObject net = Scenes.Trigger("Filet", 15, 3);
+		net.transform.localScale = new Vector3(6, 1, 1);
+		net.AddComponent<ProjectileDestroyer>();
+		Throw(0, true);
+		Assert.Null(GameObject.Find("Projectil(Clone)"));
+		Assert.Equal(5, OBNORIOAchievements.instance.tqpCounter);
 	}
 
 	// A fire on the level's layout, lit or not, linked to a beam or another fire, under a hearth it spreads from.
