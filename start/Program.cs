@@ -33,9 +33,7 @@ public static class Program
 
 		// In the level: run right over the seeds, the collectibles and the checkpoint, throw a seed up at the fertile
 		// ceiling, run on into the spikes, then come back to life.
-		Host.Press(KeyCode.D);
-		Run(2f);
-		Host.Release(KeyCode.D);
+		Hold(KeyCode.D, 2f);
 		Report();
 		Run(1f);
 		Host.SetMouseButton(0, true);
@@ -43,17 +41,13 @@ public static class Program
 		Host.SetMouseButton(0, false);
 		Run(1.5f);
 		Report();
-		Host.Press(KeyCode.D);
-		Run(2f);
-		Host.Release(KeyCode.D);
+		Hold(KeyCode.D, 2f);
 		Report();
 		Run(5f);
 		Report();
 		Host.Press(KeyCode.D);
 		Run(1.2f);
-		Host.Press(KeyCode.Space);
-		Run(1.5f);
-		Host.Release(KeyCode.Space);
+		Hold(KeyCode.Space, 1.5f);
 		Host.Release(KeyCode.D);
 		Report();
 		Run(8f);
@@ -72,6 +66,13 @@ public static class Program
 		if (perso != null)
 			Host.Echo("Perso at " + perso.transform.position + (perso.GetComponent<PlayerController>().Dead ? ", dead" : "") + "; collectibles: "
 				+ gestion.GetCollectibleCount() + ", checkpoint: " + gestion.CurrentIndex + ", beams: " + UnityEngine.Object.FindObjectsOfType(typeof(FireBeam)).Length);
+	}
+
+	static void Hold(KeyCode key, float seconds)
+	{
+		Host.Press(key);
+		Run(seconds);
+		Host.Release(key);
 	}
 
 	// Steps the loop, telling each level that gets loaded.
