@@ -43,6 +43,14 @@ public static class Scenes
 		return go;
 	}
 
+	// The camera Camera.main finds.
+	public static Camera MainCamera(GameObject parent, float z)
+	{
+		GameObject go = Obj("Main Camera", parent, 0, 0, z);
+		go.tag = "MainCamera";
+		return go.AddComponent<Camera>();
+	}
+
 	// A screen overlay, hidden.
 	public static GameObject Gui(string name, GameObject parent = null)
 	{
@@ -146,9 +154,7 @@ public static class Scenes
 	// The intro: the studio's video, then the title screen or, on a first run, the resolution scene.
 	public static void Uncanny()
 	{
-		GameObject camera = Obj("Main Camera", null, 0, 0, -10);
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		MainCamera(null, -10);
 		PlayVideoUncanny video = Obj("Video").AddComponent<PlayVideoUncanny>();
 		video.Fondu = Gui("Fondu");
 		video.TargetVideo = new MovieTexture("Uncanny", 4f);
@@ -158,11 +164,10 @@ public static class Scenes
 	// The first run: the screen's resolutions as buttons, applied with a countdown, then the title screen.
 	public static void Resolution()
 	{
-		GameObject camera = Obj("Main Camera", null, 0, 0, -10);
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>().depth = 20;
-		camera.AddComponent<MouseColliderManager>().useMousePosition = true;
-		camera.AddComponent<ResizeViewport>();
+		Camera camera = MainCamera(null, -10);
+		camera.depth = 20;
+		camera.gameObject.AddComponent<MouseColliderManager>().useMousePosition = true;
+		camera.gameObject.AddComponent<ResizeViewport>();
 		GameObject title = Obj("Titre Resolution Gestion");
 		ResolutionMenu menu = title.AddComponent<ResolutionMenu>();
 		menu.FonduAuNoir = Gui("Fondu");
@@ -405,9 +410,7 @@ public static class Scenes
 	{
 		GameObject follower = Obj("CAMERA", null, 0, 3, 0);
 		follower.AddComponent<ControleCamera>();
-		GameObject camera = Obj("Main Camera", follower, 0, 0, -20);
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		MainCamera(follower, -20);
 		foreach (string name in new[] { "Camera", "RenderToTexture", "Sub Camera" }) Obj(name, follower, 0, 0, -20).AddComponent<Camera>().enabled = false;
 		GameObject plan = Solid("PlanPourCliquer", null, 0, 0, 1);
 		plan.transform.localScale = new Vector3(1000, 1000, 0.1f);

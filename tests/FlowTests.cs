@@ -182,9 +182,7 @@ public class FlowTests
 
 		Host.AddScene("Credits", () =>
 		{
-			GameObject camera = Scenes.Obj("Main Camera", null, 0, 0, -10);
-			camera.tag = "MainCamera";
-			camera.AddComponent<Camera>();
+			Scenes.MainCamera(null, -10);
 			Scenes.Solid("Bouton Reset").AddComponent<ResetButton>();
 		});
 		Application.LoadLevel("Credits");

@@ -66,7 +66,7 @@ namespace UnityEngine
 			Random.generator = new System.Random(0);
 			Physics.touching.Clear(); Physics.ignored.Clear(); Physics.colliding.Clear(); Physics.gravity = new Vector3(0, -9.81f, 0);
 			QualitySettings.currentLevel = QualityLevel.Good; Screen.showCursor = true;
-			RenderSettings.fog = false; RenderSettings.fogColor = Color.gray; RenderSettings.fogDensity = 0.01f; RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
+			RenderSettings.Defaults();
 			Screen.width = 1024; Screen.height = 768;
 		}
 

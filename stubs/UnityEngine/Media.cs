@@ -203,20 +203,20 @@ namespace UnityEngine
 	public static class RenderSettings
 	{
 		public static bool fog;
-		public static Color fogColor = Color.gray;
-		public static float fogDensity = 0.01f;
-		public static Color ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
+		public static Color fogColor, ambientLight;
+		public static float fogDensity;
+		static RenderSettings() { Defaults(); }
+		internal static void Defaults() { fog = false; fogColor = Color.gray; fogDensity = 0.01f; ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f); }
 	}
 
 	public class Light : Behaviour { public float intensity = 1f; }
 
-	// Particles are not simulated: the emitter keeps its settings and counts what it was asked to emit.
+	// Particles are not simulated: the emitter keeps its settings.
 	public class ParticleEmitter : Component
 	{
 		public bool emit = true;
 		public float minEmission, maxEmission, minSize, maxSize;
-		internal int emitted;
-		public void Emit(int count) { emitted += count; }
+		public void Emit(int count) { }
 	}
 
 	public class TextMesh : Component { public string text = ""; }

@@ -143,6 +143,12 @@ namespace UnityEngine
 		internal static readonly HashSet<KeyValuePair<int, int>> ignored = new HashSet<KeyValuePair<int, int>>();
 		static bool Ignores(Collider a, Collider b) { return ignored.Contains(new KeyValuePair<int, int>(System.Math.Min(a.gameObject.layer, b.gameObject.layer), System.Math.Max(a.gameObject.layer, b.gameObject.layer))); }
 
+		// A solid collider of another body, or of none, whose layer meets the moving collider's.
+		static bool Blocks(Collider own, Collider other)
+		{
+			return !other.isTrigger && other != own && (other.attachedRigidbody == null || other.attachedRigidbody != own.attachedRigidbody) && !Ignores(own, other);
+		}
+
 		// A box moved along a direction: the nearest solid collider of another body it meets, by the ray of its centre
 		// against the other boxes grown by its half size.
 		internal static bool Sweep(Collider own, Vector3 direction, float distance, out RaycastHit hitInfo)
@@ -152,7 +158,7 @@ namespace UnityEngine
 			Bounds box = own.bounds;
 			foreach (Collider c in Colliders())
 			{
-				if (c.isTrigger || c.attachedRigidbody == own.attachedRigidbody && c.attachedRigidbody != null || c == own || Ignores(own, c)) continue;
+				if (!Blocks(own, c)) continue;
 				Bounds grown = c.bounds;
 				grown.Expand(box.size);
 				RaycastHit hit;
@@ -232,7 +238,7 @@ namespace UnityEngine
 						Bounds b = o.bounds;
 						foreach (Collider other in all)
 						{
-							if (other.isTrigger || other.attachedRigidbody == body || Ignores(o, other)) continue;
+							if (!Blocks(o, other)) continue;
 							Bounds ob = other.bounds;
 							if (!Overlap(b, ob, (axis + 1) % 3) || !Overlap(b, ob, (axis + 2) % 3)) continue;
 							if (step > 0 ? ob.center[axis] <= b.center[axis] || ob.min[axis] - b.max[axis] > step : step == 0 || ob.center[axis] >= b.center[axis] || ob.max[axis] - b.min[axis] < step) continue;
