@@ -6,22 +6,6 @@ using Xunit;
 
 public class FlowTests
 {
-	static void WriteInts(string file, params int[] values)
-	{
-		using (BinaryWriter writer = new BinaryWriter(File.Create(Play.Save(file))))
-			foreach (int value in values) writer.Write(value);
-	}
-
-	static int[] ReadInts(string file, int count)
-	{
-		using (BinaryReader reader = new BinaryReader(File.OpenRead(Play.Save(file))))
-		{
-			int[] values = new int[count];
-			for (int i = 0; i < count; i++) values[i] = reader.ReadInt32();
-			return values;
-		}
-	}
-
 	[Fact]
 	public void IntroPlaysThenGoesToTheResolutionSceneOnAFirstRun()
 	{
@@ -34,7 +18,7 @@ public class FlowTests
 	[Fact]
 	public void IntroAppliesTheSavedResolutionAndItsSkipKeyGoesToTheTitleWhenASlotExists()
 	{
-		Play.Game("Uncanny", null, () => { WriteInts("Resolution.data", 800, 600); WriteInts("Slot02.data"); });
+		Play.Game("Uncanny", null, () => { Play.WriteInts("Resolution.data", 800, 600); Play.WriteInts("Slot02.data"); });
 		Assert.Equal(800, Screen.width);
 		Assert.Equal(600, Screen.height);
 		Host.Run(1f);
@@ -73,7 +57,7 @@ public class FlowTests
 		apply.MouseDown();
 		apply.MouseUp();
 		Play.Until(() => Application.loadedLevelName == "Start", 4f);
-		Assert.Equal(new[] { 800, 600 }, ReadInts("Resolution.data", 2));
+		Assert.Equal(new[] { 800, 600 }, Play.ReadInts("Resolution.data", 2));
 	}
 
 	[Fact]
@@ -82,7 +66,7 @@ public class FlowTests
 		Gestion gestion = Play.NewGame("Slot01");
 		Assert.Equal("Slot01", Play.Private<string>(gestion, "CurrentSaveName"));
 		Assert.Same(GameObject.Find("Perso"), Play.Private<GameObject>(gestion, "PointeurSurPerso"));
-		Assert.Equal(1, ReadInts("Slot01.data", 57)[56]);
+		Assert.Equal(1, Play.ReadInts("Slot01.data", 57)[56]);
 		Assert.True(File.Exists(Play.Save("Slot01_Keys.data")));
 	}
 

@@ -102,7 +102,7 @@ public class LevelTests
 		Assert.Equal(1, gestion.CurrentIndex);
 		Assert.True(GameObject.Find("Lumiere CheckPoint 1").light.enabled);
 		Assert.Contains("AudioSource Checkpoint", Host.Played);
-		Assert.Equal(1, System.BitConverter.ToInt32(File.ReadAllBytes(Play.Save("Slot01.data")), 62 * 4));
+		Assert.Equal(1, Play.ReadInts("Slot01.data", 63)[62]);
 
 		RunRightUntil(19f, 3f);
 		Play.Until(() => Perso.GetComponent<PlayerController>().Dead, 1f);
@@ -155,7 +155,7 @@ public class LevelTests
 		Assert.Equal(Vector3.zero, ((BoxCollider)next.collider).center);
 		foreach (string name in new[] { "PERFECT:Level_01_Darsh", "COMPLETE:Level_01_Darsh", "ALL_COLLECTIBLES" })
 			Assert.True(AchievementManager.GetAchievementByName(name).earned, name);
-		Assert.Equal(2, System.BitConverter.ToInt32(File.ReadAllBytes(Play.Save("Slot01.data")), 56 * 4));
+		Assert.Equal(2, Play.ReadInts("Slot01.data", 57)[56]);
 
 		MenuButton button = next.GetComponent<MenuButton>();
 		button.MouseDown();

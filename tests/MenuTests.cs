@@ -23,15 +23,10 @@ public class MenuTests
 	[Fact]
 	public void TitleScreenShowsEachSlotsCompletionAndItsObjectsReactToTheCursor()
 	{
-		Play.Game("Start", null, () =>
-		{
-			using (BinaryWriter writer = new BinaryWriter(File.Create(Play.Save("Slot02.data"))))
-			{
-				for (int i = 0; i < 28; i++) writer.Write(i >= 1 && i <= 12 ? 100 : 0);
-				for (int i = 0; i < 28; i++) writer.Write(0);
-				foreach (int value in new[] { 1, 0, 0, 12, 1 }) writer.Write(value);
-			}
-		});
+		int[] complete = new int[61];
+		for (int i = 1; i <= 12; i++) complete[i] = 100;
+		complete[56] = 1; complete[59] = 12; complete[60] = 1;
+		Play.Game("Start", null, () => Play.WriteInts("Slot02.data", complete));
 		SaveSlotDisplay slots = GameObject.Find("THE TITLE").GetComponent<SaveSlotDisplay>();
 		Assert.True(slots.Lights2[0].light.enabled);
 		Assert.Same(slots.Textures[2], slots.Tetes[1].renderer.material.mainTexture);
@@ -115,7 +110,7 @@ public class MenuTests
 		Assert.Equal(800, Screen.width);
 		Press("3D- PDV 0");
 		Host.Run(1.1f);
-		Assert.Equal(800, new BinaryReader(File.OpenRead(Play.Save("Resolution.data"))).ReadInt32());
+		Assert.Equal(800, Play.ReadInts("Resolution.data", 1)[0]);
 
 		Press("3D- INPUT 4");
 		Assert.Equal(1f, gestion.InputScreen.guiTexture.color.a);

@@ -89,6 +89,23 @@ public static class Play
 	/// <summary>The save file of that name, as the game names it (a backslash after the data folder).</summary>
 	public static string Save(string name) { return Application.dataPath + "\\" + name; }
 
+	/// <summary>A save file of ints, written and read as the game's BinaryWriter/BinaryReader do.</summary>
+	public static void WriteInts(string file, params int[] values)
+	{
+		using (BinaryWriter writer = new BinaryWriter(File.Create(Save(file))))
+			foreach (int value in values) writer.Write(value);
+	}
+
+	public static int[] ReadInts(string file, int count)
+	{
+		using (BinaryReader reader = new BinaryReader(File.OpenRead(Save(file))))
+		{
+			int[] values = new int[count];
+			for (int i = 0; i < count; i++) values[i] = reader.ReadInt32();
+			return values;
+		}
+	}
+
 	public static void Set(object target, string field, object value)
 	{
 		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
