@@ -18,7 +18,7 @@ public class CutsceneTests
 	}
 
 	// A cutscene as the editor leaves it in a scene: Perso walks from 0 to (4,0,0) in 2 s and waves from 1 s to 3 s,
-	// the wide camera films until 2 s and the close one until 4 s, the lamp goes off at 3 s, "Boom" at 2.5 s.
+	// the wide camera films until 2 s and the close one until 4 s, the lamp goes off and dims at 3 s, "Boom" at 2.5 s.
 	void Build(bool playOnStart)
 	{
 		Play.NewSession();
@@ -32,6 +32,7 @@ public class CutsceneTests
 			close = new GameObject("Close").AddComponent<Camera>();
 			lamp = new GameObject("Lamp");
 			lamp.AddComponent<MeshRenderer>();
+			lamp.AddComponent<Light>();
 			scene = new GameObject("Cutscene").AddComponent<Cutscene>();
 			scene.outPoint = 4f;
 			scene.PlayOnStart = playOnStart;
@@ -68,6 +69,11 @@ public class CutsceneTests
 			off.propertyName = "enabled";
 			off.propertyType = CutsceneProperty.PropertyType.Boolean;
 			properties.Properties.Add(off);
+			CutsceneProperty dim = CutsceneProperty.Create(3f, properties);
+			dim.component = lamp.light;
+			dim.propertyName = "intensity";
+			dim.FloatValue = 0.25f;
+			properties.Properties.Add(dim);
 
 			CutsceneTrack events = Track(CutsceneTrack.TrackType.Event);
 			CutsceneEvent boom = CutsceneEvent.Create(2.5f, events);
@@ -80,6 +86,10 @@ public class CutsceneTests
 	public void J21_APlayedCutsceneMovesAnimatesCutsPropertiesAndEvents()
 	{
 		Build(true);
+		CutsceneGroup untargeted = CutsceneGroup.Create(null, scene);
+		scene.Groups.Add(untargeted);
+		untargeted.CreateTrack(CutsceneTrack.TrackType.Event);
+		untargeted.Tracks[0].Events.Add(CutsceneEvent.Create(0.5f, untargeted.Tracks[0]));
 		Host.Step(32);
 		Assert.Equal(1f, scene.time);
 		Assert.Equal(new Vector3(2, 0, 0), perso.transform.position);
@@ -99,6 +109,7 @@ public class CutsceneTests
 		Assert.True(lamp.renderer.enabled);
 		Host.Step(16);
 		Assert.False(lamp.renderer.enabled);
+		Assert.Equal(0.25f, lamp.light.intensity);
 		Host.Step(40);
 		Assert.False(scene.IsPlaying);
 		Assert.False(state.enabled);

@@ -249,16 +249,17 @@ public class LevelTests
 		GameObject animated = Scenes.Obj("Anime");
 		Animation animation = Scenes.Obj("Morceau", animated).AddComponent<Animation>();
 		animation.clip = new AnimationClip("Chute", 0.5f);
+		animation.Play();
 		animated.AddComponent<DestroyOnAnimeEnd>();
 		GameObject trail = Scenes.Obj("Trainee");
 		GameObject emitter = Scenes.Obj("Emetteur", trail);
 		emitter.AddComponent<ParticleEmitter>();
 		trail.AddComponent<ParticleEmitterCleanup>();
 		Host.Run(0.3f);
-		Assert.NotNull(animated);
+		Assert.False(animated == null);
 		Object.Destroy(emitter);
 		Host.Run(0.4f);
-		Assert.Null(GameObject.Find("Anime"));
+		Assert.True(animated == null);
 		Assert.Null(GameObject.Find("Trainee"));
 
 		TriggerSoundPlayer sound = Scenes.Trigger("Grincement", 2, 1).AddComponent<TriggerSoundPlayer>();

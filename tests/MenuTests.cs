@@ -183,7 +183,8 @@ public class MenuTests
 	[Fact]
 	public void MusicFollowsTheLevelAndIsSwitchedStoppedAndFadedByName()
 	{
-		Gestion gestion = Play.NewGame("Slot01");
+		string folder = Play.NewSession();
+		Gestion gestion = Play.NewGame("Slot01", folder);
 		AudioSource titre = GameObject.Find("Musique Titre").audio, darsh = GameObject.Find("Musique Darsh").audio, boss = GameObject.Find("Musique Darsh Boss").audio;
 		Assert.Equal("Musique Titre", Host.Played.Find(clip => clip.StartsWith("Musique")));
 		Assert.True(darsh.isPlaying);
@@ -206,6 +207,17 @@ public class MenuTests
 		gestion.FadeOutAll();
 		Host.Run(1.1f);
 		Assert.Equal(0f, darsh.volume);
+
+		Host.Press(KeyCode.D);
+		Play.Until(() => gestion.CurrentIndex == 1, 4f);
+		Play.Game("Start", folder);
+		GameObject.Find("Slot01").GetComponent<RolloverMainMenu>().MethodOnMouseDown();
+		GameObject.Find("Slot01").GetComponent<RolloverMainMenu>().MethodOnMouseUp();
+		Play.Until(() => Time.timeScale == 0, 5f);
+		Press("3D- CONTINUE");
+		Play.Until(() => Application.loadedLevelName == "Level_01_Darsh" && Play.World.FonduAuNoir.layer == 2, 20f);
+		Host.Run(1f);
+		Assert.Equal(full, GameObject.Find("Musique Darsh").audio.volume);
 	}
 
 	[Fact]

@@ -30,9 +30,15 @@ public class SoundTests
 
 		SoundManager.instance.FadeMusicScale(0.2f, 1f);
 		SoundManager.instance.FadeSfxScale(0f, 0.5f);
-		Host.Run(1.1f);
+		Host.Run(0.5f);
+		Assert.InRange(AudioSourceHandler.customMusicScale, 0.55f, 0.65f);
+		Host.Run(0.6f);
 		Assert.Equal(0.2f, AudioSourceHandler.customMusicScale);
 		Assert.Equal(0f, AudioSourceHandler.customSfxScale);
+
+		Object.Destroy(source.gameObject);
+		Host.Step();
+		Assert.True(SoundManager.instance.GetSource(jump));
 
 		Reference.Find("Gone");
 		GameObject gone = new GameObject("Gone");

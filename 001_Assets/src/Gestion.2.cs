@@ -91,7 +91,7 @@ public partial class Gestion : MonoBehaviour
 	  }
 	  public virtual void GestionMusique()
 	  {
-	    if (this.CurrentMusiqueIndex < this.MusiqueArray.Length && this.MusiqueArray[this.CurrentMusiqueIndex].Level == Application.loadedLevel)
+	    if (GoRepop || WillGoRepop || this.CurrentMusiqueIndex < this.MusiqueArray.Length && this.MusiqueArray[this.CurrentMusiqueIndex].Level == Application.loadedLevel)
 	    {
 	      return;
 	    }

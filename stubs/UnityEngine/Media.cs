@@ -13,12 +13,14 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public int width, height;
+		public int width { get; set; }
+		public int height { get; set; }
 	}
 
 	public class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public static Texture2D whiteTexture { get; } = new Texture2D(4, 4) { name = "white" };
 	}
 
 	public class RenderTexture : Texture
@@ -31,8 +33,8 @@ namespace UnityEngine
 		readonly Dictionary<string, Texture> _textures = new Dictionary<string, Texture>();
 		readonly Dictionary<string, Vector2> _offsets = new Dictionary<string, Vector2>();
 		readonly Dictionary<string, Vector2> _scales = new Dictionary<string, Vector2>();
-		public Shader shader;
-		public Color color = Color.white;
+		public Shader shader { get; set; }
+		public Color color { get; set; } = Color.white;
 
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source)
@@ -97,13 +99,13 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float depth;
-		public Rect rect = new Rect(0, 0, 1, 1);
-		public float fieldOfView = 60f;
-		public bool orthographic;
-		public float orthographicSize = 5f;
-		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
+		public float depth { get; set; }
+		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
+		public float fieldOfView { get; set; } = 60f;
+		public bool orthographic { get; set; }
+		public float orthographicSize { get; set; } = 5f;
+		public float nearClipPlane { get; set; } = 0.3f;
+		public float farClipPlane { get; set; } = 1000f;
 
 		public static Camera main
 		{
@@ -209,24 +211,27 @@ namespace UnityEngine
 		internal static void Defaults() { fog = false; fogColor = Color.gray; fogDensity = 0.01f; ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f); }
 	}
 
-	public class Light : Behaviour { public float intensity = 1f; }
+	public class Light : Behaviour { public float intensity { get; set; } = 1f; }
 
 	// Particles are not simulated: the emitter keeps its settings.
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true;
-		public float minEmission, maxEmission, minSize, maxSize;
+		public bool emit { get; set; } = true;
+		public float minEmission { get; set; }
+		public float maxEmission { get; set; }
+		public float minSize { get; set; }
+		public float maxSize { get; set; }
 		public void Emit(int count) { }
 	}
 
-	public class TextMesh : Component { public string text = ""; }
+	public class TextMesh : Component { public string text { get; set; } = ""; }
 
 	// A movie plays for its length in the host's time; no picture.
 	public class MovieTexture : Texture
 	{
 		readonly float duration;
 		float _start = -1f;
-		public bool loop;
+		public bool loop { get; set; }
 		public MovieTexture(string name, float duration) { this.name = name; this.duration = duration; }
 		public bool isPlaying { get { return _start >= 0f && (loop || Time.time - _start < duration); } }
 		public void Play() { _start = Time.time; }
@@ -234,7 +239,12 @@ namespace UnityEngine
 	}
 
 	public enum ScaleMode { StretchToFill = 0, ScaleAndCrop = 1, ScaleToFit = 2 }
-	public static class GUI { public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { } }
+	public static class GUI
+	{
+		public static Color color { get; set; }
+		public static void DrawTexture(Rect position, Texture image) { }
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { }
+	}
 
 	// The event OnGUI reads: the key the host pressed this frame.
 	public class Event
@@ -247,9 +257,9 @@ namespace UnityEngine
 
 	public class GUITexture : GUIElement
 	{
-		public Texture texture;
-		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-		public Rect pixelInset;
+		public Texture texture { get; set; }
+		public Color color { get; set; } = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+		public Rect pixelInset { get; set; }
 
 		// The rectangle it covers on the screen: its transform's position and scale in screen parts, plus its inset.
 		public Rect GetScreenRect()
@@ -286,12 +296,13 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public float volume = 1f;
-		public float pitch = 1f;
-		public bool mute, loop;
-		public bool playOnAwake = true;
-		public float time;
+		public AudioClip clip { get; set; }
+		public float volume { get; set; } = 1f;
+		public float pitch { get; set; } = 1f;
+		public bool mute { get; set; }
+		public bool loop { get; set; }
+		public bool playOnAwake { get; set; } = true;
+		public float time { get; set; }
 		float _oneShotLeft;
 		bool _playing;
 
@@ -329,8 +340,8 @@ namespace UnityEngine
 	public class AnimationClip : Object
 	{
 		public float length { get; private set; }
-		public WrapMode wrapMode;
-		public float frameRate = 30f;
+		public WrapMode wrapMode { get; set; }
+		public float frameRate { get; set; } = 30f;
 		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
 	}
 
@@ -338,13 +349,13 @@ namespace UnityEngine
 	{
 		public AnimationClip clip { get; internal set; }
 		public string name { get; internal set; }
-		public bool enabled;
-		public float time;
-		public float speed = 1f;
-		public float weight;
-		public WrapMode wrapMode;
-		public AnimationBlendMode blendMode;
-		public int layer;
+		public bool enabled { get; set; }
+		public float time { get; set; }
+		public float speed { get; set; } = 1f;
+		public float weight { get; set; }
+		public WrapMode wrapMode { get; set; }
+		public AnimationBlendMode blendMode { get; set; }
+		public int layer { get; set; }
 		internal readonly List<Transform> mixing = new List<Transform>();
 		public float length { get { return clip.length; } }
 		public float normalizedTime { get { return time / length; } set { time = value * length; } }
@@ -354,10 +365,10 @@ namespace UnityEngine
 	public class Animation : Behaviour, IEnumerable
 	{
 		readonly List<AnimationState> _states = new List<AnimationState>();
-		public AnimationClip clip;
-		public bool playAutomatically = true;
-		public AnimationCullingType cullingType = AnimationCullingType.AlwaysAnimate;
-		public WrapMode wrapMode;
+		public AnimationClip clip { get; set; }
+		public bool playAutomatically { get; set; } = true;
+		public AnimationCullingType cullingType { get; set; } = AnimationCullingType.AlwaysAnimate;
+		public WrapMode wrapMode { get; set; }
 
 		// The default clip has its state too.
 		List<AnimationState> States()

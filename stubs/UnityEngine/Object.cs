@@ -169,8 +169,8 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool keepOnLoad;
 		internal bool activeSelf = true;
-		public int layer;
-		public string tag = "Untagged";
+		public int layer { get; set; }
+		public string tag { get; set; } = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)

@@ -9,7 +9,7 @@ namespace UnityEngine
 	{
 		bool _enabled = true;
 		public bool enabled { get { return _enabled; } set { _enabled = value; } }
-		public bool isTrigger;
+		public bool isTrigger { get; set; }
 		public Rigidbody attachedRigidbody
 		{
 			get
@@ -50,8 +50,9 @@ namespace UnityEngine
 
 	public class CapsuleCollider : Collider
 	{
-		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f, height = 2f;
+		public Vector3 center { get; set; }
+		public float radius { get; set; } = 0.5f;
+		public float height { get; set; } = 2f;
 		internal override Bounds LocalBox { get { return new Bounds(center, new Vector3(radius * 2f, Mathf.Max(height, radius * 2f), radius * 2f)); } }
 	}
 
@@ -59,10 +60,10 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity;
-		public bool isKinematic;
-		public bool useGravity = true;
-		public float mass = 1f;
+		public Vector3 velocity { get; set; }
+		public bool isKinematic { get; set; }
+		public bool useGravity { get; set; } = true;
+		public float mass { get; set; } = 1f;
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
 		public void AddForce(float x, float y, float z, ForceMode mode) { AddForce(new Vector3(x, y, z), mode); }
 		public void AddForce(Vector3 force, ForceMode mode)

@@ -8,9 +8,9 @@ namespace UnityEngine
 	{
 		internal Transform parentInternal;
 		internal readonly List<Transform> children = new List<Transform>();
-		public Vector3 localPosition = Vector3.zero;
-		public Quaternion localRotation = Quaternion.identity;
-		public Vector3 localScale = Vector3.one;
+		public Vector3 localPosition { get; set; }
+		public Quaternion localRotation { get; set; } = Quaternion.identity;
+		public Vector3 localScale { get; set; } = Vector3.one;
 
 		public Transform parent
 		{

@@ -22,4 +22,12 @@ public class CameraFade : MonoBehaviour {
 		fadeTexture = null;
 		fadeColor.a = 0;
 	}
+	
+	void OnGUI() {
+		if(fadeColor.a <= 0)
+			return;
+		Rect view = camera.pixelRect;
+		GUI.color = fadeColor;
+		GUI.DrawTexture(new Rect(view.x, Screen.height - view.yMax, view.width, view.height), fadeTexture != null ? fadeTexture : Texture2D.whiteTexture);
+	}
 }

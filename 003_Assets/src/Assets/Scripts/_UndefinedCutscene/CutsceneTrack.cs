@@ -70,7 +70,7 @@ public class CutsceneTrack : MonoBehaviour {
 				break;
 			case TrackType.Event:
 				foreach(CutsceneEvent evt in Events.ToArray())
-					if(evt.timePos > _lastTime && evt.timePos <= a_time)
+					if(evt.timePos > _lastTime && evt.timePos <= a_time && Group.Target != null)
 						Group.Target.SendMessage("OnCutsceneEvent", evt.EventName, SendMessageOptions.DontRequireReceiver);
 				break;
 		}
