@@ -51,10 +51,13 @@ public static class Scenes
 		return go.AddComponent<Camera>();
 	}
 
-	// A screen overlay, hidden.
-	public static GameObject Gui(string name, GameObject parent = null)
+	// A screen overlay, hidden, at the screen's centre: the whole screen, or (placed) only the pixel inset that the code
+	// gives it, as Unity's GUITexture at scale 0.
+	public static GameObject Gui(string name, GameObject parent = null, bool placed = false)
 	{
-		GameObject go = Obj(name, parent, 0.5f, 0.5f);
+		GameObject go = Obj(name, parent);
+		go.transform.position = new Vector3(0.5f, 0.5f, 0);
+		if (placed) go.transform.localScale = Vector3.zero;
 		go.AddComponent<GUITexture>().color = new Color(0.5f, 0.5f, 0.5f, 0f);
 		go.layer = 2;
 		return go;
@@ -115,9 +118,9 @@ public static class Scenes
 		return display;
 	}
 
-	public static MenuButton Button(string name, GameObject parent, GameObject gestion, string level, int index = 0, int pdv = 666, float x = 0, float y = 0)
+	public static MenuButton Button(string name, GameObject parent, GameObject gestion, string level, int index = 0, int pdv = 666, float x = 0, float y = 0, float z = 0)
 	{
-		MenuButton button = Solid(name, parent, x, y).AddComponent<MenuButton>();
+		MenuButton button = Solid(name, parent, x, y, z).AddComponent<MenuButton>();
 		button.TargetGestion = gestion;
 		button.Level = level;
 		button.Index = index;
@@ -125,18 +128,27 @@ public static class Scenes
 		return button;
 	}
 
-	// The button of one screen resolution: its width and height, big when it is the current one.
+	// A button of a view that faces +x (the resolutions' views): thin along x, its width along z.
+	static MenuButton Flat(MenuButton button, float height, float width)
+	{
+		button.transform.localScale = new Vector3(0.1f, height, width);
+		return button;
+	}
+
+	// The button of one screen resolution: its width and height, big when it is the current one. The code lays the
+	// resolutions out from "Titre Resolution" in two columns along z, 0.1 apart along y in the menu.
 	static GameObject ResolutionButton()
 	{
 		return Host.Prefab(() =>
 		{
-			GameObject go = Button("Resolution", null, null, "Reso", 0, 4).gameObject;
+			GameObject go = Flat(Button("Resolution", null, null, "Reso", 0, 4), 0.06f, 0.4f).gameObject;
 			Digits("Width un", go); Digits("Height un", go); Digits("Width mille", go); Digits("Height mille", go);
 			return go;
 		});
 	}
 
-	// The boot scene: the achievements wrapper with the standalone SDK under it, the achievements, the game events.
+	// The boot scene: the achievements wrapper with the standalone SDK under it, the achievements and their toast, the
+	// game events.
 	public static void Boot()
 	{
 		GameObject sdk = Obj("ExternalSDKManager");
@@ -145,6 +157,13 @@ public static class Scenes
 		AchievementManager manager = sdk.AddComponent<AchievementManager>();
 		foreach (string name in new[] { "FIRST_FRAGMENT", "FRAGMENT1", "THREE_BEAM", "SQUEEZE", "ALL_COLLECTIBLES", "PERFECT:Level_01_Darsh", "COMPLETE:Level_01_Darsh" })
 			manager.achievements.Add(new Achievement { name = name, targetPoints = name == "ALL_COLLECTIBLES" ? 3 : 1, iconLocked = Tex(name), iconUnlocked = Tex(name), notification = Tex(name) });
+		manager.notificationPrefab = Host.Prefab(() =>
+		{
+			GameObject toast = Obj("Notification Succes");
+			toast.transform.localScale = Vector3.zero;
+			toast.AddComponent<AchievementNotification>().notifSize = new Vector2(256, 64);
+			return toast;
+		}).GetComponent<AchievementNotification>();
 		Obj("StandaloneSDK", sdk).AddComponent<StandaloneSDK>();
 		GameObject events = Obj("OBNORIOAchievements");
 		events.tag = "INDESTRUCTIBLE";
@@ -161,10 +180,23 @@ public static class Scenes
 		video.TargetAudio = Sound("Uncanny", video.gameObject, 4f);
 	}
 
-	// The first run: the screen's resolutions as buttons, applied with a countdown, then the title screen.
+	// The collider that the dialogs put before a menu's camera (centre 0) to keep its buttons from the cursor, away
+	// (666) until then.
+	static GameObject KillCollider(GameObject camera)
+	{
+		GameObject go = Obj("KillCollider", camera, 0, 0, 1);
+		go.transform.localScale = new Vector3(20, 20, 0.01f);
+		go.AddComponent<BoxCollider>().center = new Vector3(666, 666, 666);
+		return go;
+	}
+
+	// The first run: the screen's resolutions as buttons, applied with a countdown, then the title screen. The camera
+	// looks along -x at the resolutions' columns.
 	public static void Resolution()
 	{
-		Camera camera = MainCamera(null, -10);
+		Camera camera = MainCamera(null, 0);
+		camera.transform.position = new Vector3(3, 0, 0);
+		camera.transform.LookAt(Vector3.zero);
 		camera.depth = 20;
 		camera.gameObject.AddComponent<MouseColliderManager>().useMousePosition = true;
 		camera.gameObject.AddComponent<ResizeViewport>();
@@ -174,17 +206,17 @@ public static class Scenes
 		menu.FonduAuNoir.guiTexture.color = new Color(0, 0, 0, 0.5f);
 		menu.PrefabResolution = ResolutionButton();
 		menu.TitreResolution = title;
-		menu.ResolutionConfirmScreen = Gui("Confirmation Resolution");
-		menu.ResolutionRevert = Gui("Revert");
+		menu.ResolutionConfirmScreen = Gui("Confirmation Resolution", null, true);
+		menu.ResolutionRevert = Gui("Revert", null, true);
 		menu.ResolutionRevert.AddComponent<MenuButton2>();
-		menu.ResolutionKeep = Gui("KeepChange");
+		menu.ResolutionKeep = Gui("KeepChange", null, true);
 		menu.ResolutionKeep.AddComponent<MenuButton2>();
-		menu.ResolutionTimer = Gui("Timer Resolution");
+		menu.ResolutionTimer = Gui("Timer Resolution", null, true);
 		menu.InputBackground = Gui("Fond Resolution");
-		menu.KillCollider = Solid("KillCollider");
+		menu.KillCollider = KillCollider(camera.gameObject);
 		menu.ChifresReso = Texs("Chiffre Resolution", 11);
 		menu.TextureCurseur = Tex("Curseur");
-		Button("BT APPLY", null, title, "GoToStart").transform.position = new Vector3(3, -3, 0);
+		Flat(Button("BT APPLY", null, title, "GoToStart", 0, 666, 0, -1.2f), 0.3f, 0.8f);
 	}
 
 	// The title screen: the three save slots with their bins, Quit and Credits, and the game's manager
@@ -214,6 +246,8 @@ public static class Scenes
 			gestion.PointsDeVue[i] = Obj("PDV " + i, menu, i * 10, 0, -10);
 			gestion.TargetLookAt[i] = Obj("LookAt " + i, menu, i * 10, 0, 0);
 		}
+		// The options' view looks along -x, at its resolutions' columns.
+		gestion.PointsDeVue[4].transform.localPosition = new Vector3(44, 0, 0);
 		Obj("FadeCam", world).AddComponent<Camera>().depth = -23;
 		Mesh("Plane Render To Texture", menu);
 		gestion.RenderToTextureMaterials = Mats("Render To Texture", 2);
@@ -222,7 +256,7 @@ public static class Scenes
 		Loader loader = fader.AddComponent<Loader>();
 		loader.TargetGestion = world;
 		loader.TargetFonduAuNoir = fader;
-		loader.TargetLevelName = Gui("TransitionNomLevel", fader);
+		loader.TargetLevelName = Gui("TransitionNomLevel", fader, true);
 		loader.TargetFondNoir = Gui("FondNoir", fader);
 		loader.TexturesLevelName = Texs("Nom Level", 12);
 		gestion.FonduAuNoir = fader;
@@ -250,14 +284,17 @@ public static class Scenes
 			gestion.LevelCompleteArray[i] = Mesh("Level Fini " + (i + 1), menu);
 		}
 
-		// The buttons of the menu's points of view: play (0), levels (1, 2), achievements (3), options (4).
+		// The buttons of the menu's points of view: play (0), levels (1, 2), achievements (3), options (4), each in its
+		// view and clear of the dialogs' buttons; the views' buttons in view 0, and a way back to it in the others.
 		gestion.BoutonEnCours = new[] { Button("3D- CONTINUE", menu, world, "CloseMenu", 0, 0, -2, 1).gameObject, Button("3D- RETRY", menu, world, "Retry", 0, 0, 0, 1).gameObject,
 			Button("3D- TITLE", menu, world, "BackToStart", 0, 0, 2, 1).gameObject };
-		GameObject next = Button("3D- NEXT LVL", menu, world, "CloseMenu", 0, 0, -2, -1).gameObject;
+		GameObject next = Button("3D- NEXT LVL", menu, world, "CloseMenu", 0, 0, -2, -2).gameObject;
 		gestion.BoutonEnd = new[] { next };
 		gestion.ToBeDisabledAtEnd = new[] { next };
-		for (int i = 0; i < 5; i++) Button("3D- PDV " + i, menu, world, "PDV", i, 666, i * 2 - 4, -3);
-		Button("3D- QUIT", menu, world, "Quiter", 0, 0, 2, -1);
+		for (int i = 0; i < 5; i++) Button("3D- PDV " + i, menu, world, "PDV", i, 666, i * 2 - 4, -3.5f);
+		for (int i = 1; i < 4; i++) Button("3D- RETOUR " + i, menu, world, "PDV", 0, i, i * 10, -3.5f);
+		Flat(Button("3D- RETOUR 4", menu, world, "PDV", 0, 4, 40, -1.5f), 0.3f, 0.8f);
+		Button("3D- QUIT", menu, world, "Quiter", 0, 0, 2, -2);
 		// The buttons of the level of the build and the one after with their scores and rares; the fresques of the twelve.
 		gestion.LevelSelectionButton = new GameObject[2];
 		gestion.DisplayNumberArray = new GameObject[2];
@@ -265,7 +302,7 @@ public static class Scenes
 		for (int i = 0; i < 2; i++)
 		{
 			string level = "Level_0" + (i + 1) + "_Darsh";
-			MenuButton button = Button("3D- LVL 0" + (i + 1), menu, world, level, i + 1, 2, i * 2, 0);
+			MenuButton button = Button("3D- LVL 0" + (i + 1), menu, world, level, i + 1, 2, 19 + i * 2, 0);
 			gestion.LevelSelectionButton[i] = button.gameObject;
 			gestion.DisplayNumberArray[i] = Digits("Score " + level, button.gameObject, i + 1).gameObject;
 			gestion.DisplayCollectibleArray[i] = Rares("Rares " + level, button.gameObject, i + 1).gameObject;
@@ -282,40 +319,40 @@ public static class Scenes
 		gestion.VoidMaterial = Mat("Vide");
 		string[] qualities = { "Fastest", "Good", "Fantastic", "Simple" };
 		gestion.DisplayQualityArray = new GameObject[4];
-		for (int i = 0; i < 4; i++) gestion.DisplayQualityArray[i] = Button("3D- " + qualities[i], menu, world, qualities[i], 0, 4).gameObject;
+		for (int i = 0; i < 4; i++) gestion.DisplayQualityArray[i] = Flat(Button("3D- " + qualities[i], menu, world, qualities[i], 0, 4, 40, 1.3f, i * 0.7f - 2.1f), 0.3f, 0.4f).gameObject;
 		gestion.QualityMaterialON = Mats("Qualite ON", 4);
 		gestion.QualityMaterialOFF = Mats("Qualite OFF", 4);
 		gestion.PrefabResolution = ResolutionButton();
-		gestion.TitreResolution = Obj("Titre Resolution", menu);
+		gestion.TitreResolution = Obj("Titre Resolution", menu, 40, 1.6f, 1.2f);
 		gestion.DisplayResolutionArray = new GameObject[0];
 		gestion.ArrayDisplayKeyCode = new TextMesh[14];
 		for (int i = 0; i < 14; i++)
 		{
-			MenuButton input = Button("3D- INPUT " + i, menu, world, "Input", i, 4);
+			MenuButton input = Flat(Button("3D- INPUT " + i, menu, world, "Input", i, 4, 40, i < 8 ? 0.2f : -0.6f, i % 8 * 0.7f - 2.45f), 0.3f, 0.4f);
 			gestion.ArrayDisplayKeyCode[i] = Obj("Touche " + i, input.gameObject).AddComponent<TextMesh>();
 		}
-		gestion.DisplayInputStart = Obj("Touche Start", Button("3D- INPUT START", menu, world, "Input", 42, 4).gameObject).AddComponent<TextMesh>();
+		gestion.DisplayInputStart = Obj("Touche Start", Flat(Button("3D- INPUT START", menu, world, "Input", 42, 4, 40, -0.6f, 1.75f), 0.3f, 0.4f).gameObject).AddComponent<TextMesh>();
 
 		// The dialogs: confirmation, resolution countdown, key remapping.
 		gestion.InputBackground = Gui("Fond Input", world);
-		gestion.InputScreen = Gui("InputScreen", world);
+		gestion.InputScreen = Gui("InputScreen", world, true);
 		gestion.InputScreenTextures = Texs("Input", 3);
-		gestion.KillCollider = Solid("KillCollider", menu);
-		gestion.ConfirmScreen = Gui("ConfirmScreen", world);
-		gestion.ConfirmYes = Gui("Yes Ingame", world);
+		gestion.KillCollider = KillCollider(renderMenu);
+		gestion.ConfirmScreen = Gui("ConfirmScreen", world, true);
+		gestion.ConfirmYes = Gui("Yes Ingame", world, true);
 		gestion.ConfirmYes.AddComponent<MenuButton2>();
-		gestion.ConfirmNo = Gui("No InGame", world);
+		gestion.ConfirmNo = Gui("No InGame", world, true);
 		gestion.ConfirmNo.AddComponent<MenuButton2>();
 		gestion.TextureLevelConfirm = Tex("Confirmer Level");
 		gestion.TextureTitleConfirm = Tex("Confirmer Titre");
 		gestion.TextureDeleteConfirm = Tex("Confirmer Effacer");
 		gestion.TextureQuitConfirm = Tex("Confirmer Quitter");
-		gestion.ResolutionConfirmScreen = Gui("Confirmation Resolution", world);
-		gestion.ResolutionRevert = Gui("Revert", world);
+		gestion.ResolutionConfirmScreen = Gui("Confirmation Resolution", world, true);
+		gestion.ResolutionRevert = Gui("Revert", world, true);
 		gestion.ResolutionRevert.AddComponent<MenuButton2>();
-		gestion.ResolutionKeep = Gui("KeepChange", world);
+		gestion.ResolutionKeep = Gui("KeepChange", world, true);
 		gestion.ResolutionKeep.AddComponent<MenuButton2>();
-		gestion.ResolutionTimer = Gui("Timer Resolution", world);
+		gestion.ResolutionTimer = Gui("Timer Resolution", world, true);
 		gestion.ChifresReso = Texs("Chiffre Resolution", 11);
 		gestion.TextureCurseur = Tex("Curseur");
 		gestion.TextureCurseur2 = Tex("Curseur 2");
@@ -356,7 +393,10 @@ public static class Scenes
 		for (int i = 0; i < 3; i++)
 		{
 			string slot = "Slot0" + (i + 1);
+			// A thin slot, its collider before it as the dialogs put it back.
 			RolloverMainMenu rollover = Solid(slot, null, i * 3 - 3, 0, 0).AddComponent<RolloverMainMenu>();
+			rollover.transform.localScale = new Vector3(1, 1, 0.1f);
+			((BoxCollider)rollover.collider).center = new Vector3(0, 0, -5);
 			lights[i] = new[] { Obj("Lumiere " + slot + " A"), Obj("Lumiere " + slot + " B") };
 			rollover.LinkedLight = lights[i][0].AddComponent<Light>();
 			rollover.LinkedLight2 = lights[i][1].AddComponent<Light>();
@@ -388,9 +428,9 @@ public static class Scenes
 			rollover.TargetCamera = title;
 		}
 		Gui("FondNoirInput");
-		Gui("Confirmation");
-		Gui("Yes").AddComponent<MenuButton2>();
-		Gui("No").AddComponent<MenuButton2>();
+		Gui("Confirmation", null, true);
+		Gui("Yes", null, true).AddComponent<MenuButton2>().guiTexture.pixelInset = new Rect(-192, -128, 128, 64);
+		Gui("No", null, true).AddComponent<MenuButton2>().guiTexture.pixelInset = new Rect(64, -128, 128, 64);
 		foreach (string name in new[] { "AudioSource RollOverTitle 01", "AudioSource RollOverTitle 02", "AudioSource SelectGameTitle" }) Sound(name, null);
 	}
 
@@ -445,7 +485,7 @@ public static class Scenes
 		GameObject ground = Solid(name, null, x, y);
 		ground.transform.localScale = new Vector3(width, 0.1f, 2);
 		ground.layer = 12;
-		Obj("prefab-fertile-tqp-gros", ground).AddComponent<TQPScaler>();
+		Obj("prefab-fertile-tqp-gros", ground).AddComponent<TQPScaler>().curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
 		return ground;
 	}
 

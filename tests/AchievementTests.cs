@@ -83,22 +83,19 @@ public class AchievementTests
 	}
 
 	[Fact]
-	public void J3_AnUnlockSlidesItsNotificationInAndOut()
+	public void J3_AnUnlockInTheLevelSlidesItsNotificationInAndOut()
 	{
-		Play.NewSession();
-		AchievementManager manager = Play.Boot("Level_01", Play.Achievement("SQUEEZE", 1));
-		manager.notificationPrefab = ToastPrefab();
-		new GameObject("FadeCam").AddComponent<Camera>();
-		AchievementManager.GetAchievementByName("SQUEEZE").notification = new Texture2D(200, 50);
-
-		AchievementManager.UnlockAchievement("SQUEEZE");
-		GameObject toast = GameObject.Find("Toast(Clone)");
-		Assert.Same(AchievementManager.GetAchievementByName("SQUEEZE").notification, toast.guiTexture.texture);
+		Play.NewGame("Slot01");
+		Host.Press(KeyCode.D);
+		Play.Until(() => GameObject.Find("Notification Succes(Clone)") != null, 3f);
+		Host.Release(KeyCode.D);
+		GameObject toast = GameObject.Find("Notification Succes(Clone)");
+		Assert.Same(AchievementManager.GetAchievementByName("FIRST_FRAGMENT").notification, toast.guiTexture.texture);
 		Assert.True(AchievementNotification.IsAnyAchievementVisible());
-		Host.Run(1.2f);
+		Host.Run(1.6f);
 		Rect shown = toast.guiTexture.pixelInset;
 		Assert.Equal(0f, shown.x);
-		Assert.Equal(768f - shown.height, shown.y, 3);
+		Assert.Equal(Screen.height - shown.height, shown.y, 3);
 		Host.Run(2.2f);
 		Assert.False(AchievementNotification.IsAnyAchievementVisible());
 		Assert.True(toast == null);

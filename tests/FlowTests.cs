@@ -35,8 +35,7 @@ public class FlowTests
 		MenuButton small = null;
 		foreach (MenuButton button in Object.FindObjectsOfType(typeof(MenuButton)))
 			if (button.ResolutionValue == new Vector2(800, 600)) small = button;
-		small.MouseDown();
-		small.MouseUp();
+		Play.Click(small.gameObject, Camera.main);
 		Assert.Equal(800, Screen.width);
 		Assert.Equal(1f, GameObject.Find("Confirmation Resolution").guiTexture.color.a);
 		Host.Run(5.6f);
@@ -46,16 +45,18 @@ public class FlowTests
 		Assert.Equal(1280, Screen.width);
 		Assert.Equal(0f, GameObject.Find("Confirmation Resolution").guiTexture.color.a);
 
-		small.MouseDown();
-		small.MouseUp();
-		Host.Step();
-		GameObject.Find("KeepChange").GetComponent<MenuButton2>().ClicMethod();
+		Play.Click(small.gameObject, Camera.main);
+		Host.Run(1f);
+		Play.Click(GameObject.Find("Revert"));
+		Host.Step(2);
+		Assert.Equal(1280, Screen.width);
+		Play.Click(small.gameObject, Camera.main);
+		Host.Run(1f);
+		Play.Click(GameObject.Find("KeepChange"));
 		Host.Run(12f);
 		Assert.Equal(800, Screen.width);
 
-		MenuButton apply = GameObject.Find("BT APPLY").GetComponent<MenuButton>();
-		apply.MouseDown();
-		apply.MouseUp();
+		Play.Click("BT APPLY", Camera.main);
 		Play.Until(() => Application.loadedLevelName == "Start", 4f);
 		Assert.Equal(new[] { 800, 600 }, Play.ReadInts("Resolution.data", 2));
 	}

@@ -45,35 +45,45 @@ public class MenuTests
 		Assert.True(slot.GetComponent<RolloverMainMenu>().LinkedLight.enabled);
 		Assert.Equal(1.2f, slot.transform.localScale.x, 3);
 
-		RolloverMainMenu quit = GameObject.Find("Quit").GetComponent<RolloverMainMenu>();
-		quit.MethodOnMouseDown();
-		quit.MethodOnMouseUp();
+		Play.Click("Quit", Camera.main);
 		Assert.Equal(16, GameObject.Find("Confirmation").layer);
 		Assert.Equal(new Vector3(666, 666, 666), ((BoxCollider)slot.collider).center);
-		GameObject.Find("No").GetComponent<MenuButton2>().ClicMethod();
+		Play.Click(GameObject.Find("No"));
 		Assert.Equal(2, GameObject.Find("Confirmation").layer);
-		Assert.Equal(new Vector3(0, 0, -5), ((BoxCollider)slot.collider).center);
+		Assert.False(Host.QuitRequested);
+		Play.Click(slot, Camera.main);
+		Assert.Equal(new Vector3(666, 666, 666), ((BoxCollider)slot.collider).center);
 	}
 
 	[Fact]
 	public void EscapeOpensAndClosesTheMenuWhoseButtonsMoveTheViewAndAct()
 	{
 		Gestion gestion = Play.NewGame("Slot01");
+		Camera menu = gestion.TargetCameraPDV.camera;
 		Key(KeyCode.Escape);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(20f, gestion.TargetCameraPDV.camera.depth);
 		Assert.True(gestion.ComponentMenu[2].renderer.enabled);
 
-		Press("3D- PDV 2");
+		Play.Click("3D- PDV 2", menu);
 		Host.Run(1.1f);
 		Assert.Equal(gestion.PointsDeVue[2].transform.position, gestion.TargetCameraPDV.transform.position);
-		Press("3D- QUIT");
+		Play.Click("3D- LVL 01", menu);
+		Assert.Same(gestion.TextureLevelConfirm, gestion.ConfirmScreen.guiTexture.texture);
+		Play.Click(gestion.ConfirmNo);
+		Host.Step(5);
+		Assert.Equal(string.Empty, Play.Private<string>(gestion, "CurrentConfirmation"));
+		Assert.Equal(2, gestion.FonduAuNoir.layer);
+		Play.Click("3D- RETOUR 2", menu);
+		Host.Run(1.1f);
+		Play.Click("3D- QUIT", menu);
 		Assert.Equal("Quit", Play.Private<string>(gestion, "CurrentConfirmation"));
 		Assert.Same(gestion.TextureQuitConfirm, gestion.ConfirmScreen.guiTexture.texture);
 		Key(KeyCode.Escape);
 		Assert.Equal(0f, Time.timeScale);
-		gestion.ConfirmNo.GetComponent<MenuButton2>().ClicMethod();
+		Play.Click(gestion.ConfirmNo);
 		Assert.Equal(0f, gestion.ConfirmScreen.guiTexture.color.a);
+		Assert.False(Host.QuitRequested);
 
 		Key(KeyCode.Escape);
 		Assert.Equal(1f, Time.timeScale);
@@ -86,43 +96,44 @@ public class MenuTests
 	public void OptionsSetTheQualityTheResolutionWithItsCountdownAndTheKeys()
 	{
 		Gestion gestion = Play.NewGame("Slot01");
+		Camera menu = gestion.TargetCameraPDV.camera;
 		Key(KeyCode.Escape);
-		Press("3D- PDV 4");
+		Play.Click("3D- PDV 4", menu);
 		Host.Run(1.1f);
-		Press("3D- Fastest");
+		Play.Click("3D- Fastest", menu);
 		Assert.Equal(QualityLevel.Fastest, QualitySettings.currentLevel);
 		Assert.Same(gestion.QualityMaterialON[0], gestion.DisplayQualityArray[0].renderer.material);
 
-		MenuButton small = null;
+		GameObject small = null;
 		foreach (object button in gestion.ToBeDisplayedArray)
-			if (((GameObject)button).GetComponent<MenuButton>().ResolutionValue == new Vector2(800, 600)) small = ((GameObject)button).GetComponent<MenuButton>();
-		small.MouseDown();
-		small.MouseUp();
+			if (((GameObject)button).GetComponent<MenuButton>().ResolutionValue == new Vector2(800, 600)) small = (GameObject)button;
+		Play.Click(small, menu);
 		Assert.Equal(800, Screen.width);
 		Assert.Equal("Reso", Play.Private<string>(gestion, "CurrentConfirmation"));
 		Host.Run(12f);
 		Assert.Equal(1280, Screen.width);
-		small.MouseDown();
-		small.MouseUp();
-		Host.Step();
-		gestion.ResolutionKeep.GetComponent<MenuButton2>().ClicMethod();
+		Play.Click(small, menu);
+		Host.Run(1f);
+		Play.Click(gestion.ResolutionKeep);
 		Host.Run(12f);
 		Assert.Equal(800, Screen.width);
-		Press("3D- PDV 0");
-		Host.Run(1.1f);
-		Assert.Equal(800, Play.ReadInts("Resolution.data", 1)[0]);
 
-		Press("3D- INPUT 4");
+		Play.Click("3D- INPUT 4", menu);
 		Assert.Equal(1f, gestion.InputScreen.guiTexture.color.a);
 		Key(KeyCode.Q);
 		Assert.Equal(KeyCode.Q, Play.Private<KeyCode[]>(gestion, "ArrayInputName")[4]);
 		Assert.Equal("Q", gestion.ArrayDisplayKeyCode[4].text);
-		Press("3D- INPUT 8");
+		Play.Click("3D- INPUT 8", menu);
 		Host.Axes["Axe 3"] = 1f;
 		Host.Step(2);
 		Assert.Equal("Axe 3", CustomCursor.axisArray[0]);
 		Assert.Equal(0f, gestion.InputScreen.guiTexture.color.a);
 		Assert.Contains("Axe 3", File.ReadAllText(Play.Save("Slot01_Keys.data")));
+		Host.Axes.Clear();
+		Play.Click("3D- RETOUR 4", menu);
+		Host.Run(1.1f);
+		Assert.Equal(gestion.PointsDeVue[0].transform.position, gestion.TargetCameraPDV.transform.position);
+		Assert.Equal(800, Play.ReadInts("Resolution.data", 1)[0]);
 	}
 
 	[Fact]
@@ -166,17 +177,18 @@ public class MenuTests
 		Assert.Equal(6, Directory.GetFiles(folder, "Data\\*Slot01*").Length);
 
 		Play.Game("Start", folder);
-		RolloverMainMenu bin = GameObject.Find("Poubelle01").GetComponent<RolloverMainMenu>();
-		bin.MethodOnMouseDown();
-		bin.MethodOnMouseUp();
 		Gestion gestion = Play.World;
+		Play.Click("Poubelle01", Camera.main);
 		Assert.Same(gestion.TextureDeleteConfirm, gestion.ConfirmScreen.guiTexture.texture);
-		gestion.ConfirmYes.GetComponent<MenuButton2>().ClicMethod();
+		Play.Click(gestion.ConfirmNo);
+		Assert.Equal(6, Directory.GetFiles(folder, "Data\\*Slot01*").Length);
+		Play.Click("Poubelle01", Camera.main);
+		Play.Click(gestion.ConfirmYes);
 		Assert.Empty(Directory.GetFiles(folder, "Data\\*Slot01*"));
 		Assert.True(GameObject.Find("THE TITLE").GetComponent<SaveSlotDisplay>().NewGameArray[0].renderer.enabled);
 
-		gestion.ConfirmQuit();
-		gestion.ConfirmYes.GetComponent<MenuButton2>().ClicMethod();
+		Play.Click("Quit", Camera.main);
+		Play.Click(GameObject.Find("Yes"));
 		Assert.True(Host.QuitRequested);
 	}
 

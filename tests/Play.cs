@@ -86,6 +86,30 @@ public static class Play
 		}
 	}
 
+	/// <summary>The host's mouse comes to a point of the screen, presses and lets go, a frame each.</summary>
+	public static void Click(Vector3 at)
+	{
+		Host.MousePosition = at + Vector3.one;
+		Host.Step();
+		Host.MousePosition = at;
+		Host.Step();
+		Host.SetMouseButton(0, true);
+		Host.Step();
+		Host.SetMouseButton(0, false);
+		Host.Step();
+	}
+
+	/// <summary>A click on an object where the camera shows it.</summary>
+	public static void Click(GameObject shown, Camera camera) { Click(camera.WorldToScreenPoint(shown.transform.position)); }
+	public static void Click(string name, Camera camera) { Click(GameObject.Find(name), camera); }
+
+	/// <summary>A click in the middle of a screen overlay as it is drawn.</summary>
+	public static void Click(GameObject overlay)
+	{
+		Rect drawn = overlay.guiTexture.GetScreenRect();
+		Click(new Vector3(drawn.x + drawn.width / 2, drawn.y + drawn.height / 2));
+	}
+
 	/// <summary>The save file of that name, as the game names it (a backslash after the data folder).</summary>
 	public static string Save(string name) { return Application.dataPath + "\\" + name; }
 
