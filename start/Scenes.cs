@@ -455,7 +455,7 @@ public static class Scenes
 		GameObject plan = Solid("PlanPourCliquer", null, 0, 0, 1);
 		plan.transform.localScale = new Vector3(1000, 1000, 0.1f);
 		plan.collider.isTrigger = true;
-		Floor("Sol", 0, -0.5f, 60, 1);
+		Floor("SOL", 0, -0.5f, 60, 1);
 		Perso(0, 1);
 		Obj("SpawnPoint", null, 0, 1, 0).AddComponent<SpawnPoint>();
 		Obj("CamA(move)", follower);
@@ -517,7 +517,8 @@ public static class Scenes
 		});
 	}
 
-	// A wooden beam that grows 3 units along its up side, turned by an angle around z; the player stands on it.
+	// A wooden beam that grows 3 units along its up side, turned by an angle around z; the player stands on it. Its
+	// platform handler makes its first collider solid and hears the player through its second one, a trigger.
 	static GameObject Beam(string name, float angle)
 	{
 		return Host.Prefab(() =>
@@ -528,6 +529,7 @@ public static class Scenes
 			wood.transform.localScale = new Vector3(0.5f, 0.1f, 0.5f);
 			FireBeam beam = wood.AddComponent<FireBeam>();
 			wood.AddComponent<PlatformCollisionHandler>();
+			wood.AddComponent<BoxCollider>().isTrigger = true;
 			beam.DistancePoutre = 3;
 			beam.LinkedFrontPoutre = wood;
 			beam.LeGraph = Mesh("FBX_TQP_bois_90", wood);

@@ -23,8 +23,16 @@ public class LevelTests
 		Host.Release(KeyCode.D);
 	}
 
+	// A slope: a box of ground 4 long and 0.5 thick, turned about z, tagged as the player's code reads it.
+	static void Slope(string tag, float x, float y, float angle)
+	{
+		GameObject slope = Scenes.Floor(tag, x, y, 4, 0.5f);
+		slope.tag = tag;
+		slope.transform.eulerAngles = new Vector3(0, 0, angle);
+	}
+
 	[Fact]
-	public void PlayerFallsOnTheFloorRunsWithTheKeyHeldJumpsAndLands()
+	public void PlayerFallsOnTheFloorRunsWithTheKeyHeldJumpsAndLandsAndWalksUpOrSlidesDownSlopes()
 	{
 		PlayerController perso = Level();
 		Assert.True(perso.Grounded);
@@ -43,6 +51,32 @@ public class LevelTests
 		Host.Step(5);
 		Assert.Equal(0.871f, Perso.transform.position.y, 2);
 		Assert.False(perso.Dead);
+
+		// A 30 degree ramp rising from the floor at x -17 is walked up and jumped from.
+		Slope("Pente30 Terre", -15.143f, 0.7835f, 30);
+		Perso.transform.position = new Vector3(-20, 0.9f, 0);
+		Host.Press(KeyCode.D);
+		Play.Until(() => Perso.transform.position.y > 1.5f, 2f);
+		Host.Press(KeyCode.Space);
+		Play.Until(() => Perso.rigidbody.velocity.y > 10, 0.2f);
+		Host.Release(KeyCode.D);
+		// On a 60 degree slope the player slides towards its low side, whichever way it falls, and does not jump.
+		foreach (float angle in new[] { 60f, -60f })
+		{
+			float x = -8 + angle / 20;
+			Slope("Pente60 Terre", x, 1.5f, angle);
+			Perso.transform.position = new Vector3(x - angle / 200, 4, 0);
+			Perso.rigidbody.velocity = Vector3.zero;
+			Play.Until(() => perso.Grounded, 1f);
+			Host.Release(KeyCode.Space);
+			Host.Step();
+			Host.Press(KeyCode.Space);
+			float highest = 0;
+			Play.Until(() => { highest = Mathf.Max(highest, Perso.rigidbody.velocity.y); return Mathf.Abs(Perso.transform.position.x - x) > 1.3f; }, 2f);
+			Assert.Equal(-Mathf.Sign(angle), Mathf.Sign(Perso.transform.position.x - x));
+			Assert.True(highest < 10);
+		}
+		Host.Release(KeyCode.Space);
 	}
 
 	[Fact]
@@ -489,10 +523,8 @@ public class LevelTests
 		GameObject upright = BeamPrefab("VU"), flat = BeamPrefab("HD");
 		float before = Perso.transform.position.x;
 		GameObject lying = (GameObject)Object.Instantiate(flat, new Vector3(before - 2.5f, 0.9f, 0), flat.transform.rotation);
-		Host.Step(19);
 		FireBeam pusher = (FireBeam)lying.GetComponentInChildren(typeof(FireBeam));
-		pusher.GetComponent<PlatformCollisionHandler>().OnTriggerEnter(Perso.collider);
-		Assert.Same(Perso, pusher.ObjetAPoucer);
+		Play.Until(() => pusher.ObjetAPoucer == Perso, 1f);
 		Host.Run(0.4f);
 		Assert.Equal(pusher.transform.position.x + pusher.transform.localScale.y / 2 + 0.1f, Perso.transform.position.x, 2);
 		Assert.True(Perso.transform.position.x > before + 0.5f);

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine (Unity 3.x): plain physics, no physics engine. Colliders are axis-aligned boxes around
-// their shapes; raycasts and sweeps test them; each fixed step moves the rigidbodies that are not kinematic, stops
-// them at solid faces and sends the collision and trigger messages. No rotation, no bounce, no friction.
+// their shapes, but for a box turned about z alone, which is that turned box; raycasts and sweeps test them; each
+// fixed step moves the rigidbodies that are not kinematic, stops them at solid faces and sends the collision and
+// trigger messages. No rotation of the bodies, no bounce, no friction.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -159,13 +160,46 @@ namespace UnityEngine
 			Bounds box = own.bounds;
 			foreach (Collider c in Colliders())
 			{
-				if (!Blocks(own, c)) continue;
-				Bounds grown = c.bounds;
-				grown.Expand(box.size);
 				RaycastHit hit;
-				if (Hit(grown, c, box.center, direction, distance, out hit) && (!found || hit.distance < hitInfo.distance)) { hitInfo = hit; found = true; }
+				if (Blocks(own, c) && Hit(c, box.extents, box.center, direction, distance, out hit) && (!found || hit.distance < hitInfo.distance)) { hitInfo = hit; found = true; }
 			}
 			return found;
+		}
+
+		// A BoxCollider turned about z alone, by other than quarter turns: its box's x and y axes.
+		static bool Turned(Collider c, out Vector3 u, out Vector3 v)
+		{
+			u = c.transform.rotation * Vector3.right;
+			v = c.transform.rotation * Vector3.up;
+			return c is BoxCollider && Mathf.Abs(u.z) + Mathf.Abs(v.z) < 1e-4f && Mathf.Abs(u.x * u.y) > 1e-4f;
+		}
+
+		// Its centre and half size in its own frame.
+		static Vector3 Half(Collider c, out Vector3 center)
+		{
+			BoxCollider box = (BoxCollider)c;
+			center = c.transform.TransformPoint(box.center);
+			Vector3 half = Vector3.Scale(box.size, c.transform.lossyScale) * 0.5f;
+			return new Vector3(Mathf.Abs(half.x), Mathf.Abs(half.y), Mathf.Abs(half.z));
+		}
+
+		// A ray against a collider's box grown by a half size on each side: a turned box in its own frame, where the
+		// half size is taken along its axes.
+		static bool Hit(Collider c, Vector3 grow, Vector3 origin, Vector3 direction, float distance, out RaycastHit hit)
+		{
+			Vector3 u, v, center;
+			if (!Turned(c, out u, out v))
+			{
+				Bounds b = c.bounds;
+				b.Expand(grow * 2f);
+				return Hit(b, c, origin, direction, distance, out hit);
+			}
+			Vector3 half = Half(c, out center) + new Vector3(grow.x * Mathf.Abs(u.x) + grow.y * Mathf.Abs(u.y), grow.x * Mathf.Abs(v.x) + grow.y * Mathf.Abs(v.y), grow.z);
+			Vector3 d = origin - center;
+			if (!Hit(new Bounds(Vector3.zero, half * 2f), c, new Vector3(Vector3.Dot(d, u), Vector3.Dot(d, v), d.z), new Vector3(Vector3.Dot(direction, u), Vector3.Dot(direction, v), direction.z), distance, out hit)) return false;
+			hit.point = origin + direction * hit.distance;
+			hit.normal = u * hit.normal.x + v * hit.normal.y + new Vector3(0, 0, hit.normal.z);
+			return true;
 		}
 
 		internal static List<Collider> Colliders()
@@ -181,7 +215,7 @@ namespace UnityEngine
 			List<RaycastHit> hits = new List<RaycastHit>();
 			RaycastHit hit;
 			foreach (Collider c in Colliders())
-				if ((layerMask & (1 << c.gameObject.layer)) != 0 && Hit(c.bounds, c, origin, direction.normalized, distance, out hit)) hits.Add(hit);
+				if ((layerMask & (1 << c.gameObject.layer)) != 0 && Hit(c, Vector3.zero, origin, direction.normalized, distance, out hit)) hits.Add(hit);
 			return hits;
 		}
 
@@ -217,8 +251,9 @@ namespace UnityEngine
 
 		// One fixed step: each body that is not kinematic falls and moves by its velocity, one axis after the other
 		// (vertical first), up to the faces of the solid colliders of other bodies or of none, where that part of its
-		// velocity stops; a body found sunk into one is put back on its face. Then the collision and trigger messages of
-		// the pairs that begin, go on or end touching.
+		// velocity stops; a body found sunk into one is put back on its face. A turned box puts the body back out along
+		// the normal of the face it went least far through, where only the velocity into that face stops. Then the
+		// collision and trigger messages of the pairs that begin, go on or end touching.
 		internal static void Simulate(float dt)
 		{
 			List<Collider> all = Colliders();
@@ -239,7 +274,8 @@ namespace UnityEngine
 						Bounds b = o.bounds;
 						foreach (Collider other in all)
 						{
-							if (!Blocks(o, other)) continue;
+							Vector3 u, v;
+							if (!Blocks(o, other) || Turned(other, out u, out v)) continue;
 							Bounds ob = other.bounds;
 							if (!Overlap(b, ob, (axis + 1) % 3) || !Overlap(b, ob, (axis + 2) % 3)) continue;
 							if (step > 0 ? ob.center[axis] <= b.center[axis] || ob.min[axis] - b.max[axis] > step : step == 0 || ob.center[axis] >= b.center[axis] || ob.max[axis] - b.min[axis] < step) continue;
@@ -260,6 +296,28 @@ namespace UnityEngine
 					body.velocity = velocity;
 					contacts[new KeyValuePair<Collider, Collider>(stop, stopper)] = new ContactPoint { point = point, normal = normal };
 				}
+				foreach (Collider o in own)
+					foreach (Collider other in all)
+					{
+						Vector3 u, v, center;
+						if (!Blocks(o, other) || !Turned(other, out u, out v)) continue;
+						Bounds b = o.bounds, ob = other.bounds;
+						if (!Overlap(b, ob, 0) || !Overlap(b, ob, 1) || !Overlap(b, ob, 2)) continue;
+						Vector3 half = Half(other, out center), normal = Vector3.zero;
+						float depth = float.MaxValue;
+						for (int face = 0; face < 4; face++)
+						{
+							Vector3 n = (face < 2 ? u : v) * (face % 2 == 0 ? 1f : -1f);
+							float push = (face < 2 ? half.x : half.y) + b.extents.x * Mathf.Abs(n.x) + b.extents.y * Mathf.Abs(n.y) - Vector3.Dot(b.center - center, n);
+							if (push < depth) { depth = push; normal = n; }
+						}
+						if (depth <= 1e-4f) continue;
+						body.transform.position += normal * depth;
+						float into = Vector3.Dot(body.velocity, normal);
+						if (into < 0) body.velocity -= normal * into;
+						Vector3 corner = b.center - new Vector3(b.extents.x * Mathf.Sign(normal.x), b.extents.y * Mathf.Sign(normal.y), 0);
+						contacts[new KeyValuePair<Collider, Collider>(o, other)] = new ContactPoint { point = corner + normal * depth, normal = normal };
+					}
 			}
 			foreach (KeyValuePair<KeyValuePair<Collider, Collider>, ContactPoint> contact in contacts)
 			{
