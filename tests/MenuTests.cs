@@ -223,8 +223,7 @@ public class MenuTests
 		Host.Press(KeyCode.D);
 		Play.Until(() => gestion.CurrentIndex == 1, 4f);
 		Play.Game("Start", folder);
-		GameObject.Find("Slot01").GetComponent<RolloverMainMenu>().MethodOnMouseDown();
-		GameObject.Find("Slot01").GetComponent<RolloverMainMenu>().MethodOnMouseUp();
+		Play.Click("Slot01", Camera.main);
 		Play.Until(() => Time.timeScale == 0, 5f);
 		Press("3D- CONTINUE");
 		Play.Until(() => Application.loadedLevelName == "Level_01_Darsh" && Play.World.FonduAuNoir.layer == 2, 20f);

@@ -257,6 +257,8 @@ namespace UnityEngine
 		internal static void Simulate(float dt)
 		{
 			List<Collider> all = Colliders();
+			Vector3 u, v, center;
+			List<Collider> turned = all.FindAll(c => Turned(c, out u, out v));
 			Dictionary<KeyValuePair<Collider, Collider>, ContactPoint> contacts = new Dictionary<KeyValuePair<Collider, Collider>, ContactPoint>();
 			HashSet<Rigidbody> moved = new HashSet<Rigidbody>();
 			foreach (Collider c in all)
@@ -274,8 +276,7 @@ namespace UnityEngine
 						Bounds b = o.bounds;
 						foreach (Collider other in all)
 						{
-							Vector3 u, v;
-							if (!Blocks(o, other) || Turned(other, out u, out v)) continue;
+							if (!Blocks(o, other) || turned.Contains(other)) continue;
 							Bounds ob = other.bounds;
 							if (!Overlap(b, ob, (axis + 1) % 3) || !Overlap(b, ob, (axis + 2) % 3)) continue;
 							if (step > 0 ? ob.center[axis] <= b.center[axis] || ob.min[axis] - b.max[axis] > step : step == 0 || ob.center[axis] >= b.center[axis] || ob.max[axis] - b.min[axis] < step) continue;
@@ -297,10 +298,10 @@ namespace UnityEngine
 					contacts[new KeyValuePair<Collider, Collider>(stop, stopper)] = new ContactPoint { point = point, normal = normal };
 				}
 				foreach (Collider o in own)
-					foreach (Collider other in all)
+					foreach (Collider other in turned)
 					{
-						Vector3 u, v, center;
-						if (!Blocks(o, other) || !Turned(other, out u, out v)) continue;
+						if (!Blocks(o, other)) continue;
+						Turned(other, out u, out v);
 						Bounds b = o.bounds, ob = other.bounds;
 						if (!Overlap(b, ob, 0) || !Overlap(b, ob, 1) || !Overlap(b, ob, 2)) continue;
 						Vector3 half = Half(other, out center), normal = Vector3.zero;
