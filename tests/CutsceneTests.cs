@@ -90,10 +90,12 @@ public class CutsceneTests
 		scene.Groups.Add(untargeted);
 		untargeted.CreateTrack(CutsceneTrack.TrackType.Event);
 		untargeted.Tracks[0].Events.Add(CutsceneEvent.Create(0.5f, untargeted.Tracks[0]));
+		end.EulerAngles = new Vector3(0, 90, 0);
 		Host.Step(32);
 		Assert.Equal(1f, scene.time);
 		Assert.Equal(new Vector3(2, 0, 0), perso.transform.position);
 		Assert.Equal(new Vector3(1.5f, 1.5f, 1.5f), perso.transform.localScale);
+		Assert.True(perso.transform.rotation == Quaternion.Euler(0, 45, 0));
 		Host.Step(16);
 		AnimationState state = perso.animation["wave"];
 		Assert.True(state.enabled);

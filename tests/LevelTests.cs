@@ -1,5 +1,6 @@
 // Part 001, playing a level: the player's moves and deaths, checkpoints and respawn, collectibles, the level end,
 // the hazards, the cameras and render helpers. The level is the start program's first level.
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -146,6 +147,15 @@ public class LevelTests
 		Assert.False(Perso.GetComponent<PlayerController>().Dead);
 		Assert.Equal(12f, Perso.transform.position.x, 1);
 		Assert.False(OBNORIOAchievements.instance.perfect);
+
+		// A checkpoint level with the manager's start on one axis is respawned at too.
+		gestion = Play.NewGame("Slot01");
+		GameObject.Find("CheckPoint 1").transform.position = new Vector3(12, 0.4f, 0);
+		RunRightUntil(19f, 5f);
+		Play.Until(() => Perso.GetComponent<PlayerController>().Dead, 1f);
+		Play.Until(() => gestion.FonduAuNoir.layer == 16, 2f);
+		Play.Until(() => gestion.FonduAuNoir.layer == 2, 6f);
+		Assert.Equal(12f, Perso.transform.position.x, 1);
 	}
 
 	[Fact]
@@ -398,6 +408,15 @@ public class LevelTests
 		Host.Run(5f);
 		Assert.True(beam == null);
 
+		// A fire lit around the player did not burn him as he came in: leaving it takes no burn away.
+		FireSpreader cold = Fire(Perso.transform.position.x, false, null, null);
+		Host.Step(2);
+		cold.IsIgnited = true;
+		Host.Step(2);
+		cold.transform.position += new Vector3(0, 20, 0);
+		Host.Step(2);
+		Assert.Equal(0, perso.EnFeu);
+
 		Fire(Perso.transform.position.x, true, null, null);
 		Host.Run(1f);
 		Assert.Equal(1, perso.EnFeu);
@@ -436,6 +455,41 @@ public class LevelTests
 		Host.Release(KeyCode.D);
 		Assert.True(end == null);
 		Play.Until(() => Time.timeScale == 0, 3f);
+	}
+
+	// A player who came in during a respawn counts as inside, so he can leave and come in again; a delete of a missing
+	// object is passed over; a scale with a dot is read whatever the machine's decimal sign.
+	[Fact]
+	public void ATriggerEnteredDuringARespawnSkipsAMissingDeleteAndReadsDotScalesUnderAnyCulture()
+	{
+		Gestion gestion = Play.NewGame("Slot01");
+		GameObject lamp = Scenes.Obj("Lampe");
+		lamp.AddComponent<Light>().enabled = false;
+		ActionTrigger trigger = Scenes.Trigger("Musique", -6, 1).AddComponent<ActionTrigger>();
+		trigger.ActionOnEnter = new[] { Act(26, "Musique Darsh Boss"), Act(6), Act(36, "0.5"), Act(31) };
+		trigger.AssetOnEnter = new[] { null, null, null, lamp };
+		trigger.ActionOnExit = new[] { Act(32) };
+		trigger.AssetOnExit = new[] { lamp };
+		Play.Set(gestion, "WillGoRepop", true);
+		Perso.transform.position = new Vector3(-6, 0.9f, 0);
+		Host.Step(3);
+		Play.Set(gestion, "WillGoRepop", false);
+		Perso.transform.position = new Vector3(0, 0.9f, 0);
+		Host.Step(3);
+		Assert.False(lamp.light.enabled);
+
+		CultureInfo culture = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = " ";
+		CultureInfo.CurrentCulture = comma;
+		try
+		{
+			Perso.transform.position = new Vector3(-6, 0.9f, 0);
+			Play.Until(() => lamp.light.enabled, 1f);
+			Host.Step(2);
+			Assert.Equal(0.5f, AudioSourceHandler.customMusicScale);
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]
@@ -511,6 +565,7 @@ public class LevelTests
 		Assert.True(wood.Go);
 		Assert.False(jet.LikedCone.renderer.enabled);
 		Assert.Same(jet.SecondTexture, jet.LikedGraph.renderer.material.mainTexture);
+		Assert.Equal(-666, Play.Private<int>(jet, "TimerTQP"));
 		Play.Until(() => jet == null, 1f);
 		Assert.Equal(3f, wood.transform.localScale.y, 0);
 		Assert.Equal(-8f + 1.5f, wood.transform.position.x, 1);
@@ -526,7 +581,9 @@ public class LevelTests
 		FireBeam pusher = (FireBeam)lying.GetComponentInChildren(typeof(FireBeam));
 		Play.Until(() => pusher.ObjetAPoucer == Perso, 1f);
 		Host.Run(0.4f);
-		Assert.Equal(pusher.transform.position.x + pusher.transform.localScale.y / 2 + 0.1f, Perso.transform.position.x, 2);
+		// The player's side stays 0.1 before the tip.
+		float halfWidth = ((CapsuleCollider)Perso.collider).radius * Perso.transform.lossyScale.x;
+		Assert.Equal(pusher.transform.position.x + pusher.transform.localScale.y / 2 + 0.1f + halfWidth, Perso.transform.position.x, 2);
 		Assert.True(Perso.transform.position.x > before + 0.5f);
 
 		RunRightUntil(2.5f, 2f);
@@ -555,5 +612,17 @@ public class LevelTests
 		Assert.Same(stem.gameObject, branch.Parent);
 		Assert.True(stem.HaveChild);
 		Assert.InRange(stem.transform.position.x - branch.transform.position.x, 1.4f, 1.6f);
+
+		// A lying beam catches the player who falls on it, his feet on its top; on layer 10 it throws him along itself.
+		GameObject shelf = (GameObject)Object.Instantiate(flat, new Vector3(-6, 3, 0), flat.transform.rotation);
+		FireBeam board = (FireBeam)shelf.GetComponentInChildren(typeof(FireBeam));
+		Host.Run(1.5f);
+		Perso.transform.position = new Vector3(-4.5f, 6, 0);
+		Play.Until(() => board.ObjetAPoucer == Perso, 1f);
+		float halfHeight = ((CapsuleCollider)Perso.collider).height / 2 * Perso.transform.lossyScale.y;
+		Assert.Equal(board.collider.bounds.max.y + halfHeight, Perso.transform.position.y, 2);
+		board.gameObject.layer = 10;
+		Perso.transform.position = new Vector3(-4.5f, 6, 0);
+		Play.Until(() => perso.Ejection.x > 0, 1f);
 	}
 }

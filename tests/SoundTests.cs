@@ -35,6 +35,15 @@ public class SoundTests
 		Host.Run(0.6f);
 		Assert.Equal(0.2f, AudioSourceHandler.customMusicScale);
 		Assert.Equal(0f, AudioSourceHandler.customSfxScale);
+		// A fade asked for during another takes its place.
+		SoundManager.instance.FadeMusicScale(0.6f, 1f);
+		SoundManager.instance.FadeSfxScale(0.6f, 1f);
+		Host.Run(0.5f);
+		SoundManager.instance.FadeMusicScale(1f, 0.2f);
+		SoundManager.instance.FadeSfxScale(1f, 0.2f);
+		Host.Run(0.8f);
+		Assert.Equal(1f, AudioSourceHandler.customMusicScale);
+		Assert.Equal(1f, AudioSourceHandler.customSfxScale);
 
 		Object.Destroy(source.gameObject);
 		Host.Step();
@@ -109,12 +118,16 @@ public class SoundTests
 		Host.Step();
 		Assert.True(FadeManager.IsFading());
 		AudioSource sfx = Source("Sfx", "Untagged", 1f);
-		sfx.gameObject.AddComponent<AudioSourceHandler>();
+		AudioSourceHandler handler = sfx.gameObject.AddComponent<AudioSourceHandler>();
 		Host.Run(1f);
 		Assert.True(sfx.mute);
 		Assert.True(FadeManager.IsBlack());
 		Assert.False(FadeManager.IsFading());
 		Assert.Equal(0.5f, overlay.guiTexture.color.a);
+		// A fade that replaces another leaves the mute to end.
+		handler.FadeOut(0.5f);
+		Host.Step();
+		handler.FadeIn(0.5f);
 		Host.Run(1.1f);
 		Assert.False(sfx.mute);
 	}

@@ -36,6 +36,22 @@ public class TextureTests
 		Assert.Equal("flame1", go.renderer.material.mainTexture.name);
 		Host.Run(0.125f);
 		Assert.Equal("flame10", go.renderer.material.mainTexture.name);
+
+		// Backward and once: from the last texture to the first.
+		GameObject smoke = new GameObject("Smoke");
+		smoke.AddComponent<MeshRenderer>();
+		TextureAnimator reverse = smoke.AddComponent<TextureAnimator>();
+		reverse.Textures = animator.Textures;
+		reverse.framerate = 8;
+		reverse.playOnce = true;
+		reverse.Sens = TextureAnimator.AnimationSens.Backward;
+		smoke.SendMessage("Play");
+		Assert.Equal("flame10", smoke.renderer.material.mainTexture.name);
+		Host.Run(0.125f);
+		Assert.Equal("flame2", smoke.renderer.material.mainTexture.name);
+		Host.Run(0.625f);
+		Assert.Equal("flame1", smoke.renderer.material.mainTexture.name);
+		Assert.False(Play.Private<bool>(reverse, "_isPlaying"));
 	}
 
 	[Fact]

@@ -136,7 +136,7 @@ public partial class Gestion : MonoBehaviour
 		bool isTrue = true;
 		ResetCollectible();
 		GotPerso = false;
-		if(Application.loadedLevelName == LevelName && Mathf.RoundToInt(CurentRepop.x) != Mathf.RoundToInt(transform.position.x) && Mathf.RoundToInt(CurentRepop.y) != Mathf.RoundToInt(transform.position.y))
+		if(Application.loadedLevelName == LevelName && (Mathf.RoundToInt(CurentRepop.x) != Mathf.RoundToInt(transform.position.x) || Mathf.RoundToInt(CurentRepop.y) != Mathf.RoundToInt(transform.position.y)))
 		{
 			Application.LoadLevel("Void");
 			Application.LoadLevel(LevelName);

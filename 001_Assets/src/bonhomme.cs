@@ -792,8 +792,8 @@ public class PlayerController : MonoBehaviour
 			}
 		if(!Grounded){
 			if(MyTransform.parent!=(null))MyTransform.parent=null;
-			if(MyTransform.rotation!=new Quaternion(0,0,0,0)){
-				MyTransform.rotation=new Quaternion(0,0,0,0);
+			if(MyTransform.rotation!=Quaternion.identity){
+				MyTransform.rotation=Quaternion.identity;
 				MyTransform.localScale=new Vector3(0.5997781F,1.742374F,1);
 			}
 			if(MyRigidBody.SweepTest( new Vector3(Mathf.Sign(MyRigidBody.velocity.x) * 1,0,0),out hit,0.2F)){

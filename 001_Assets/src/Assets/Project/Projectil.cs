@@ -90,19 +90,19 @@ public class Projectil : MonoBehaviour {
 	            if (UnityEngine.Camera .main != null){
 	                this.RelativePos  = UnityEngine.Camera .main .WorldToScreenPoint (this.transform .position ) ;
 	            }
-	            if (this.RelativePos .x  < (0 - UnityEngine.Screen .currentResolution .width ) * 0.1f && this.ModeUpdate  ==  null  && !this.CollisonResolution  ){
+	            if (this.RelativePos .x  < (0 - UnityEngine.Screen .width ) * 0.1f && this.ModeUpdate  ==  null  && !this.CollisonResolution  ){
 	                this.Feedback  = (GameObject ) UnityEngine.Object.Instantiate (this.FeedbackVoid , this.transform .position  + this.DecalageFeedback , Quaternion.identity ) ;
 	                this.Destruction (  ) ;
 	            }
-	            else if (this.RelativePos .y  < (0 - UnityEngine.Screen .currentResolution .height ) * 0.1f && this.ModeUpdate  ==  null  && !this.CollisonResolution  ){
+	            else if (this.RelativePos .y  < (0 - UnityEngine.Screen .height ) * 0.1f && this.ModeUpdate  ==  null  && !this.CollisonResolution  ){
 	                this.Feedback  = (GameObject ) UnityEngine.Object.Instantiate (this.FeedbackVoid , this.transform .position  + this.DecalageFeedback , Quaternion.identity ) ;
 	                this.Destruction (  ) ;
 	            }
-	            else if (this.RelativePos .x  > UnityEngine.Screen .currentResolution .width  * 1.1f && this.ModeUpdate  ==  null  && !this.CollisonResolution  ){
+	            else if (this.RelativePos .x  > UnityEngine.Screen .width  * 1.1f && this.ModeUpdate  ==  null  && !this.CollisonResolution  ){
 	                this.Feedback  = UnityEngine.Object .Instantiate (this.FeedbackVoid , this.transform .position  + this.DecalageFeedback , Quaternion.identity ) as GameObject  ;
 	                this.Destruction (  ) ;
 	            }
-	            else if (this.RelativePos .y  > UnityEngine.Screen .currentResolution .height  * 1.1f && this.ModeUpdate  ==  null  && !this.CollisonResolution  ){
+	            else if (this.RelativePos .y  > UnityEngine.Screen .height  * 1.1f && this.ModeUpdate  ==  null  && !this.CollisonResolution  ){
 	                this.Feedback  = UnityEngine.Object .Instantiate (this.FeedbackVoid , this.transform .position  + this.DecalageFeedback , Quaternion.identity ) as GameObject  ;
 	                this.Destruction (  ) ;
 	            }

@@ -54,7 +54,7 @@ public class JetEmitterController : MonoBehaviour {
 				}
 				
 					if(
-					TimerTQP<40){TimerTQP += 1;}
+					TimerTQP<40 && TimerTQP != -666){TimerTQP += 1;}
 		}
 		if(((((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).GetComponent("FireBeam")) as FireBeam).Go ==true){
 	((((LikedPoutre.GetComponentInChildren(typeof(MonoBehaviour)) as MonoBehaviour).gameObject).GetComponent("FireBeam")) as FireBeam).ScaleUpdate();

@@ -142,14 +142,16 @@ public class TriggerDispatcher : MonoBehaviour {
 						}
 				TempArray = TargetArrayTQP;
 				TargetArrayTQP = new Array();
-				if(TempArray.length!=0){
+				if(TempArray[TempArray.length-1]==Target){
 				i=0;
 				for(;i<TempArray.length-1;i=i+1){
 					TargetArrayTQP.Push(TempArray[i]);
 				}
 				
+				}else{
+					TargetArrayTQP = TempArray;
 				}
-			}else{TargetArrayTQP = new Array();}
+			}else if(TargetArrayTQP.length==1 && TargetArrayTQP[0]==Target){TargetArrayTQP = new Array();}
 		
 		}
 				

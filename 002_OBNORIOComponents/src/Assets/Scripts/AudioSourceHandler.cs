@@ -188,7 +188,8 @@ public class AudioSourceHandler : MonoBehaviour {
 	{
 		if(IsFading())
 		{
-			StopAllCoroutines();
+			StopCoroutine("fadeIn");
+			StopCoroutine("fadeOut");
 		}
 		StartCoroutine("fadeIn",Mathf.Max(a_duration,0));
 	}
@@ -196,7 +197,8 @@ public class AudioSourceHandler : MonoBehaviour {
 	{
 		if(IsFading())
 		{
-			StopAllCoroutines();
+			StopCoroutine("fadeIn");
+			StopCoroutine("fadeOut");
 		}
 		StartCoroutine("fadeOut",Mathf.Max(a_duration,0));
 	}

@@ -156,7 +156,7 @@ public class ActionTrigger : MonoBehaviour {
 			
 		}else if(actions[index].idAction == 6){
 		
-			if(assets[index].gameObject == gameObject){
+			if(assets[index] == gameObject){
 				
 				CallMember(Reference.Find("TriggerOperator").GetComponent("TriggerDispatcher"), "EndEnterTrigger", gameObject);
 				CallMember(Reference.Find("TriggerOperator").GetComponent("TriggerDispatcher"), "EndExitTrigger", gameObject);
@@ -177,7 +177,8 @@ public class ActionTrigger : MonoBehaviour {
 				}
 			}
 			
-			Destroy(assets[index].gameObject);
+			if(assets[index] != null)
+				Destroy(assets[index].gameObject);
 			index = index + 1;
 		
 		}else if(actions[index].idAction == 7){
@@ -430,12 +431,12 @@ public class ActionTrigger : MonoBehaviour {
 			
 		}else if(actions[index].idAction == 36){
 		
-			AudioSourceHandler.FadeMusicScale(float.Parse(actions[index].Description), actions[index].ValeurNumerique);
+			AudioSourceHandler.FadeMusicScale(float.Parse(actions[index].Description, System.Globalization.CultureInfo.InvariantCulture), actions[index].ValeurNumerique);
 			index = index + 1;
 			
 		}else if(actions[index].idAction == 37){
 		
-			AudioSourceHandler.FadeSFXScale(float.Parse(actions[index].Description), actions[index].ValeurNumerique);
+			AudioSourceHandler.FadeSFXScale(float.Parse(actions[index].Description, System.Globalization.CultureInfo.InvariantCulture), actions[index].ValeurNumerique);
 			index = index + 1;
 			
 		}else if(actions[index].idAction == 38){
@@ -475,8 +476,10 @@ public class ActionTrigger : MonoBehaviour {
 			}
 		}
 		
-		if(HasRepopAction)
+		if(HasRepopAction){
+			InDaTrigger++;
 			yield break;
+		}
 		
 		while((System.Convert.ToBoolean(GetMember(Reference.Find("WorldOperator").GetComponent("Gestion"), "GoRepop")) != false) || (System.Convert.ToBoolean(GetMember(Reference.Find("WorldOperator").GetComponent("Gestion"), "WillGoRepop")) != false)){
 			yield return null;

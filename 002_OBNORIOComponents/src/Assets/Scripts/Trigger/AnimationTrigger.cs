@@ -65,7 +65,7 @@ public class AnimationTrigger : MonoBehaviour
 	{
 		get
 		{
-			return targets.Count > 0 ? targets[0].playAutomatically : false;
+			return targets.Count > 0 && targets[0] != null ? targets[0].playAutomatically : false;
 		}
 		set
 		{
@@ -93,7 +93,7 @@ public class AnimationTrigger : MonoBehaviour
 	{
 		get
 		{
-			return targets.Count > 0 ? targets[0].cullingType : AnimationCullingType.AlwaysAnimate;
+			return targets.Count > 0 && targets[0] != null ? targets[0].cullingType : AnimationCullingType.AlwaysAnimate;
 		}
 		set
 		{

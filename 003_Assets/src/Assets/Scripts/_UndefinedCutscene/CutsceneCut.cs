@@ -219,6 +219,6 @@ public class CutsceneCut : MonoBehaviour {
 	
 	public  void Destroy() {
 		Track.Cuts.Remove(this);
-		DestroyImmediate(this);
+		DestroyImmediate(gameObject);
 	}
 }

@@ -27,7 +27,7 @@ public class CutsceneEvent : MonoBehaviour {
 	public void Destroy()
 	{
 		Track.Events.Remove(this);
-		DestroyImmediate(this);
+		DestroyImmediate(gameObject);
 	}
 	
 	void OnDrawGizmos () 

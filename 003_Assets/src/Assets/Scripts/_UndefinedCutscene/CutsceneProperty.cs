@@ -30,7 +30,7 @@ public class CutsceneProperty : MonoBehaviour {
 	
 	public void Destroy() {
 		Track.Properties.Remove(this);
-		DestroyImmediate(this);
+		DestroyImmediate(gameObject);
 	}
 	
 	public void SetValue(object a_value) {

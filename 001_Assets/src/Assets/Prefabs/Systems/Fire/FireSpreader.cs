@@ -247,7 +247,7 @@ public class FireSpreader : MonoBehaviour {
 	
 	public void OnTriggerExit(Collider other) {
 		bool temp1 = true;
-		if (other.name == "Perso" && IsIgnited == temp1) {
+		if (other.name == "Perso" && PersoToUpdate == temp1) {
 			((PlayerController)((dynamic)other).GetComponent("PlayerController")).EnFeu = ((dynamic)((PlayerController)((dynamic)other).GetComponent("PlayerController")).EnFeu - 1);
 			PersoToUpdate = false;
 		}

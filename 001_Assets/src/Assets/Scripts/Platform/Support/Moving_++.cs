@@ -32,13 +32,15 @@ public class PlatformCollisionHandler : MonoBehaviour {
 	
 	public void OnTriggerEnter(Collider other){
 		bool ob = true;
-		if (other.name == "Perso" && gameObject.layer == 22){
+		if (other.name == "Perso" && (gameObject.layer == 22 || gameObject.layer == 10)){
 			UpdateCornerPosition(other);
+			DemiColliderOtherX = ((CapsuleCollider)other).radius * other.transform.lossyScale.x;
+			DemiColliderOtherY = ((CapsuleCollider)other).height / 2 * other.transform.lossyScale.y;
 			ProjectionYDeTargetSup = CoefDir * (TargetPosition.x + Mathf.Sign(CoefDir) * DemiColliderOtherX) + (FirstCorner.y - CoefDir * FirstCorner.x);
 			ProjectionYDeTargetInf = CoefDir * (TargetPosition.x + Mathf.Sign(CoefDir) * DemiColliderOtherX) + (CornerAt(0).y - CoefDir * CornerAt(0).x);
 			if (TargetPosition.x - 0.2f <= FirstCorner.x && TargetPosition.x - 0.2f <= SecondCorner.x){WhereIsPerso = "Droite";} else if (TargetPosition.x + 0.2f >= FirstCorner.x && TargetPosition.x + 0.2f >= SecondCorner.x){WhereIsPerso = "Gauche";}
-			else if (TargetPosition.y - DemiColliderOtherY * 0.8f >= ProjectionYDeTargetInf || TargetPosition.y + DemiColliderOtherY * 0.8f >= ProjectionYDeTargetInf){WhereIsPerso = "Bas";}
-			else if (TargetPosition.y - DemiColliderOtherY * 0.8f <= ProjectionYDeTargetSup || TargetPosition.y + DemiColliderOtherY * 0.8f <= ProjectionYDeTargetSup){WhereIsPerso = "Haut";}
+			else if (TargetPosition.y - DemiColliderOtherY * 0.8f <= ProjectionYDeTargetInf || TargetPosition.y + DemiColliderOtherY * 0.8f <= ProjectionYDeTargetInf){WhereIsPerso = "Bas";}
+			else if (TargetPosition.y - DemiColliderOtherY * 0.8f >= ProjectionYDeTargetSup || TargetPosition.y + DemiColliderOtherY * 0.8f >= ProjectionYDeTargetSup){WhereIsPerso = "Haut";}
 			Dead = false;
 			DeathTest(other);
 			Dead = System.Convert.ToBoolean(GetMember(other.GetComponent(ScriptName), "Dead"));

@@ -380,7 +380,7 @@ public class FireBeam : MonoBehaviour
             textureExtrColor.a -= 0.04f;
             RuntimeServices.SetProperty(textureExtrMaterial, "color", textureExtrColor);
             this.IndexAlpha = checked(this.IndexAlpha + 4);
-            if (this.IndexAlpha == 10)
+            if (this.IndexAlpha == 12)
             {
                 int mossIndex = 0;
                 for (; mossIndex < this.ArrayTargetTextureMousse1.length; mossIndex = checked(mossIndex + 1))
