@@ -24,6 +24,15 @@ public class LevelTests
 		Host.Release(KeyCode.D);
 	}
 
+	// The player runs onto the spikes, dies, and the respawn's fade goes to black and back.
+	static void DieOnTheSpikesAndRespawn(Gestion gestion, float seconds)
+	{
+		RunRightUntil(19f, seconds);
+		Play.Until(() => Perso.GetComponent<PlayerController>().Dead, 1f);
+		Play.Until(() => gestion.FonduAuNoir.layer == 16, 2f);
+		Play.Until(() => gestion.FonduAuNoir.layer == 2, 6f);
+	}
+
 	// A slope: a box of ground 4 long and 0.5 thick, turned about z, tagged as the player's code reads it.
 	static void Slope(string tag, float x, float y, float angle)
 	{
@@ -139,11 +148,8 @@ public class LevelTests
 		Assert.Contains("AudioSource Checkpoint", Host.Played);
 		Assert.Equal(1, Play.ReadInts("Slot01.data", 63)[62]);
 
-		RunRightUntil(19f, 3f);
-		Play.Until(() => Perso.GetComponent<PlayerController>().Dead, 1f);
+		DieOnTheSpikesAndRespawn(gestion, 3f);
 		Assert.Contains("DeathSound", Host.Played);
-		Play.Until(() => gestion.FonduAuNoir.layer == 16, 2f);
-		Play.Until(() => gestion.FonduAuNoir.layer == 2, 6f);
 		Assert.False(Perso.GetComponent<PlayerController>().Dead);
 		Assert.Equal(12f, Perso.transform.position.x, 1);
 		Assert.False(OBNORIOAchievements.instance.perfect);
@@ -151,10 +157,7 @@ public class LevelTests
 		// A checkpoint level with the manager's start on one axis is respawned at too.
 		gestion = Play.NewGame("Slot01");
 		GameObject.Find("CheckPoint 1").transform.position = new Vector3(12, 0.4f, 0);
-		RunRightUntil(19f, 5f);
-		Play.Until(() => Perso.GetComponent<PlayerController>().Dead, 1f);
-		Play.Until(() => gestion.FonduAuNoir.layer == 16, 2f);
-		Play.Until(() => gestion.FonduAuNoir.layer == 2, 6f);
+		DieOnTheSpikesAndRespawn(gestion, 5f);
 		Assert.Equal(12f, Perso.transform.position.x, 1);
 	}
 
@@ -171,10 +174,7 @@ public class LevelTests
 		Assert.True(AchievementManager.GetAchievementByName("FIRST_FRAGMENT").earned);
 		Assert.True(Perso.GetComponent<PlayerController>().RareLightCollectible.intensity > 0);
 
-		RunRightUntil(19f, 4f);
-		Play.Until(() => Perso.GetComponent<PlayerController>().Dead, 1f);
-		Play.Until(() => gestion.FonduAuNoir.layer == 16, 2f);
-		Play.Until(() => gestion.FonduAuNoir.layer == 2, 6f);
+		DieOnTheSpikesAndRespawn(gestion, 4f);
 		Assert.Equal(3, gestion.GetCollectibleCount());
 		Assert.Null(GameObject.Find("Collectible 1"));
 		Assert.Null(GameObject.Find("Collectible Rare"));

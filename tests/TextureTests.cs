@@ -6,20 +6,28 @@ public class TextureTests
 {
 	static Texture2D Named(string name) { return new Texture2D(4, 4) { name = name }; }
 
+	// An animator on a rendered object, playing its textures once at 8 a second.
+	static TextureAnimator Animator(string name, List<Texture2D> textures)
+	{
+		GameObject go = new GameObject(name);
+		go.AddComponent<MeshRenderer>();
+		TextureAnimator animator = go.AddComponent<TextureAnimator>();
+		animator.Textures = textures;
+		animator.framerate = 8;
+		animator.playOnce = true;
+		return animator;
+	}
+
 	[Fact]
 	public void J15_TheAnimatorPlaysItsTexturesInOrderOnceAndSortsThemByNumber()
 	{
 		Play.NewSession();
-		GameObject go = new GameObject("Flame");
-		go.AddComponent<MeshRenderer>();
-		TextureAnimator animator = go.AddComponent<TextureAnimator>();
-		animator.Textures = new List<Texture2D> { Named("flame10"), Named("flame2"), Named("flame1") };
+		TextureAnimator animator = Animator("Flame", new List<Texture2D> { Named("flame10"), Named("flame2"), Named("flame1") });
+		GameObject go = animator.gameObject;
 		go.SendMessage("TrierTextures");
 		Assert.Equal(new[] { "flame1", "flame2", "flame10" }, animator.Textures.ConvertAll(t => t.name).ToArray());
 
 		Host.FrameTime = 0.03125f;
-		animator.framerate = 8;
-		animator.playOnce = true;
 		go.SendMessage("Play");
 		Assert.Equal("flame1", go.renderer.material.mainTexture.name);
 		Host.Run(0.125f);
@@ -38,12 +46,8 @@ public class TextureTests
 		Assert.Equal("flame10", go.renderer.material.mainTexture.name);
 
 		// Backward and once: from the last texture to the first.
-		GameObject smoke = new GameObject("Smoke");
-		smoke.AddComponent<MeshRenderer>();
-		TextureAnimator reverse = smoke.AddComponent<TextureAnimator>();
-		reverse.Textures = animator.Textures;
-		reverse.framerate = 8;
-		reverse.playOnce = true;
+		TextureAnimator reverse = Animator("Smoke", animator.Textures);
+		GameObject smoke = reverse.gameObject;
 		reverse.Sens = TextureAnimator.AnimationSens.Backward;
 		smoke.SendMessage("Play");
 		Assert.Equal("flame10", smoke.renderer.material.mainTexture.name);
