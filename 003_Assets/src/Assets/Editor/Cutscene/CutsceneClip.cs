@@ -162,9 +162,9 @@ public class CutsceneClip : MonoBehaviour {
 
   public float minTime {
     get {
-      CutsceneClip afterClip = GetBefore();
-      if (afterClip != null) {
-        return afterClip.timeEnd;
+      CutsceneClip beforeClip = GetBefore();
+      if (beforeClip != null) {
+        return beforeClip.timeEnd;
       } else {
         return Track.Group.scene.minTime;
       }

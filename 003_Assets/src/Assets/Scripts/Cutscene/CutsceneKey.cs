@@ -214,7 +214,7 @@ public class CutsceneKey : MonoBehaviour {
 			if(_eulerAngles == Vector3.zero)
 				return Quaternion.identity;
 			else	
-				return UnityEngine.Quaternion.Euler(_eulerAngles); 
+				return Quaternion.Euler(_eulerAngles); 
 		}
 	}
 		
