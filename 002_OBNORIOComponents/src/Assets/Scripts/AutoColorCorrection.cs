@@ -23,7 +23,7 @@ public class AutoColorCorrection : MonoBehaviour {
 							GameObject go = Reference.Find(camerasName[j]);
 							if(go != null && go.camera != null)
 							{	
-								ColorCorrectionEffect col = (ColorCorrectionEffect)go.camera.GetComponent<ColorCorrectionEffect>();
+								ColorCorrectionEffect col = go.camera.GetComponent<ColorCorrectionEffect>();
 								if(col == null)
 								{
 									col = go.AddComponent<ColorCorrectionEffect>();

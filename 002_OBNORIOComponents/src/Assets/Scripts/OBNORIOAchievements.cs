@@ -75,8 +75,8 @@ public class OBNORIOAchievements : MonoBehaviour {
 	{
 		for(int i = 0 ; i < FRAGMENT.Length ; ++i)
 		{
-			Achievement tmp = AchievementManager.GetAchievementByName(FRAGMENT[i]);
-			if(tmp != null && count >= tmp.targetPoints)
+			Achievement fragment = AchievementManager.GetAchievementByName(FRAGMENT[i]);
+			if(fragment != null && count >= fragment.targetPoints)
 			{
 				AchievementManager.UnlockAchievement(FRAGMENT[i]);
 			}
@@ -88,8 +88,8 @@ public class OBNORIOAchievements : MonoBehaviour {
 	}
 	void OnCountCollectible(int count)
 	{
-		Achievement tmp = AchievementManager.GetAchievementByName(ALL_COLLECTIBLE);
-		if(tmp != null && count >= tmp.targetPoints)
+		Achievement allCollectibles = AchievementManager.GetAchievementByName(ALL_COLLECTIBLE);
+		if(allCollectibles != null && count >= allCollectibles.targetPoints)
 		{
 			AchievementManager.UnlockAchievement(ALL_COLLECTIBLE);
 		}
