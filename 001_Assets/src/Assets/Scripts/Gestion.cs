@@ -1,496 +1,521 @@
 using System;
-using Boo.Lang.Runtime;
+using System.Collections;
 using UnityEngine;
 using UnityScript.Lang;
-using System.IO;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using Array = UnityScript.Lang.Array;
 
+[Serializable()]
 public partial class Gestion : MonoBehaviour
 {
-	public virtual void DisplayAll()
-	{
-		for (int index1 = 0; index1 < DisplayCurrentLevel.Length; index1++)
-			DisplayCurrentLevel[index1].renderer.enabled = false;
-		if (Application.loadedLevelName == "Start")
-			DisplayCurrentLevel[NextLevel - 1].renderer.enabled = true;
-		else if (Application.loadedLevel <= 12)
-			DisplayCurrentLevel[Application.loadedLevel - 1].renderer.enabled = true;
-		for (int index3 = 0; index3 < DisplayNumberArray.Length; index3++)
-			UnityRuntimeServices.Invoke(DisplayNumberArray[index3].GetComponent("NumberDisplay"), "Display", new object[1]
-			{
-				LevelArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayNumberArray[index3].GetComponent("NumberDisplay"), "LinkedLevelIndex"))]
-			}, typeof(MonoBehaviour));
-		for (int index4 = 0; index4 < DisplayCollectibleArray.Length; index4++)
-			UnityRuntimeServices.Invoke(DisplayCollectibleArray[index4].GetComponent("CollectibleDisplay"), "Display", new object[1]
-			{
-				ReturnBinaryArray(CollectiblesArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayCollectibleArray[index4].GetComponent("CollectibleDisplay"), "LinkedLevelIndex"))])
-			}, typeof(MonoBehaviour));
-		for (int index6 = 0; index6 < DisplayFresqueArray.Length; index6++)
-		{
-			UnityRuntimeServices.Invoke(DisplayFresqueArray[index6].GetComponent("BitMaterialSelector"), "Display", new object[1]
-			{
-				ReturnBinaryArray(CollectiblesArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayFresqueArray[index6].GetComponent("BitMaterialSelector"), "LinkedLevelIndex"))])
-			}, typeof(MonoBehaviour));
-			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(DisplayFresqueArray[index6].GetComponent("BitMaterialSelector"), "LinkedLevelIndex"), MaxLevelIndex)))
-				DisplayFresqueArray[index6].renderer.material = VoidMaterial;
-		}
-		if (Application.loadedLevelName == "Start")
-		{
-			if (!(MidLevel == "Mid"))
-			{
-				UnityRuntimeServices.Invoke(DisplayNumberMain.GetComponent("NumberDisplay"), "Display", new object[1]
-				{
-					0
-				}, typeof(MonoBehaviour));
-				UnityRuntimeServices.Invoke(DisplayNumberBest.GetComponent("NumberDisplay"), "Display", new object[1]
-				{
-					LevelArray[NextLevel]
-				}, typeof(MonoBehaviour));
-				UnityRuntimeServices.Invoke(DisplayCollectibleMain.GetComponent("CollectibleDisplay"), "Display", new object[1]
-				{
-					ReturnBinaryArray(CollectiblesArray[NextLevel])
-				}, typeof(MonoBehaviour));
-			}
-			else
-				ExeptionDisplayStart();
-		}
-		else
-		{
-			UnityRuntimeServices.Invoke(DisplayNumberMain.GetComponent("NumberDisplay"), "Display", new object[1]
-			{
-				GetCollectibleCount()
-			}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(DisplayNumberBest.GetComponent("NumberDisplay"), "Display", new object[1]
-			{
-				LevelArray[Application.loadedLevel]
-			}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(DisplayCollectibleMain.GetComponent("CollectibleDisplay"), "Display", new object[1]
-			{
-				LevelCollectiblesEtatRare
-			}, typeof(MonoBehaviour));
-		}
-		DisplayKeyCode();
-		DisplayResolutions();
-		if ((UnityEngine.Object)Reference.Find("RenderToTexture"))
-		{
-			if (Application.loadedLevelName != "Level_12_FIN_Clem")
-				LevelNameDisplay.renderer.material = LevelNameArray[Application.loadedLevel - 1];
-			else
-				LevelNameDisplay.renderer.material = LevelNameArray[11];
-		}
-		else
-		{
-			if (NextLevel > 0 && NextLevel < 13)
-				LevelNameDisplay.renderer.material = LevelNameArray[NextLevel - 1];
-			if (Application.loadedLevelName == "Level_12_FIN_Clem")
-				LevelNameDisplay.renderer.material = LevelNameArray[11];
-		}
-		for (int index7 = 0; index7 < LevelCompleteArray.Length; index7++)
-		{
-			if (LevelArray[index7 + 1] == 100 && CollectiblesArray[index7 + 1] == 0)
-				LevelCompleteArray[index7].renderer.enabled = true;
-			else
-				LevelCompleteArray[index7].renderer.enabled = false;
-		}
-	}
+	private bool VersionDemo;
+	private Vector3 CurentRepop;
+	private int TimerRepop;
+	public static float DEATH_MUSIC_FADE = 1f;
+	public static float RESPAWN_FADE = 1.5f;
+	public static float MENU_FADE = 2f;
+	private string LevelName = "Level_08_Welnoto";
+	private bool GoRepop;
+	public int CurrentIndex;
+	private string CurrentName = "";
+	public GameObject[] ComponentMenu;
+	public GameObject[] PointsDeVue;
+	public GameObject[] TargetLookAt;
+	public GameObject TargetCameraPDV2;
+	public GameObject FonduAuNoir;
+	public GameObject DisplayNumberMain;
+	public GameObject DisplayNumberBest;
+	public GameObject DisplayCollectibleMain;
+	public GameObject InputScreen;
+	private string CurrentSaveName = "";
+	public AudioSource AudioSourceSwitch01;
+	public AudioSource AudioSourceSwitch02;
+	public GameObject[] ToBeDisabledAtEnd;
+	public GameObject[] LevelSelectionButton;
+	public Material LockedMaterial;
+	public Material VoidMaterial;
+	private int CurrentPDV;
+	private int PreviousPDV;
+	private float SmoothFactor = 100f;
+	private float TimerPDV;
+	private Vector3 VecteurLookAt = Vector3.zero;
+	private Vector3 TargetDistance = Vector3.zero;
+	private Vector3 TargetLookAtDistance = Vector3.zero;
+	public GameObject TargetCameraPDV;
+	private float DurationPDV = 1f;
+	private float PalierPDVFresque;
+	private bool GotPerso;
+	public GameObject ConfirmScreen;
+	public GameObject ConfirmYes;
+	public GameObject ConfirmNo;
+	public GameObject ResolutionConfirmScreen;
+	public GameObject ResolutionRevert;
+	public GameObject ResolutionKeep;
+	public GameObject ResolutionTimer;
+	public Texture[] ChifresReso;
+	public Texture TextureLevelConfirm;
+	public Texture TextureTitleConfirm;
+	public Texture TextureDeleteConfirm;
+	public Texture TextureQuitConfirm;
+	private string CurrentConfirmation = "";
+	private bool ClicEnabled;
+	private Vector2 PreviousResolution = Vector2.zero;
+	private float NewWidth;
+	private float NewHeight;
+	private float NewX;
+	private float NewY;
+	private object ArrayTextToUpdate;
+	private KeyCode[] ArrayInputName = new KeyCode[] {
+		KeyCode.Space,
+		KeyCode.JoystickButton0,
+		KeyCode.JoystickButton5,
+		KeyCode.JoystickButton4,
+		KeyCode.A,
+		KeyCode.D,
+		KeyCode.S,
+		KeyCode.W
+	};
+	private string[] ArrayAxisName = new string[] {
+		"Axe 1",
+		"Axe 2",
+		"Axe 4",
+		"Axe 5",
+		"Axe 1",
+		"Axe 2"
+	};
+	private int IndexInput;
+	private KeyCode InputStartButton = KeyCode.JoystickButton7;
+	public GameObject KillCollider;
+	public GameObject InputBackground;
+	public Texture[] InputScreenTextures;
+	public TextMesh[] ArrayDisplayKeyCode;
+	public TextMesh DisplayInputStart;
+	public Texture TextureCurseur2;
+	private float NewSide;
+	private float NewMouseX;
+	private float NewMouseY;
+	private float Decalage;
+	private bool StopCurseurDisplay;
+	public GameObject FonduUncanny;
+	private bool AntiRepetInputAssign;
+	public Texture TextureCurseur;
+	private bool LevelEnd;
+	public GameObject MessageCollectible;
+	public GameObject MessageRare;
+	public GameObject Finish;
+	public GameObject EncartFinish;
+	public GameObject LevelNameDisplay;
+	public GameObject DisplayBestCollectible;
+	public GameObject[] BoutonEnCours;
+	public GameObject[] BoutonEnd;
+	public Material[] LevelNameArray;
+	private bool NewHighScore;
+	private bool AllTheRare;
+	private int EtapeLevelEnd = 2;
+	private int EndGame;
+	public Material[] RenderToTextureMaterials;
+	private Vector3 NextRepop = new Vector3(0f, 0f, 0f);
+	private int NextLevel = 1;
+	private bool WillGoRepop;
+	private float TimeState = 1f;
+	private bool BooleanSunShaft = true;
+	private bool BooleanGetInput;
+	private int EnableCameraMode = 6;
+	public Texture TextureOpenMenu1;
+	public Texture TextureOpenMenu2;
+	public GameObject TargetTextureOpenMenu;
+	private GameObject PointeurSurPerso;
+	private GameObject PointeurSurCamera;
+	public GameObject[] DisplayCurrentLevel;
+	public GameObject[] LevelCompleteArray;
+	public GameObject[] DisplayResolutionArray;
+	public GameObject PrefabResolution;
+	public GameObject TitreResolution;
+	private GameObject Conteneur;
+	public Array ToBeDisplayedArray = new Array();
+	public GameObject[] DisplayQualityArray;
+	public Material[] QualityMaterialON;
+	public Material[] QualityMaterialOFF;
+	public GameObject[] FocusFresque;
+	public GameObject[] FocusAchievement;
+	private int EtatFocusFresque;
+	public GameObject[] DisplayNumberArray;
+	public GameObject[] DisplayCollectibleArray;
+	public GameObject[] DisplayFresqueArray;
+	private int[] LevelArray = new int[28];
+	private int[] CollectiblesArray = new int[28] {
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7,
+		7
+	};
+	private float TempsDeJeu;
+	private int NombreDeMort;
+	private int MaxLevelIndex = 1;
+	public Musique[] MusiqueArray;
+	private int CurrentMusiqueIndex = 666;
+	private int PreviousMusiqueIndex = 666;
+	private int CurrentFadeInIndex = 666;
+	private int CurrentFadeOutIndex = 666;
+	private int CurrentLevelIndex;
+	private bool EtatDeath;
+	private Array ToBeFadedArray = new Array();
+	private Array LevelCollectiblesArray = new Array();
+	private Array LevelCollectiblesEtat = new Array(200);
+	private Array LevelCollectiblesArrayRare = new Array();
+	private int[] LevelCollectiblesEtatRare = new int[3] {
+		1,
+		1,
+		1
+	};
+	private GameObject ProxyAudioSource;
+	private object NombreCollectible;
+	private object OldCount;
+	public int ProxiLevelIndex;
+	private string MidLevel = "";
+	private object CloneRare;
+	public GameObject PrefabRareAlpha;
 
-	public virtual void DisplayQuality()
+	public virtual void SetRendererState(object Etat)
 	{
-		if (QualitySettings.currentLevel == QualityLevel.Fastest)
-			SwitchFocusQuality(DisplayQualityArray[0]);
-		if (QualitySettings.currentLevel == QualityLevel.Good)
-			SwitchFocusQuality(DisplayQualityArray[1]);
-		if (QualitySettings.currentLevel == QualityLevel.Fantastic)
-			SwitchFocusQuality(DisplayQualityArray[2]);
-		if (QualitySettings.currentLevel == QualityLevel.Simple)
-			SwitchFocusQuality(DisplayQualityArray[3]);
-	}
-
-	public virtual void DisplayFocusBouton()
-	{
-		if (EtapeLevelEnd == 3)
+		if (!RuntimeServices.EqualityOperator(ComponentMenu[2].renderer.enabled, Etat))
 		{
-			FocusFresque[0].renderer.enabled = EtatFocusFresque == 1;
-			FocusFresque[1].renderer.enabled = EtatFocusFresque == 1;
-			FocusAchievement[0].renderer.enabled = AchievementManager.hasNewAchievement;
-			FocusAchievement[1].renderer.enabled = AchievementManager.hasNewAchievement;
-			EtapeLevelEnd++;
-		}
-		if (EtapeLevelEnd >= 3)
-			return;
-		FocusAchievement[0].renderer.enabled = false;
-		FocusAchievement[1].renderer.enabled = false;
-		FocusFresque[0].renderer.enabled = false;
-		FocusFresque[1].renderer.enabled = false;
-	}
-
-	public virtual void SwitchFocusQuality(object Target)
-	{
-		for (int index = 0; index < DisplayQualityArray.Length; index++)
-		{
-			DisplayQualityArray[index].renderer.material = QualityMaterialOFF[index];
-			if (RuntimeServices.EqualityOperator(Target, DisplayQualityArray[index]))
+			foreach (Transform child in ComponentMenu[0].transform)
 			{
-				Material material = QualityMaterialON[index];
-				object obj;
-				RuntimeServices.SetProperty(obj = UnityRuntimeServices.GetProperty(Target, "renderer"), "material", material);
-				UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[1]
+				if (child.childCount > 0)
 				{
-					new UnityRuntimeServices.MemberValueTypeChange(Target, "renderer", obj)
-				});
-			}
-		}
-	}
-
-	public virtual void SwitchFocusResolution(object Target)
-	{
-		Resolution[] resolutions = Screen.resolutions;
-		for (int index1 = 0; index1 < ToBeDisplayedArray.length; ++index1)
-		{
-			System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(UnityRuntimeServices.GetProperty(ToBeDisplayedArray[index1], "transform"));
-			while (enumerator.MoveNext())
-			{
-				object current = enumerator.Current;
-				if (!(current is Transform))
-					current = RuntimeServices.Coerce(current, typeof(Transform));
-				Transform transform = (Transform)current;
-				if (((UnityEngine.Object)transform.gameObject).name == "Height mille")
-				{
-					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
+					foreach (Transform subChild in child.transform)
 					{
-						resolutions[index1].height
-					}, typeof(MonoBehaviour));
-					UnityRuntimeServices.Update(enumerator, transform);
-				}
-				if (((UnityEngine.Object)transform.gameObject).name == "Width mille")
-				{
-					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
-					{
-						resolutions[index1].width
-					}, typeof(MonoBehaviour));
-					UnityRuntimeServices.Update(enumerator, transform);
-				}
-			}
-		}
-		System.Collections.IEnumerator enumerator1 = UnityRuntimeServices.GetEnumerator(UnityRuntimeServices.GetProperty(Target, "transform"));
-		while (enumerator1.MoveNext())
-		{
-			object current = enumerator1.Current;
-			if (!(current is Transform))
-				current = RuntimeServices.Coerce(current, typeof(Transform));
-			Transform transform = (Transform)current;
-			if (((UnityEngine.Object)transform.gameObject).name == "Height un")
-			{
-				UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
-				{
-					UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(Target, "GetComponent", new object[1]
-					{
-						"MenuButton"
-					}), "ResolutionValue"), "y")
-				}, typeof(MonoBehaviour));
-				UnityRuntimeServices.Update(enumerator1, transform);
-			}
-			if (((UnityEngine.Object)transform.gameObject).name == "Width un")
-			{
-				UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
-				{
-					UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(Target, "GetComponent", new object[1]
-					{
-						"MenuButton"
-					}), "ResolutionValue"), "x")
-				}, typeof(MonoBehaviour));
-				UnityRuntimeServices.Update(enumerator1, transform);
-			}
-		}
-		StartCoroutine(DelayedResize(UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(Target, "GetComponent", new object[1]
-		{
-			"MenuButton"
-		}), "ResolutionValue")));
-	}
-
-	public virtual System.Collections.IEnumerator DelayedResize(object TargetReso)
-	{
-		while (!RuntimeServices.EqualityOperator(Screen.currentResolution.width, UnityRuntimeServices.GetProperty(TargetReso, "x")) || !RuntimeServices.EqualityOperator(Screen.currentResolution.height, UnityRuntimeServices.GetProperty(TargetReso, "y")))
-			yield return null;
-		while (TargetCameraPDV.camera.nearClipPlane == 0.5f)
-			yield return null;
-		ResizeGui();
-	}
-
-	public virtual System.Collections.IEnumerator DelayedSave()
-	{
-		while (CurrentPDV == 4 && TargetCameraPDV.camera.depth > 0)
-			yield return null;
-		ResizeGui();
-		FileStream output;
-		if (!File.Exists(RuntimeServices.op_Addition(Application.dataPath, "\\Resolution.data")))
-			output = new FileStream(RuntimeServices.op_Addition(Application.dataPath, "\\Resolution.data"), FileMode.Create);
-		else
-			output = new FileStream(RuntimeServices.op_Addition(Application.dataPath, "\\Resolution.data"), FileMode.Open);
-		BinaryWriter binaryWriter = new BinaryWriter(output);
-		binaryWriter.Write(Screen.currentResolution.width);
-		binaryWriter.Write(Screen.currentResolution.height);
-		binaryWriter.Close();
-		output.Close();
-	}
-
-	public virtual void DisplayResolutions()
-	{
-		DisplayQuality();
-		if (ToBeDisplayedArray.length != 0)
-			return;
-		Resolution[] resolutions = Screen.resolutions;
-		for (int index = 0; index < resolutions.Length; ++index)
-		{
-			Conteneur = (GameObject) UnityEngine.Object.Instantiate(PrefabResolution, TitreResolution.transform.position - new Vector3(0.0f, 0.25f + (float) index * 0.1f - Mathf.Floor((float)resolutions.Length) / 2f * 0.1f * Mathf.Floor(Mathf.Floor((float) index) / (Mathf.Floor((float)resolutions.Length) / 2f)), 0.3f - Mathf.Floor(Mathf.Floor((float) index) / (Mathf.Floor((float)resolutions.Length) / 2f)) * 0.6f), PrefabResolution.transform.rotation);
-			RuntimeServices.SetProperty(Conteneur.GetComponent("MenuButton"), "TargetGestion", gameObject);
-			int num1 = resolutions[index].width;
-			Component component;
-			object target;
-			RuntimeServices.SetProperty(target = UnityRuntimeServices.GetProperty(component = Conteneur.GetComponent("MenuButton"), "ResolutionValue"), "x", num1);
-			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[1]
-			{
-				new UnityRuntimeServices.MemberValueTypeChange(component, "ResolutionValue", target)
-			});
-			int num2 = resolutions[index].height;
-			Component component1;
-			object target1;
-			RuntimeServices.SetProperty(target1 = UnityRuntimeServices.GetProperty(component1 = Conteneur.GetComponent("MenuButton"), "ResolutionValue"), "y", num2);
-			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[1]
-			{
-				new UnityRuntimeServices.MemberValueTypeChange(component1, "ResolutionValue", target1)
-			});
-			System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(Conteneur.transform);
-			while (enumerator.MoveNext())
-			{
-				object current = enumerator.Current;
-				if (!(current is Transform))
-					current = RuntimeServices.Coerce(current, typeof(Transform));
-				Transform transform = (Transform)current;
-				if (((UnityEngine.Object)transform.gameObject).name == "Height mille")
-				{
-					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
-					{
-						resolutions[index].height
-					}, typeof(MonoBehaviour));
-					UnityRuntimeServices.Update(enumerator, transform);
-				}
-				if (((UnityEngine.Object)transform.gameObject).name == "Width mille")
-				{
-					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
-					{
-						resolutions[index].width
-					}, typeof(MonoBehaviour));
-					UnityRuntimeServices.Update(enumerator, transform);
-				}
-			}
-			Conteneur.renderer.enabled = true;
-			Conteneur.layer = 18;
-			ToBeDisplayedArray.Push(Conteneur);
-			if (resolutions[index].width == Screen.currentResolution.width && resolutions[index].height == Screen.currentResolution.height)
-			{
-				System.Collections.IEnumerator enumerator1 = UnityRuntimeServices.GetEnumerator(Conteneur.transform);
-				while (enumerator1.MoveNext())
-				{
-					object current = enumerator1.Current;
-					if (!(current is Transform))
-						current = RuntimeServices.Coerce(current, typeof(Transform));
-					Transform transform = (Transform)current;
-					if (((UnityEngine.Object)transform.gameObject).name == "Height un")
-					{
-						UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
+						if (subChild.gameObject.tag != "Exeption")
 						{
-							resolutions[index].height
-						}, typeof(MonoBehaviour));
-						UnityRuntimeServices.Update(enumerator1, transform);
+							if (subChild.gameObject.GetComponent(typeof(Renderer)) != null)
+							{
+								subChild.gameObject.renderer.enabled = RuntimeServices.UnboxBoolean(Etat);
+							}
+						}
 					}
-					if (((UnityEngine.Object)transform.gameObject).name == "Width un")
+				}
+				if (child.gameObject.tag != "Exeption")
+				{
+					if (child.gameObject.GetComponent(typeof(Renderer)) != null)
 					{
-						UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
-						{
-							resolutions[index].width
-						}, typeof(MonoBehaviour));
-						UnityRuntimeServices.Update(enumerator1, transform);
+						child.gameObject.renderer.enabled = RuntimeServices.UnboxBoolean(Etat);
 					}
 				}
 			}
 		}
 	}
 
-	public virtual void LoadGame(object SaveName)
+	public virtual void SwitchPDV(object TargetIndexPDV)
 	{
-		object path = RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.op_Addition(Application.dataPath, "\\"), SaveName), ".data");
-		if (File.Exists((string) path))
+		if (!RuntimeServices.EqualityOperator(CurrentPDV, TargetIndexPDV))
 		{
-			FileStream baseStream = new FileStream((string) path, FileMode.Open, FileAccess.Read);
-			BinaryReader binaryReader = new BinaryReader(baseStream);
-			for (int index = 0; index < LevelArray.Length; index++)
-				LevelArray[index] = binaryReader.ReadInt32();
-			for (int index = 0; index < CollectiblesArray.Length; index++)
-				CollectiblesArray[index] = binaryReader.ReadInt32();
-			NextLevel = binaryReader.ReadInt32();
-			NextRepop.x = (float) binaryReader.ReadInt32();
-			NextRepop.y = (float) binaryReader.ReadInt32();
-			MaxLevelIndex = binaryReader.ReadInt32();
-			EndGame = binaryReader.ReadInt32();
-			EtatFocusFresque = binaryReader.ReadInt32();
-			if (binaryReader.ReadInt32() == 1)
-				MidLevel = "Mid";
-			else
-				MidLevel = string.Empty;
-			binaryReader.Close();
-			baseStream.Close();
-			LoadKeys(SaveName);
-		}
-	}
-
-	public virtual void LoadKeys(object SaveName)
-	{
-		object path = RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.op_Addition(Application.dataPath, "\\"), SaveName), "_Keys.data");
-		if (File.Exists((string) path))
-		{
-			FileStream baseStream = new FileStream((string) path, FileMode.Open, FileAccess.Read);
-			BinaryReader binaryReader = new BinaryReader(baseStream);
-			for (int index = 0; index < ArrayAxisName.Length; index++)
+			CurrentPDV = RuntimeServices.UnboxInt32(TargetIndexPDV);
+			TargetDistance = (PointsDeVue[PreviousPDV].transform.position - PointsDeVue[CurrentPDV].transform.position);
+			TargetLookAtDistance = (TargetLookAt[PreviousPDV].transform.position - TargetLookAt[CurrentPDV].transform.position);
+			TimerPDV = 0f;
+			if (!(UnityEngine.Random.value >= 0.5f))
 			{
-				ArrayAxisName[index] = binaryReader.ReadString();
-				CustomCursor.axisArray[index] = ArrayAxisName[index];
+				AudioSourceSwitch01.Play();
 			}
-			for (int index = 0; index < ArrayInputName.Length; index++)
+			else
 			{
-				ArrayInputName[index] = (KeyCode) Enum.Parse(typeof(KeyCode), binaryReader.ReadString());
-				CustomCursor.buttonArray[index] = ArrayInputName[index];
+				AudioSourceSwitch02.Play();
 			}
-			CustomCursor.alternateClickButton = ArrayInputName[1];
-			binaryReader.Close();
-			baseStream.Close();
-			LoadInputStart();
 		}
+		EnableButton();
+		DisplayAll();
 	}
 
-	public virtual void LoadInputStart()
+	public virtual void EnableButton()
 	{
-		string path = RuntimeServices.op_Addition(Application.dataPath, "\\_InputStart.data");
-		if (File.Exists(path))
+		GameObject[] gameObjectsWithTag = GameObject.FindGameObjectsWithTag("ButtonMenu3D");
+		GameObject[] array = gameObjectsWithTag;
+		foreach (GameObject button in array)
 		{
-			FileStream baseStream = new FileStream(path, FileMode.Open, FileAccess.Read);
-			BinaryReader binaryReader = new BinaryReader(baseStream);
-			InputStartButton = (KeyCode) Enum.Parse(typeof(KeyCode), binaryReader.ReadString());
-			OBNORIOAchievements.alternateSkipKey = InputStartButton;
-			binaryReader.Close();
-			baseStream.Close();
-		}
-	}
-
-	public virtual void SaveKeys(object SaveName)
-	{
-		object path = RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.op_Addition(Application.dataPath, "\\"), SaveName), "_Keys.data");
-		FileStream output;
-		if (!File.Exists((string) path))
-			output = new FileStream((string) path, FileMode.Create);
-		else
-			output = new FileStream((string) path, FileMode.Open);
-		BinaryWriter binaryWriter = new BinaryWriter(output);
-		for (int index = 0; index < ArrayAxisName.Length; index++)
-			binaryWriter.Write(ArrayAxisName[index]);
-		for (int index = 0; index < ArrayInputName.Length; index++)
-			binaryWriter.Write(ArrayInputName[index].ToString());
-		binaryWriter.Close();
-		output.Close();
-		SaveInputStart();
-	}
-
-	public virtual void SaveInputStart()
-	{
-		string path = RuntimeServices.op_Addition(Application.dataPath, "\\_InputStart.data");
-		FileStream output;
-		if (!File.Exists(path))
-			output = new FileStream(path, FileMode.Create);
-		else
-			output = new FileStream(path, FileMode.Open);
-		BinaryWriter binaryWriter = new BinaryWriter(output);
-		binaryWriter.Write(InputStartButton.ToString());
-		binaryWriter.Close();
-		output.Close();
-	}
-
-	public virtual void SaveGame(object SaveName)
-	{
-		object path = RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.op_Addition(Application.dataPath, "\\"), SaveName), ".data");
-		FileStream output;
-		if (!File.Exists((string) path))
-			output = new FileStream((string) path, FileMode.Create);
-		else
-			output = new FileStream((string) path, FileMode.Open);
-		BinaryWriter binaryWriter = new BinaryWriter(output);
-		for (int index = 0; index < LevelArray.Length; index++)
-			binaryWriter.Write(LevelArray[index]);
-		for (int index = 0; index < CollectiblesArray.Length; index++)
-			binaryWriter.Write(CollectiblesArray[index]);
-		if (!LevelEnd)
-		{
-			if (Application.loadedLevelName != "Start")
-				binaryWriter.Write(Application.loadedLevel);
-			else
-				binaryWriter.Write(NextLevel);
-			if (MidLevel == "Mid")
-				binaryWriter.Write(Mathf.RoundToInt(CurentRepop.x));
-			else
-				binaryWriter.Write(Mathf.RoundToInt(transform.position.x));
-			if (MidLevel == "Mid")
-				binaryWriter.Write(Mathf.RoundToInt(CurentRepop.y));
-			else
-				binaryWriter.Write(Mathf.RoundToInt(transform.position.y));
-		}
-		else
-		{
-			if (Application.loadedLevelName != "Level_12_FIN_Clem")
-				binaryWriter.Write(Application.loadedLevel + 1);
-			else
-				binaryWriter.Write(1);
-			binaryWriter.Write(Mathf.RoundToInt(transform.position.x));
-			binaryWriter.Write(Mathf.RoundToInt(transform.position.y));
-		}
-		binaryWriter.Write(MaxLevelIndex);
-		binaryWriter.Write(EndGame);
-		binaryWriter.Write(EtatFocusFresque);
-		if (MidLevel == "Mid")
-			binaryWriter.Write(1);
-		else
-			binaryWriter.Write(0);
-		binaryWriter.Close();
-		output.Close();
-		SaveKeys(SaveName);
-		if (!(Application.loadedLevelName != "Start"))
-			return;
-		AchievementManager.NotifySave();
-	}
-
-	public virtual void FadeOutAll()
-	{
-		AudioSourceHandler.FadeOutMusic(DEATH_MUSIC_FADE);
-		AudioSourceHandler.customMusicScale = 1;
-		AudioSourceHandler.customSfxScale = 1;
-	}
-
-	public virtual System.Collections.IEnumerator ParalelFadeIn(object TargetFadeIn, object DeltaVolume)
-	{
-		if (RuntimeServices.EqualityOperator(DeltaVolume, 0))
-			DeltaVolume = 0.01f;
-		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(TargetFadeIn, "gameObject"), "transform"), "eulerAngles"), "z"), 0))
-		{
-			while (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.GetProperty(TargetFadeIn, "volume"), 1)))
+			if (!RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty((MonoBehaviour)button.GetComponent(typeof(MonoBehaviour)), "AssociatedPDV"), 666))
 			{
-				RuntimeServices.SetProperty(TargetFadeIn, "volume", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(TargetFadeIn, "volume"), DeltaVolume));
-				yield return (object) new WaitForSeconds(0.01f);
+				if (RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty((MonoBehaviour)button.GetComponent(typeof(MonoBehaviour)), "AssociatedPDV"), CurrentPDV))
+				{
+					RuntimeServices.SetProperty(button.collider, "center", new Vector3(0f, 0f, 0f));
+					continue;
+				}
+				RuntimeServices.SetProperty(button.collider, "center", new Vector3(666f, 666f, 666f));
+				UnityScript.Lang.UnityRuntimeServices.Invoke(button.GetComponent("MenuButton"), "MouseExit", new object[0], typeof(MonoBehaviour));
+			}
+		}
+		int i;
+		if (LevelEnd)
+		{
+			for (i = 0; i < BoutonEnCours.Length; i++)
+			{
+				RuntimeServices.SetProperty(BoutonEnCours[i].collider, "center", new Vector3(666f, 666f, 666f));
+				BoutonEnCours[i].renderer.enabled = false;
 			}
 		}
 		else
 		{
-			while (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.GetProperty(TargetFadeIn, "volume"), UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(TargetFadeIn, "gameObject"), "transform"), "eulerAngles"), "z"))))
+			Finish.renderer.enabled = false;
+			EncartFinish.renderer.enabled = false;
+			MessageCollectible.renderer.enabled = false;
+			MessageRare.renderer.enabled = false;
+			for (i = 0; i < BoutonEnCours.Length; i++)
 			{
-				RuntimeServices.SetProperty(TargetFadeIn, "volume", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(TargetFadeIn, "volume"), DeltaVolume));
-				yield return (object) new WaitForSeconds(0.01f);
+				if (RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty((MonoBehaviour)BoutonEnCours[i].GetComponent(typeof(MonoBehaviour)), "AssociatedPDV"), CurrentPDV))
+				{
+					RuntimeServices.SetProperty(BoutonEnCours[i].collider, "center", new Vector3(0f, 0f, 0f));
+				}
+				BoutonEnCours[i].renderer.enabled = true;
+			}
+			for (i = 0; i < BoutonEnd.Length; i++)
+			{
+				RuntimeServices.SetProperty(BoutonEnd[i].collider, "center", new Vector3(666f, 666f, 666f));
+				BoutonEnd[i].renderer.enabled = false;
 			}
 		}
+		if (CurrentSaveName != "")
+		{
+			for (i = 0; i < LevelSelectionButton.Length; i++)
+			{
+				if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityScript.Lang.UnityRuntimeServices.GetProperty(LevelSelectionButton[i].GetComponent("MenuButton"), "Index"), MaxLevelIndex)))
+				{
+					foreach (Transform child in LevelSelectionButton[i].transform)
+					{
+						if (child.gameObject.renderer != null)
+						{
+							child.gameObject.renderer.enabled = false;
+						}
+					}
+					RuntimeServices.SetProperty(LevelSelectionButton[i].collider, "center", new Vector3(666f, 666f, 666f));
+					LevelSelectionButton[i].renderer.material = LockedMaterial;
+					continue;
+				}
+				foreach (Transform child in LevelSelectionButton[i].transform)
+				{
+					if (child.gameObject.renderer != null && child.gameObject.tag != "Exeption")
+					{
+						child.gameObject.renderer.enabled = true;
+					}
+				}
+			}
+		}
+		if (EtapeLevelEnd < 2)
+		{
+			for (i = 0; i < ToBeDisabledAtEnd.Length; i++)
+			{
+				RuntimeServices.SetProperty(ToBeDisabledAtEnd[i].collider, "center", new Vector3(666f, 666f, 666f));
+				ToBeDisabledAtEnd[i].renderer.enabled = false;
+			}
+			for (i = 0; i < BoutonEnd.Length; i++)
+			{
+				RuntimeServices.SetProperty(BoutonEnd[i].collider, "center", new Vector3(666f, 666f, 666f));
+				BoutonEnd[i].renderer.enabled = false;
+			}
+		}
+		if (UnityEngine.Application.loadedLevelName == "Level_12_FIN_Welnoto")
+		{
+			Reference.Find("3D- NEXT LVL").renderer.enabled = false;
+			RuntimeServices.SetProperty(Reference.Find("3D- NEXT LVL").collider, "center", new Vector3(666f, 666f, 666f));
+		}
+	}
+
+	public virtual void GestionDeplacementPDV()
+	{
+		if (PreviousPDV != CurrentPDV)
+		{
+			if (!(TimerPDV < DurationPDV))
+			{
+				TargetCameraPDV.transform.position = PointsDeVue[CurrentPDV].transform.position;
+				TargetCameraPDV.transform.LookAt(TargetLookAt[CurrentPDV].transform.position);
+				PreviousPDV = CurrentPDV;
+				TimerPDV = 0f;
+			}
+			else
+			{
+				TimerPDV += RealTime.deltaTime;
+				Vector3 position = PointsDeVue[PreviousPDV].transform.position;
+				Vector3 position2 = PointsDeVue[CurrentPDV].transform.position;
+				Vector3 position3 = TargetLookAt[PreviousPDV].transform.position;
+				Vector3 position4 = TargetLookAt[CurrentPDV].transform.position;
+				float t = Mathf.Clamp(TimerPDV / DurationPDV, 0f, 1f);
+				TargetCameraPDV.transform.position = position + (position2 - position) * t;
+				VecteurLookAt = position3 + (position4 - position3) * t;
+				TargetCameraPDV.transform.LookAt(VecteurLookAt);
+			}
+		}
+		else
+		{
+			if (CurrentPDV == 1)
+			{
+				EtatFocusFresque = 0;
+				FocusFresque[0].renderer.enabled = false;
+				FocusFresque[1].renderer.enabled = false;
+				if (CustomCursor.mousePosition.x < 100 || UnityEngine.Input.GetKey(ArrayInputName[4]))
+				{
+					if (!(PalierPDVFresque <= 0f))
+					{
+						PalierPDVFresque -= 1f * RealTime.deltaTime;
+						float x = PointsDeVue[CurrentPDV].transform.position.x + 1f * RealTime.deltaTime;
+						Vector3 position = PointsDeVue[CurrentPDV].transform.position;
+						position.x = x;
+						PointsDeVue[CurrentPDV].transform.position = position;
+						float x3 = TargetLookAt[CurrentPDV].transform.position.x + 1f * RealTime.deltaTime;
+						Vector3 position2 = TargetLookAt[CurrentPDV].transform.position;
+						position2.x = x3;
+						TargetLookAt[CurrentPDV].transform.position = position2;
+					}
+				}
+				if (CustomCursor.mousePosition.x > UnityEngine.Screen.width - 100 || UnityEngine.Input.GetKey(ArrayInputName[5]))
+				{
+					if (!(PalierPDVFresque >= 5.5f))
+					{
+						PalierPDVFresque += 1f * RealTime.deltaTime;
+						float x5 = PointsDeVue[CurrentPDV].transform.position.x - 1f * RealTime.deltaTime;
+						Vector3 position3 = PointsDeVue[CurrentPDV].transform.position;
+						position3.x = x5;
+						PointsDeVue[CurrentPDV].transform.position = position3;
+						float x7 = TargetLookAt[CurrentPDV].transform.position.x - 1f * RealTime.deltaTime;
+						Vector3 position4 = TargetLookAt[CurrentPDV].transform.position;
+						position4.x = x7;
+						TargetLookAt[CurrentPDV].transform.position = position4;
+					}
+				}
+				TargetCameraPDV.transform.position = PointsDeVue[CurrentPDV].transform.position;
+				TargetCameraPDV.transform.LookAt(TargetLookAt[CurrentPDV].transform.position);
+			}
+			if (CurrentPDV == 3)
+			{
+				AchievementManager.hasNewAchievement = false;
+				FocusAchievement[0].renderer.enabled = false;
+				FocusAchievement[1].renderer.enabled = false;
+			}
+		}
+	}
+
+	public virtual void GetPerso(object TargetPerso)
+	{
+		object obj;
+		if (!(TargetPerso is GameObject))
+		{
+			obj = RuntimeServices.Coerce(TargetPerso, typeof(GameObject));
+		}
+		else
+		{
+			obj = TargetPerso;
+		}
+		PointeurSurPerso = (GameObject)obj;
+		RuntimeServices.SetProperty(PointeurSurPerso.GetComponent("PlayerController"), "ArrayInputName", ArrayInputName);
+		RuntimeServices.SetProperty(PointeurSurPerso.GetComponent("PlayerController"), "ArrayAxisName", ArrayAxisName);
+		LevelEnd = false;
+		ClicEnabled = true;
+		LevelCollectiblesArray = Trieur(LevelCollectiblesArray);
+		LevelCollectiblesArrayRare = Trieur(LevelCollectiblesArrayRare);
+		DisplayTextToUpdate();
+		Reference.Find("Plane Render To Texture").renderer.material = RenderToTextureMaterials[0];
+		NextLevel = UnityEngine.Application.loadedLevel;
+		if (UnityEngine.Mathf.RoundToInt(CurentRepop.x) != UnityEngine.Mathf.RoundToInt(this.transform.position.x))
+		{
+			UpdateRare("Repop");
+		}
+		else if (UnityEngine.Mathf.RoundToInt(CurentRepop.y) != UnityEngine.Mathf.RoundToInt(this.transform.position.y))
+		{
+			UpdateRare("Repop");
+		}
+		else
+		{
+			UpdateRare("Start");
+			SaveGame(CurrentSaveName);
+		}
+		GotPerso = true;
+	}
+
+	public virtual void GoRevertResolution()
+	{
+		checked
+		{
+			UnityEngine.Screen.SetResolution((int)PreviousResolution.x, (int)PreviousResolution.y, true);
+		}
+		Resolution[] resolutions = UnityEngine.Screen.resolutions;
+		for (int i = 0; i < ToBeDisplayedArray.length; i++)
+		{
+			object resolutionValue = UnityScript.Lang.UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(ToBeDisplayedArray[i], "GetComponent", new object[1] { "MenuButton" }), "ResolutionValue");
+			IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(UnityScript.Lang.UnityRuntimeServices.GetProperty(ToBeDisplayedArray[i], "transform"));
+			if (RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(resolutionValue, "x"), PreviousResolution.x) && RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(resolutionValue, "y"), PreviousResolution.y))
+			{
+				while (enumerator.MoveNext())
+				{
+					Transform child = (Transform)enumerator.Current;
+					if (child.gameObject.name == "Height un")
+					{
+						UnityScript.Lang.UnityRuntimeServices.Invoke(child.gameObject.GetComponent("NumberDisplay"), "Display", new object[1] { PreviousResolution.y }, typeof(MonoBehaviour));
+					}
+					if (child.gameObject.name == "Width un")
+					{
+						UnityScript.Lang.UnityRuntimeServices.Invoke(child.gameObject.GetComponent("NumberDisplay"), "Display", new object[1] { PreviousResolution.x }, typeof(MonoBehaviour));
+					}
+				}
+			}
+			else
+			{
+				while (enumerator.MoveNext())
+				{
+					Transform child = (Transform)enumerator.Current;
+					if (child.gameObject.name == "Height mille")
+					{
+						UnityScript.Lang.UnityRuntimeServices.Invoke(child.gameObject.GetComponent("NumberDisplay"), "Display", new object[1] { resolutions[i].height }, typeof(MonoBehaviour));
+					}
+					if (child.gameObject.name == "Width mille")
+					{
+						UnityScript.Lang.UnityRuntimeServices.Invoke(child.gameObject.GetComponent("NumberDisplay"), "Display", new object[1] { resolutions[i].width }, typeof(MonoBehaviour));
+					}
+				}
+			}
+		}
+		UnityEngine.Object[] cameras = UnityEngine.Object.FindObjectsOfType(typeof(Camera));
+		for (int j = 0; j < cameras.Length; j++)
+		{
+			Camera camera = (Camera)cameras[j];
+			if (camera.GetComponent("ResizeViewport") != null)
+			{
+				camera.nearClipPlane = 0.5f;
+			}
+		}
+		StartCoroutine(DelayedSave());
+	}
+
+	public virtual IEnumerator CountDownReso(object TempsMax)
+	{
+		return TriggerFadeIn(TempsMax);
+	}
+
+	public virtual void BypassReso()
+	{
+		StopCoroutine("CountDownReso");
+		StartCoroutine("CountDownReso", 0);
 	}
 }
