@@ -8,44 +8,12 @@ public partial class Gestion : MonoBehaviour
 {
 	public virtual IEnumerator NewHighScoreMethod()
 	{
-		return LayerMalusAntiPerma();
+		return NewHighScoreSequence();
 	}
 	
 	public virtual IEnumerator AllTheRareMethod()
 	{
-		bool isTrue = true;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		if (AllTheRare == isTrue)
-		{
-			MessageRare.renderer.enabled = true;
-		}
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		yield return null;
-		UnityRuntimeServices.Invoke(DisplayNumberMain.GetComponent("NumberDisplay"), "DisplayPlusPlus", new object[]{GetCollectibleCount()}, typeof(MonoBehaviour));
-		EtapeLevelEnd++;
+		return AllTheRareSequence();
 	}
 	
 	public virtual void TriggerTheDisplay()

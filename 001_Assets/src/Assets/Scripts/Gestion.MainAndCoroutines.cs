@@ -74,7 +74,7 @@ public partial class Gestion : MonoBehaviour
 			LevelCollectiblesEtat[inter] = 1;
 	}
 	
-	public virtual IEnumerator TriggerFadeIn (object TempsMax){
+	public virtual IEnumerator ResolutionCountDown (object TempsMax){
 		float TimeTotal;
 		TimeTotal = System.Convert.ToSingle(TempsMax);
 		while(TimeTotal > 0)
@@ -101,7 +101,7 @@ public partial class Gestion : MonoBehaviour
 		ResolutionRevertMethod();
 	}
 	
-	public virtual IEnumerator LayerMalusAntiPerma (){
+	public virtual IEnumerator NewHighScoreSequence (){
 		for (int frame = 0; frame < 13; frame++)
 			yield return null;
 		if(NewHighScore == true)
@@ -127,7 +127,7 @@ public partial class Gestion : MonoBehaviour
 		}
 	}
 	
-	public virtual IEnumerator LayerMalusAntiPermaRare (){
+	public virtual IEnumerator AllTheRareSequence (){
 		for (int frame = 0; frame < 13; frame++)
 			yield return null;
 		if(AllTheRare == true)

@@ -510,7 +510,7 @@ public partial class Gestion : MonoBehaviour
 
 	public virtual IEnumerator CountDownReso(object TempsMax)
 	{
-		return TriggerFadeIn(TempsMax);
+		return ResolutionCountDown(TempsMax);
 	}
 
 	public virtual void BypassReso()
