@@ -6,7 +6,7 @@ public class ParticleEmitterCleanup : MonoBehaviour
 {
 	public virtual void FixedUpdate()
 	{
-		if ((ParticleEmitter)gameObject.GetComponentInChildren(typeof(ParticleEmitter)) == null)
+		if (gameObject.GetComponentInChildren(typeof(ParticleEmitter)) == null)
 			Destroy(gameObject);
 	}
 }

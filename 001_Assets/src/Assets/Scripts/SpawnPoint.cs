@@ -15,8 +15,7 @@ public class SpawnPoint : MonoBehaviour {
 	}
 	
 	public virtual void Update (){
-		bool Temp = true;
-		if(Application.isLoadingLevel == false && SpawnReady == Temp){
+		if(Application.isLoadingLevel == false && SpawnReady){
 			PointeurSurPerso = Reference.Find("Perso");
 			PointeurSurCamera = Reference.Find("CAMERA");
 			if(Reference.Find("WorldOperator") != null){
@@ -32,14 +31,9 @@ public class SpawnPoint : MonoBehaviour {
 	
 	public virtual void Main (){
 		if(Reference.Find("RenderToTexture")){
-			float Temp = Reference.Find("RenderToTexture").transform.eulerAngles.y + 180;
-			Vector3 Temp2 = Reference.Find("RenderToTexture").transform.eulerAngles;
-			float TempBis;
-			Vector3 TempBis2;
-			TempBis2 = Temp2;
-			TempBis2.y = TempBis = Temp;
-			Vector3 TempTer;
-			Reference.Find("RenderToTexture").transform.eulerAngles = TempTer = TempBis2;
+			Vector3 angles = Reference.Find("RenderToTexture").transform.eulerAngles;
+			angles.y += 180;
+			Reference.Find("RenderToTexture").transform.eulerAngles = angles;
 		}
 	}
 }

@@ -33,13 +33,9 @@ public class TriggerEau : MonoBehaviour {
 	
 	public virtual void OnTriggerStay (Collider other){
 		if(other.gameObject.name =="Perso"){
-				Vector3 Temp = TargetRiple.transform.position;
-					float TempBis;
-					Vector3 TempBis2;
-					TempBis2 = Temp;
-					TempBis2.x = TempBis = other.transform.position.x;
-					Vector3 TempTer;
-					TargetRiple.transform.position = TempTer = TempBis2;	
+				Vector3 ripplePosition = TargetRiple.transform.position;
+				ripplePosition.x = other.transform.position.x;
+				TargetRiple.transform.position = ripplePosition;
 				
 				
 		}

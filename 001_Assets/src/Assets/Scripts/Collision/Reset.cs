@@ -25,7 +25,7 @@ public class Reset : MonoBehaviour
         GameObject[] gameObjectArray;
         if (Reference.Find("BoutonFinDeJeu") != null)
             return;
-        object saveName = UnityRuntimeServices.GetProperty((MonoBehaviour) Reference.Find("WorldOperator").GetComponent(typeof (MonoBehaviour)), "CurrentSaveName");
+        object saveName = UnityRuntimeServices.GetProperty(Reference.Find("WorldOperator").GetComponent(typeof (MonoBehaviour)), "CurrentSaveName");
         if (!(saveName is string))
             saveName = RuntimeServices.Coerce(saveName, typeof (string));
         this.Slot = (string) saveName;

@@ -14,9 +14,8 @@ public class TriggerKinematikLV12 : MonoBehaviour {
 		}
 
 	public  void  OnTriggerEnter ( Collider other  ){
-		bool  lS= true;
 		if (other.gameObject.rigidbody && other.gameObject.name != "roue02" && other.gameObject.name != "roue01" && other.gameObject.name != "roue01cassee" && other.gameObject.name != "roue02cassee" && other.gameObject.name != "Feu" ) {
-			if (other.gameObject.rigidbody.isKinematic == lS) {
+			if (other.gameObject.rigidbody.isKinematic) {
 				other.gameObject.rigidbody.isKinematic = false;
 				other.gameObject.layer = 2;
 				other.collider.isTrigger = true;

@@ -7,19 +7,16 @@ public class PlayEndVideo : MonoBehaviour {
 	 public GameObject Fondu;
 	 public MovieTexture TargetVideo;
  	 public AudioSource TargetAudio;
-	 private bool  BoleanDeMerde;
+	 private bool  VideoStarted;
 	
-	public PlayEndVideo (){
-		}
-
 	public void Awake (){
 	TargetVideo.loop = TargetAudio.loop = false;
 	TargetVideo.Stop();
 	TargetAudio.Stop();
-	StartCoroutine(ZeCoroutine());
+	StartCoroutine(PlayVideo());
 		}
 
-	public IEnumerator ZeCoroutine (){
+	public IEnumerator PlayVideo (){
 		
 		yield return null ;
         Color fonduColor = Fondu.guiTexture.color;
@@ -27,7 +24,7 @@ public class PlayEndVideo : MonoBehaviour {
         Fondu.guiTexture.color = fonduColor;
         yield return new WaitForSeconds(1f);
         yield return FadeManager.WaitForFadeOut(Fondu, 3);
-		BoleanDeMerde = true;
+		VideoStarted = true;
 		TargetVideo.Play();
 		TargetAudio.Play();
         while (TargetVideo.isPlaying) yield return null; 

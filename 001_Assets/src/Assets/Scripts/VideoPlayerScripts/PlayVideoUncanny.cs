@@ -9,12 +9,9 @@ public class PlayVideoUncanny : MonoBehaviour {
 	 public MovieTexture TargetVideo;
  	 public AudioSource TargetAudio;
 	 private bool  SaveExist;
-	 private bool  BoleanDeMerde;
+	 private bool  VideoStarted;
 	 private KeyCode InputStartButton = KeyCode.Joystick3Button7;
 	
-	public PlayVideoUncanny (){
-		}
-
 	public void Awake (){
 		TargetVideo.loop = TargetAudio.loop = false;
 		TargetVideo.Stop();
@@ -37,18 +34,17 @@ public class PlayVideoUncanny : MonoBehaviour {
 		
 		
 		LoadInputStart();
-		StartCoroutine(ZeCoroutine());
+		StartCoroutine(PlayVideo());
 		}
 
-	public IEnumerator ZeCoroutine (){
-		bool  lK= true;
+	public IEnumerator PlayVideo (){
 		yield return null ;
         Color fonduColor = Fondu.guiTexture.color;
         fonduColor.a = 0.5f;
         Fondu.guiTexture.color = fonduColor;
         yield return new WaitForSeconds(1f);
         yield return FadeManager.WaitForFadeOut(Fondu, 3);
-		BoleanDeMerde = true;
+		VideoStarted = true;
 		TargetVideo.Play();
 		TargetAudio.Play();
         while (TargetVideo.isPlaying) yield return null; 
@@ -73,7 +69,7 @@ public class PlayVideoUncanny : MonoBehaviour {
 		
 		
 		yield return new WaitForSeconds(1f);
-		if( SaveExist == lK) {
+		if( SaveExist) {
 		Application.LoadLevel("Start");
 			} else {
 				Application.LoadLevel("Scene Resolution");				
@@ -81,7 +77,6 @@ public class PlayVideoUncanny : MonoBehaviour {
 		}	
 	
 	public void Update (){
-		bool  a= true;
 		if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(InputStartButton)) {
 			
 		if (System.IO.File.Exists (Application.dataPath + "\\Slot01.data")) {					
@@ -101,7 +96,7 @@ public class PlayVideoUncanny : MonoBehaviour {
 			}	
 			
 			
-			if( a==SaveExist) {
+			if( SaveExist) {
 			Application.LoadLevel("Start");
 				} else {
 					Application.LoadLevel("Scene Resolution");				

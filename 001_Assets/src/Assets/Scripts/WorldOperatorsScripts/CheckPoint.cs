@@ -10,9 +10,6 @@ public class CheckPoint : MonoBehaviour {
 	public GameObject LinkedLight;
 	public GameObject LinkedParticles;
 
-	public CheckPoint (){
-		}
-
 	public void Awake (){
 		if (Reference.Find("WorldOperator")) {
 			if(LinkedLight != null) {

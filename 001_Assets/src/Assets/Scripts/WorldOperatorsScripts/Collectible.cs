@@ -10,9 +10,6 @@ public class Collectible : MonoBehaviour {
 	public bool Void;
 	
 
-	public Collectible (){
-		}
-
 	public void Awake (){
 		if (Reference.Find("WorldOperator")) {
 		if(Void == false) {

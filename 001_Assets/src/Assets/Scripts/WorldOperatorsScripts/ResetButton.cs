@@ -6,9 +6,6 @@ public class ResetButton : MonoBehaviour {
 	 
 	private bool  Antirepet;
 
-	public ResetButton (){
-		}
-
 	public void Update (){
 		}
 
@@ -19,8 +16,7 @@ public class ResetButton : MonoBehaviour {
 		}
 		
 	public  void  OnMouseUp (){
-		bool  l= true;
-		if(Antirepet == l) {
+		if(Antirepet) {
 			Antirepet = false;
 			Application.LoadLevel ("Reset");
 			}

@@ -16,8 +16,7 @@ public class RigidbodyGate : MonoBehaviour {
 		}
 		
 	public void Update (){
-		bool  l= true;
-		if(Target1.rigidbody.isKinematic== l && Target2.rigidbody.isKinematic== l && Target3.rigidbody.isKinematic== l) {
+		if(Target1.rigidbody.isKinematic && Target2.rigidbody.isKinematic && Target3.rigidbody.isKinematic) {
 			if(DoneEnter == false) {
 				DoneEnter = true;
 				 DoneExit = false;

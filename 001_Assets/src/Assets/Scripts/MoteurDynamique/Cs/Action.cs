@@ -9,7 +9,4 @@ public class Action
 
 	public float ValeurNumerique;
 
-	public Action()
-	{
-	}
 }

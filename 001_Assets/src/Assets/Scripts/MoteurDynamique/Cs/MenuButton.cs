@@ -26,10 +26,6 @@ public class MenuButton : MonoBehaviour
 
 	public float ScalefactorRollover = 0.5f;
 
-	public MenuButton()
-	{
-	}
-
 	public virtual void Update()
 	{
 	}
@@ -38,18 +34,16 @@ public class MenuButton : MonoBehaviour
 	{
 		if (!Antirepet)
 		{
-			if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty((MonoBehaviour)TargetGestion.GetComponent(typeof(MonoBehaviour)), "PreviousPDV"), UnityRuntimeServices.GetProperty((MonoBehaviour)TargetGestion.GetComponent(typeof(MonoBehaviour)), "CurrentPDV")))
+			if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(TargetGestion.GetComponent(typeof(MonoBehaviour)), "PreviousPDV"), UnityRuntimeServices.GetProperty(TargetGestion.GetComponent(typeof(MonoBehaviour)), "CurrentPDV")))
 			{
 				Antirepet = true;
 			}
 		}
-		return;
 	}
 
 	public virtual void MouseUp()
 	{
-		bool flag = true;
-		if (Antirepet == flag && RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty((MonoBehaviour)TargetGestion.GetComponent(typeof(MonoBehaviour)), "ClicEnabled"), (object)true) && RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty((MonoBehaviour)TargetGestion.GetComponent(typeof(MonoBehaviour)), "PreviousPDV"), UnityRuntimeServices.GetProperty((MonoBehaviour)TargetGestion.GetComponent(typeof(MonoBehaviour)), "CurrentPDV")))
+		if (Antirepet && RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(TargetGestion.GetComponent(typeof(MonoBehaviour)), "ClicEnabled"), true) && RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(TargetGestion.GetComponent(typeof(MonoBehaviour)), "PreviousPDV"), UnityRuntimeServices.GetProperty(TargetGestion.GetComponent(typeof(MonoBehaviour)), "CurrentPDV")))
 		{
 			Antirepet = false;
 			if (Reference.Find("AudioSource Clic"))
@@ -90,7 +84,7 @@ public class MenuButton : MonoBehaviour
 					{
 						if (Level == "CloseMenu")
 						{
-							if (Application.loadedLevelName != "Start" && RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(TargetGestion.GetComponent("Gestion"), "LevelEnd"), (object)false))
+							if (Application.loadedLevelName != "Start" && RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(TargetGestion.GetComponent("Gestion"), "LevelEnd"), false))
 							{
 								UnityRuntimeServices.Invoke(TargetGestion.GetComponent("Gestion"), "CloseMenu", new object[0], typeof(MonoBehaviour));
 							}
@@ -110,31 +104,28 @@ public class MenuButton : MonoBehaviour
 								if (Level == "Reso")
 								{
 									int x = Screen.currentResolution.width;
-									object previousResolutionX = UnityRuntimeServices.GetProperty((MonoBehaviour)TargetGestion.GetComponent(typeof(MonoBehaviour)), "PreviousResolution");
+									object previousResolutionX = UnityRuntimeServices.GetProperty(TargetGestion.GetComponent(typeof(MonoBehaviour)), "PreviousResolution");
 									RuntimeServices.SetProperty(previousResolutionX, "x", x);
-									UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange((MonoBehaviour)TargetGestion.GetComponent(typeof(MonoBehaviour)), "PreviousResolution", previousResolutionX)});
+									UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(TargetGestion.GetComponent(typeof(MonoBehaviour)), "PreviousResolution", previousResolutionX)});
 									int y = Screen.currentResolution.height;
-									object previousResolutionY = UnityRuntimeServices.GetProperty((MonoBehaviour)TargetGestion.GetComponent(typeof(MonoBehaviour)), "PreviousResolution");
+									object previousResolutionY = UnityRuntimeServices.GetProperty(TargetGestion.GetComponent(typeof(MonoBehaviour)), "PreviousResolution");
 									RuntimeServices.SetProperty(previousResolutionY, "y", y);
-									UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange((MonoBehaviour)TargetGestion.GetComponent(typeof(MonoBehaviour)), "PreviousResolution", previousResolutionY)});
-									checked
+									UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(TargetGestion.GetComponent(typeof(MonoBehaviour)), "PreviousResolution", previousResolutionY)});
+									Screen.SetResolution((int)ResolutionValue.x, (int)ResolutionValue.y, true);
+									UnityRuntimeServices.Invoke(TargetGestion.GetComponent(typeof(MonoBehaviour)), "SwitchFocusResolution", new object[]{this.gameObject}, typeof(MonoBehaviour));
+									UnityEngine.Object[] cameras = UnityEngine.Object.FindObjectsOfType(typeof(Camera));
+									for (int i = 0; i < cameras.Length; i++)
 									{
-										Screen.SetResolution((int)ResolutionValue.x, (int)ResolutionValue.y, true);
-									}
-									UnityRuntimeServices.Invoke((MonoBehaviour)TargetGestion.GetComponent(typeof(MonoBehaviour)), "SwitchFocusResolution", new object[]{this.gameObject}, typeof(MonoBehaviour));
-									UnityEngine.Object[] array = UnityEngine.Object.FindObjectsOfType(typeof(Camera));
-									for (int i = 0; i < Extensions.get_length(array); i = checked(i + 1))
-									{
-										if (RuntimeServices.ToBool(RuntimeServices.Invoke(array[i], "GetComponent", new object[]{"ResizeViewport"})))
+										if (RuntimeServices.ToBool(RuntimeServices.Invoke(cameras[i], "GetComponent", new object[]{"ResizeViewport"})))
 										{
 											float nearClip = 0.5f;
-											UnityEngine.Object cameraObject = array[i];
+											UnityEngine.Object cameraObject = cameras[i];
 											object cameraComponent = UnityRuntimeServices.GetProperty(cameraObject, "camera");
 											RuntimeServices.SetProperty(cameraComponent, "nearClipPlane", nearClip);
-											UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(cameraObject, "camera", cameraComponent), new UnityRuntimeServices.SliceValueTypeChange(array, i, cameraObject)});
+											UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(cameraObject, "camera", cameraComponent), new UnityRuntimeServices.SliceValueTypeChange(cameras, i, cameraObject)});
 										}
 									}
-									UnityRuntimeServices.Invoke((MonoBehaviour)TargetGestion.GetComponent(typeof(MonoBehaviour)), "ConfirmResolution", new object[0], typeof(MonoBehaviour));
+									UnityRuntimeServices.Invoke(TargetGestion.GetComponent(typeof(MonoBehaviour)), "ConfirmResolution", new object[0], typeof(MonoBehaviour));
 								}
 								else
 								{
@@ -169,7 +160,7 @@ public class MenuButton : MonoBehaviour
 													if (Level == "GoToStart")
 													{
 														RuntimeServices.SetProperty(this.collider, "center", new Vector3(666f, 666f, 666f));
-														UnityRuntimeServices.Invoke((MonoBehaviour)TargetGestion.GetComponent(typeof(MonoBehaviour)), "GoFade", new object[0], typeof(MonoBehaviour));
+														UnityRuntimeServices.Invoke(TargetGestion.GetComponent(typeof(MonoBehaviour)), "GoFade", new object[0], typeof(MonoBehaviour));
 													}
 													else
 													{
@@ -200,12 +191,10 @@ public class MenuButton : MonoBehaviour
 				}
 			}
 		}
-		return;
 	}
 
 	public virtual void TriggerMouseOver()
 	{
-		bool flag = true;
 		if (!RuntimeServices.EqualityOperator(this.transform.localScale.x, RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(ScaleZero, "x"), RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(ScaleZero, "x"), ScalefactorRollover))))
 		{
 			TriggerMouseEnter();
@@ -223,7 +212,7 @@ public class MenuButton : MonoBehaviour
 		}
 		else
 		{
-			if (Input.GetMouseButton(0) == flag)
+			if (Input.GetMouseButton(0))
 			{
 				MouseDown();
 			}
@@ -236,7 +225,7 @@ public class MenuButton : MonoBehaviour
 
 	public virtual void TriggerMouseEnter()
 	{
-		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty((MonoBehaviour)TargetGestion.GetComponent(typeof(MonoBehaviour)), "PreviousPDV"), UnityRuntimeServices.GetProperty((MonoBehaviour)TargetGestion.GetComponent(typeof(MonoBehaviour)), "CurrentPDV")))
+		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(TargetGestion.GetComponent(typeof(MonoBehaviour)), "PreviousPDV"), UnityRuntimeServices.GetProperty(TargetGestion.GetComponent(typeof(MonoBehaviour)), "CurrentPDV")))
 		{
 			if (Extensions.get_length(MaterialRollover) != 0)
 			{
@@ -267,7 +256,6 @@ public class MenuButton : MonoBehaviour
 				Reference.Find("AudioSource RollOver").audio.Play();
 			}
 		}
-		return;
 	}
 
 	public virtual void MouseExit()
@@ -284,14 +272,12 @@ public class MenuButton : MonoBehaviour
 			}
 			this.transform.localScale = (Vector3)ScaleZero;
 		}
-		return;
 	}
 
 	public virtual void TriggerMouseExit()
 	{
 		MouseExit();
 		this.gameObject.BroadcastMessage("ParentRollout", SendMessageOptions.DontRequireReceiver);
-		return;
 	}
 
 	public virtual void Awake()
@@ -303,9 +289,8 @@ public class MenuButton : MonoBehaviour
 	{
 		if (this.guiTexture)
 		{
-			int alpha = 0;
 			Color color = this.guiTexture.color;
-			color.a = alpha;
+			color.a = 0;
 			this.guiTexture.color = color;
 		}
 		UnityEngine.Object.DontDestroyOnLoad(this);
@@ -315,6 +300,5 @@ public class MenuButton : MonoBehaviour
 		{
 			linkedLight.intensity = 0f;
 		}
-		return;
 	}
 }
