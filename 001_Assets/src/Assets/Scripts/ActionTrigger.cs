@@ -38,11 +38,10 @@ public class ActionTrigger : MonoBehaviour {
 	private const BindingFlags MemberFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 	
 	public virtual void Start (){
-		bool value = true;
 	
 		if(Reference.Find("WorldOperator")){
 		
-			if(MonoIndexExeption == value){
+			if(MonoIndexExeption){
 				if(System.Convert.ToDouble(GetMember(Reference.Find("WorldOperator").GetComponent(typeof(MonoBehaviour)), "CurrentIndex")) == NextCheckPoint){
 					
 					AplyEnterAction();
@@ -82,7 +81,6 @@ public class ActionTrigger : MonoBehaviour {
 	}
 	
 	public virtual void UniversalUpdate (object ActionArray, object AssetArray, object Index) {
-		bool manil = true;
 		Action[] actions = (Action[])ActionArray;
 		GameObject[] assets = (GameObject[])AssetArray;
 		int index = System.Convert.ToInt32(Index);
@@ -374,7 +372,7 @@ public class ActionTrigger : MonoBehaviour {
 		}else if(actions[index].idAction == 30){
 		
 			source = assets[index].audio;
-			if (source.isPlaying == manil){
+			if (source.isPlaying){
 				source.Stop();
 			}
 			index = index + 1;
@@ -491,36 +489,35 @@ public class ActionTrigger : MonoBehaviour {
 	
 	public virtual void OnTriggerEnter(Collider other) {
 		
-		bool value = true;
 	
-		if(Activation == value){
+		if(Activation){
 		
 			if((PointeurSurGestion == null)&&(Reference.Find("WorldOperator"))){
 				PointeurSurGestion = Reference.Find("WorldOperator");
 			}
 			
 			if(PointeurSurGestion != null){
-				if ((other.gameObject.name == "Perso")&&(TriggerPerso == value)){
+				if ((other.gameObject.name == "Perso")&&(TriggerPerso)){
 					StartCoroutine(DelayedActivation());
 				}
 			}else{
-				if ((other.gameObject.name == "Perso")&&(TriggerPerso == value)){
+				if ((other.gameObject.name == "Perso")&&(TriggerPerso)){
 					AplyEnterAction();
 				}
 			}
 			
 			
 			if((other.gameObject.name == "Bad Graine(Clone)")||(other.gameObject.name == "Projectil(Clone)"))
-				if (TriggerGraine == value){ 
+				if (TriggerGraine){ 
 					SetMember(other.gameObject.GetComponent("Projectil"), "TriggerToUpdate", gameObject);
 					AplyEnterAction();
 				}
 			
-			if ((other.gameObject.name == "Feu") && (System.Convert.ToBoolean(GetMember(other.gameObject.GetComponent("FireSpreader"), "IsIgnited")) == true) && (TriggerFeu == value)){
+			if ((other.gameObject.name == "Feu") && (System.Convert.ToBoolean(GetMember(other.gameObject.GetComponent("FireSpreader"), "IsIgnited")) == true) && (TriggerFeu)){
 				AplyEnterAction();
 			}
 			
-			if((TriggerTQP == value) && (other.gameObject.GetComponent("FireBeam"))){
+			if((TriggerTQP) && (other.gameObject.GetComponent("FireBeam"))){
 				
 				SetMember(other.gameObject.GetComponent("FireBeam"), "TriggerToUpdate", gameObject);
 				
@@ -539,36 +536,35 @@ public class ActionTrigger : MonoBehaviour {
 	
 	public virtual void OnTriggerExit(Collider other) {
 		
-		bool value = true;
 	
-		if(Activation == value){
+		if(Activation){
 			if(PointeurSurGestion == null && Reference.Find("WorldOperator")){
 				PointeurSurGestion = Reference.Find("WorldOperator");
 			}
 			
 			if(PointeurSurGestion != null){
-				if ((other.gameObject.name == "Perso")&&(TriggerPerso == value)&&(System.Convert.ToBoolean(GetMember(Reference.Find("WorldOperator").GetComponent("Gestion"), "GoRepop")) == false)&&(System.Convert.ToBoolean(GetMember(Reference.Find("WorldOperator").GetComponent("Gestion"), "WillGoRepop")) == false)){
+				if ((other.gameObject.name == "Perso")&&(TriggerPerso)&&(System.Convert.ToBoolean(GetMember(Reference.Find("WorldOperator").GetComponent("Gestion"), "GoRepop")) == false)&&(System.Convert.ToBoolean(GetMember(Reference.Find("WorldOperator").GetComponent("Gestion"), "WillGoRepop")) == false)){
 					AplyExitAction();
 				}
 			}else {
-				if((other.gameObject.name == "Perso")&&(TriggerPerso == value)){
+				if((other.gameObject.name == "Perso")&&(TriggerPerso)){
 					AplyExitAction();
 				}
 			}
 			
 			if((other.gameObject.name == "Bad Graine(Clone)")||(other.gameObject.name == "Projectil(Clone)")){
-				if (TriggerGraine == value){ 
+				if (TriggerGraine){ 
 				
 					SetMember(other.gameObject.GetComponent("Projectil"), "TriggerToUpdate", null);
 					AplyExitAction();
 				}
 			}
 			
-			if ((other.gameObject.name == "Feu") && (System.Convert.ToBoolean(GetMember(other.gameObject.GetComponent("FireSpreader"), "IsIgnited")) == true) && (TriggerFeu == value)){
+			if ((other.gameObject.name == "Feu") && (System.Convert.ToBoolean(GetMember(other.gameObject.GetComponent("FireSpreader"), "IsIgnited")) == true) && (TriggerFeu)){
 				AplyExitAction();
 			}
 			
-			if((TriggerTQP == value) && (other.gameObject.GetComponent("FireBeam"))){
+			if((TriggerTQP) && (other.gameObject.GetComponent("FireBeam"))){
 			
 				SetMember(other.gameObject.GetComponent("FireBeam"), "TriggerToUpdate", null);
 				

@@ -162,11 +162,10 @@ public class FireBeam : MonoBehaviour
 
     public virtual void Delete()
     {
-        bool go = true;
         if (!this.Metal)
         {
             this.CurrentlyDeleted = true;
-            if (this.HaveChild == go)
+            if (this.HaveChild)
             {
                 int index = 0;
                 for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", index, RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(this.ChildArray, "length"), 1))); index = checked(index + 1))
@@ -220,8 +219,7 @@ public class FireBeam : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool isTrue = true;
-        if (RuntimeServices.EqualityOperator(this.Smoke, this.gameObject) && this.Burning == isTrue)
+        if (RuntimeServices.EqualityOperator(this.Smoke, this.gameObject) && this.Burning)
         {
             if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", this.DistancePoutre, RuntimeServices.InvokeBinaryOperator("op_Multiply", this.transform.localScale.y, UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.collider, "size"), "y")))))
             {
@@ -285,7 +283,7 @@ public class FireBeam : MonoBehaviour
                 this.FeedbackFeuTQP.transform.position = firePosition;
             }
         }
-        if (this.Burning == isTrue)
+        if (this.Burning)
         {
             if (this.TimerCombustion == 200)
             {
@@ -297,7 +295,7 @@ public class FireBeam : MonoBehaviour
                 this.TimerCombustion += 1;
             }
         }
-        if (this.Burning == isTrue)
+        if (this.Burning)
         {
             if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", this.DistancePoutre, RuntimeServices.InvokeBinaryOperator("op_Multiply", this.transform.localScale.y, UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.collider, "size"), "y")))))
             {
@@ -395,7 +393,7 @@ public class FireBeam : MonoBehaviour
         }
         if (this.FadeOut == 3)
         {
-            if (this.Burning == isTrue)
+            if (this.Burning)
             {
                 this.Smoke = (GameObject)UnityEngine.Object.Instantiate(this.FeedbackCendreTQP, (Vector3)RuntimeServices.InvokeBinaryOperator("op_Subtraction", this.transform.position, RuntimeServices.InvokeBinaryOperator("op_Division", RuntimeServices.InvokeBinaryOperator("op_Multiply", this.transform.TransformDirection(0, 1, 0) * this.transform.localScale.y, UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.collider, "size"), "y")), 2)), (Quaternion)UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.TargetTexture, "transform"), "rotation"));
                 RuntimeServices.SetProperty(UnityRuntimeServices.GetProperty(this.Smoke, "transform"), "localScale", UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.TargetTexture, "transform"), "localScale"));
@@ -731,7 +729,6 @@ public class FireBeam : MonoBehaviour
 
     public virtual void Main()
     {
-        bool isTrue = true;
         this.ChildArray = new UnityScript.Lang.Array();
         if (RuntimeServices.EqualityOperator(this.Parent, null))
         {
@@ -741,7 +738,7 @@ public class FireBeam : MonoBehaviour
         {
             this.Trigger = this.gameObject;
         }
-        if (this.Pente60 == isTrue)
+        if (this.Pente60)
         {
             this.gameObject.tag = "Pente60";
         }

@@ -130,7 +130,6 @@ public partial class Gestion : MonoBehaviour
 
     public virtual IEnumerator FromReset(object AnimationName)
     {
-        bool ln = true;
         string ClipName = (string)RuntimeServices.Coerce(AnimationName, typeof(string));
 
         GameObject PointeurSurAnimeCameraMenu = Reference.Find("Conteneur Camera Pour Anime");
@@ -177,13 +176,13 @@ public partial class Gestion : MonoBehaviour
         RuntimeServices.SetProperty(Reference.Find("Slot02").collider, "center", new Vector3(0, 0, -5));
         RuntimeServices.SetProperty(Reference.Find("Slot03").collider, "center", new Vector3(0, 0, -5));
 
-        if (Reference.Find("Poubelle01").renderer.enabled == ln) 
+        if (Reference.Find("Poubelle01").renderer.enabled) 
             RuntimeServices.SetProperty(Reference.Find("Poubelle01").collider, "center", new Vector3(0, 0, 0));
 
-        if (Reference.Find("Poubelle02").renderer.enabled == ln)
+        if (Reference.Find("Poubelle02").renderer.enabled)
             RuntimeServices.SetProperty(Reference.Find("Poubelle02").collider, "center", new Vector3(0, 0, 0));
 
-        if (Reference.Find("Poubelle03").renderer.enabled == ln)
+        if (Reference.Find("Poubelle03").renderer.enabled)
             RuntimeServices.SetProperty(Reference.Find("Poubelle03").collider, "center", new Vector3(0, 0, 0));
 
         RuntimeServices.SetProperty(Reference.Find("Quit").collider, "center", new Vector3(0, 0, 0));
@@ -210,7 +209,6 @@ public partial class Gestion : MonoBehaviour
 	{
 		if (Reference.Find("FadeCam")) Reference.Find("FadeCam").camera.depth = -23;
 		RuntimeServices.SetProperty(KillCollider.collider, "center", new Vector3(666, 666, 666));
-        bool ln = true;
 		
 		if (CurrentConfirmation == "Title")
 		{
@@ -250,13 +248,13 @@ public partial class Gestion : MonoBehaviour
 			RuntimeServices.SetProperty(Reference.Find("Slot02").collider, "center", new Vector3(0, 0, -5));
 			RuntimeServices.SetProperty(Reference.Find("Slot03").collider, "center", new Vector3(0, 0, -5));
 			
-			if (Reference.Find("Poubelle01").renderer.enabled == ln) 
+			if (Reference.Find("Poubelle01").renderer.enabled) 
             RuntimeServices.SetProperty(Reference.Find("Poubelle01").collider, "center", new Vector3(0, 0, 0));
 
-			if (Reference.Find("Poubelle02").renderer.enabled == ln)
+			if (Reference.Find("Poubelle02").renderer.enabled)
             RuntimeServices.SetProperty(Reference.Find("Poubelle02").collider, "center", new Vector3(0, 0, 0));
 
-			if (Reference.Find("Poubelle03").renderer.enabled == ln)
+			if (Reference.Find("Poubelle03").renderer.enabled)
             RuntimeServices.SetProperty(Reference.Find("Poubelle03").collider, "center", new Vector3(0, 0, 0));
 
 			RuntimeServices.SetProperty(Reference.Find("Quit").collider, "center", new Vector3(0, 0, 0));
@@ -305,7 +303,6 @@ public partial class Gestion : MonoBehaviour
 		
 	public virtual void No()
 	{
-        bool ln = true;
 		SetGuiAlpha(InputBackground, 0);
         InputBackground.gameObject.layer = 2;
         SetGuiAlpha(ConfirmScreen, 0);
@@ -324,13 +321,13 @@ public partial class Gestion : MonoBehaviour
 			RuntimeServices.SetProperty(Reference.Find("Slot02").collider, "center", new Vector3(0, 0, -5));
 			RuntimeServices.SetProperty(Reference.Find("Slot03").collider, "center", new Vector3(0, 0, -5));
 			
-			if (Reference.Find("Poubelle01").renderer.enabled == ln) 
+			if (Reference.Find("Poubelle01").renderer.enabled) 
             RuntimeServices.SetProperty(Reference.Find("Poubelle01").collider, "center", new Vector3(0, 0, 0));
 
-			if (Reference.Find("Poubelle02").renderer.enabled == ln)
+			if (Reference.Find("Poubelle02").renderer.enabled)
             RuntimeServices.SetProperty(Reference.Find("Poubelle02").collider, "center", new Vector3(0, 0, 0));
 
-			if (Reference.Find("Poubelle03").renderer.enabled == ln)
+			if (Reference.Find("Poubelle03").renderer.enabled)
             RuntimeServices.SetProperty(Reference.Find("Poubelle03").collider, "center", new Vector3(0, 0, 0));
 
 			RuntimeServices.SetProperty(Reference.Find("Quit").collider, "center", new Vector3(0, 0, 0));

@@ -212,7 +212,6 @@ public partial class Gestion : MonoBehaviour
 	}
 
 	public virtual  void  NonEventGetInput (  ){
-		bool Check = true;
 
 		if(InputScreen.guiTexture.color.a == 1){
 			if(IndexInput == 8 || IndexInput == 9 || IndexInput == 10 || IndexInput == 11 || IndexInput == 12 || IndexInput == 13){
@@ -254,65 +253,65 @@ public partial class Gestion : MonoBehaviour
 		if(InputScreen.guiTexture.color.a == 1){
 			if(IndexInput == 1 || IndexInput == 2 || IndexInput == 3){ 								//input autre que les axes
 				if(Input.anyKeyDown && AntiRepetInputAssign == false)		AntiRepetInputAssign = true;
-				if(AntiRepetInputAssign == Check){
-					if(Input.GetKeyUp(KeyCode.JoystickButton0) == Check)	{
+				if(AntiRepetInputAssign){
+					if(Input.GetKeyUp(KeyCode.JoystickButton0))	{
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton0;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton1) == Check)	{
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton1))	{
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton1;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton2) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton2)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton2;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton3) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton3)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton3;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton4) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton4)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton4;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton5) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton5)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton5;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton6) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton6)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton6;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton7) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton7)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton7;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton8) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton8)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton8;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton9) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton9)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton9;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton10) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton10)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton10;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton11) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton11)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton11;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton12) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton12)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton12;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton13) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton13)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton13;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton14) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton14)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton14;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton15) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton15)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton15;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton16) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton16)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton16;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton17) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton17)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton17;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton18) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton18)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton18;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton19) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton19)){
 						ArrayInputName[IndexInput] = KeyCode.JoystickButton19;
 						EndEvent();
 					}
@@ -325,65 +324,65 @@ public partial class Gestion : MonoBehaviour
 		if(InputScreen.guiTexture.color.a == 1){
 			if(IndexInput == 42){ 								//input autre que les axes
 				if(Input.anyKeyDown && AntiRepetInputAssign == false)		AntiRepetInputAssign = true;
-				if(AntiRepetInputAssign == Check){
-					if(Input.GetKeyUp(KeyCode.JoystickButton0) == Check)	{
+				if(AntiRepetInputAssign){
+					if(Input.GetKeyUp(KeyCode.JoystickButton0))	{
 						InputStartButton = KeyCode.JoystickButton0;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton1) == Check)	{
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton1))	{
 						InputStartButton = KeyCode.JoystickButton1;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton2) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton2)){
 						InputStartButton = KeyCode.JoystickButton2;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton3) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton3)){
 						InputStartButton = KeyCode.JoystickButton3;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton4) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton4)){
 						InputStartButton = KeyCode.JoystickButton4;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton5) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton5)){
 						InputStartButton = KeyCode.JoystickButton5;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton6) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton6)){
 						InputStartButton = KeyCode.JoystickButton6;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton7) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton7)){
 						InputStartButton = KeyCode.JoystickButton7;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton8) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton8)){
 						InputStartButton = KeyCode.JoystickButton8;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton9) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton9)){
 						InputStartButton = KeyCode.JoystickButton9;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton10) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton10)){
 						InputStartButton = KeyCode.JoystickButton10;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton11) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton11)){
 						InputStartButton = KeyCode.JoystickButton11;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton12) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton12)){
 						InputStartButton = KeyCode.JoystickButton12;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton13) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton13)){
 						InputStartButton = KeyCode.JoystickButton13;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton14) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton14)){
 						InputStartButton = KeyCode.JoystickButton14;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton15) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton15)){
 						InputStartButton = KeyCode.JoystickButton15;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton16) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton16)){
 						InputStartButton = KeyCode.JoystickButton16;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton17) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton17)){
 						InputStartButton = KeyCode.JoystickButton17;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton18) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton18)){
 						InputStartButton = KeyCode.JoystickButton18;
 						EndEvent();
-					} else if(Input.GetKeyUp(KeyCode.JoystickButton19) == Check){
+					} else if(Input.GetKeyUp(KeyCode.JoystickButton19)){
 						InputStartButton = KeyCode.JoystickButton19;
 						EndEvent();
 					}

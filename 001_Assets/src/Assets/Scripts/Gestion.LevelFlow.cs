@@ -101,7 +101,6 @@ public partial class Gestion : MonoBehaviour
 	
 	public virtual void TriggerTheLoad()
 	{
-		bool isTrue = true;
 		ResetCollectible();
 		GotPerso = false;
 		if(Application.loadedLevelName == LevelName && (Mathf.RoundToInt(CurentRepop.x) != Mathf.RoundToInt(transform.position.x) || Mathf.RoundToInt(CurentRepop.y) != Mathf.RoundToInt(transform.position.y)))
@@ -124,7 +123,7 @@ public partial class Gestion : MonoBehaviour
 			}
 			CurrentLevelIndex = 0;
 		}
-		if(WillGoRepop == isTrue)
+		if(WillGoRepop)
 		{
 			GoRepop = true;
 			WillGoRepop = false;
@@ -133,7 +132,6 @@ public partial class Gestion : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool isTrue = true;
 		CustomCursor.isCustomCursorVisible = StopCurseurDisplay == false && FonduAuNoir.layer != 16 && FadeManager.IsFading() == false;
 		if(Time.timeScale == 0 || Application.loadedLevelName == "Start")
 		{
@@ -146,7 +144,7 @@ public partial class Gestion : MonoBehaviour
 		CustomCursor.instance.enableLeftRight = Time.timeScale == 0 && CurrentPDV == 1;
 		if(Application.loadedLevelName == "Level_12_Welnoto")
 		{
-			if(QualitySettings.currentLevel == 0 && BooleanSunShaft == isTrue)
+			if(QualitySettings.currentLevel == 0 && BooleanSunShaft)
 			{
 				RuntimeServices.SetProperty(Reference.Find("Main Camera").GetComponent("SunShafts"), "enabled", false);
 				BooleanSunShaft = false;
@@ -186,7 +184,7 @@ public partial class Gestion : MonoBehaviour
 		GestionDeplacementPDV();
 		if(InputScreen.guiTexture.color.a == 1)
 		{
-			if(BooleanGetInput == isTrue)
+			if(BooleanGetInput)
 			{
 				NonEventGetInput();
 			}
@@ -243,7 +241,7 @@ public partial class Gestion : MonoBehaviour
 				{
 					TimerRepop = 0;
 				}
-				if(GoRepop == isTrue && !Application.isLoadingLevel)
+				if(GoRepop && !Application.isLoadingLevel)
 				{
 					Repop();
 					GoRepop = false;

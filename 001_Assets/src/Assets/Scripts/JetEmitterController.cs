@@ -24,8 +24,7 @@ public class JetEmitterController : MonoBehaviour {
 	}
 	
 	public virtual void MyFakeUpdate (){
-		bool Launch = true;
-		if(TypeScale == Launch){
+		if(TypeScale){
 		if(TimerTQP != -666){
 			
 				int NrBis = Mathf.FloorToInt((((TimerTQP%4F))));

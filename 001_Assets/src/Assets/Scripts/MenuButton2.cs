@@ -40,7 +40,6 @@ public class MenuButton2 : MonoBehaviour {
 
 	public virtual void UpdateMesh(){
 
-		bool On = true;
 
 		Ray ray = TargetCamera.ScreenPointToRay (CustomCursor.mousePosition);
 
@@ -64,7 +63,7 @@ public class MenuButton2 : MonoBehaviour {
 
 			} 
 
-			else if(Rollover == On){
+			else if(Rollover){
 
 				Rollover = false;
 
@@ -72,7 +71,7 @@ public class MenuButton2 : MonoBehaviour {
 
 			} 
 
-		} else if(Rollover == On){
+		} else if(Rollover){
 
 			Rollover = false;
 
@@ -82,7 +81,7 @@ public class MenuButton2 : MonoBehaviour {
 
 		
 
-		if(Rollover == On){ 
+		if(Rollover){ 
 
 			if(CustomCursor.GenericClick() && !Antirepet)
 
@@ -90,7 +89,7 @@ public class MenuButton2 : MonoBehaviour {
 
 
 
-			if(CustomCursor.GenericUp() && Antirepet == On){
+			if(CustomCursor.GenericUp() && Antirepet){
 
 				ClicMethod();
 
@@ -110,7 +109,6 @@ public class MenuButton2 : MonoBehaviour {
 
 		
 
-		bool On = true;
 
 		
 
@@ -140,7 +138,7 @@ public class MenuButton2 : MonoBehaviour {
 
 				} 
 
-				else if(Rollover == On){
+				else if(Rollover){
 
 					Rollover = false;
 
@@ -154,7 +152,7 @@ public class MenuButton2 : MonoBehaviour {
 
 			
 
-			if(Rollover == On){
+			if(Rollover){
 
 
 
@@ -164,7 +162,7 @@ public class MenuButton2 : MonoBehaviour {
 
 						Antirepet = true;
 
-					if(CustomCursor.GenericUp() && Antirepet == On){
+					if(CustomCursor.GenericUp() && Antirepet){
 
 						ClicMethod();
 
@@ -176,11 +174,11 @@ public class MenuButton2 : MonoBehaviour {
 
 				}else{
 
-					if(Input.GetMouseButton(0) == On && !Antirepet)
+					if(Input.GetMouseButton(0) && !Antirepet)
 
 						Antirepet = true;
 
-					if(!Input.GetMouseButton(0) && Antirepet == On){
+					if(!Input.GetMouseButton(0) && Antirepet){
 
 						ClicMethod();
 

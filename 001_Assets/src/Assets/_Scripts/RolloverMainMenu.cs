@@ -29,11 +29,10 @@ using UnityScript.Lang;
 
 		public virtual void TriggerMouseOver()
 		{
-			bool flag = true;
 			if (LinkedLight != (UnityEngine.Object) null)
 			{
 				
-				if (LinkedLight.enabled != flag)
+				if (!LinkedLight.enabled)
 				{
 					
 					if (!Reference.Find("Conteneur Anime").animation.isPlaying || (bool)Reference.Find("Conteneur Anime").animation.IsPlaying("Credits") || RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled"), true))
@@ -137,11 +136,10 @@ using UnityScript.Lang;
 
 		public virtual void MethodOnMouseUp()
 		{
-			bool flag = true;
 			if (!Reference.Find("Conteneur Anime").animation.isPlaying || (bool)Reference.Find("Conteneur Anime").animation.IsPlaying("Credits") || RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled"), true))
 			{
 				
-				if (Antirepet == flag)
+				if (Antirepet)
 				{
 					
 					if (LinkedLight != (UnityEngine.Object) null)
@@ -240,7 +238,6 @@ using UnityScript.Lang;
 
 		public virtual IEnumerator AnimeCamera()
 		{
-			bool flag = true;
 			Fondu.gameObject.layer = 16;
 			if (Reference.Find("FadeCam"))
 			{
@@ -263,7 +260,7 @@ using UnityScript.Lang;
 			{
 				Reference.Find("AudioSource SelectGameTitle").audio.Play();
 			}
-			while (TargetCamera.animation.isPlaying == flag)
+			while (TargetCamera.animation.isPlaying)
 			{
 				yield return null;
 			}
@@ -323,7 +320,7 @@ using UnityScript.Lang;
 				{
 					TargetCamera.animation["BlackFadeOut"].speed = (float) 1;
 				}
-				while (TargetCamera.animation.isPlaying == flag)
+				while (TargetCamera.animation.isPlaying)
 				{
 					yield return null;
 				}
@@ -367,7 +364,6 @@ using UnityScript.Lang;
 
 		public virtual IEnumerator ReverseAnime()
 		{
-			bool flag = true;
 			Time.timeScale = (float) 1;
 			Fondu.gameObject.layer = 16;
 			RuntimeServices.SetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled", false);
@@ -446,15 +442,15 @@ using UnityScript.Lang;
 			RuntimeServices.SetProperty(Reference.Find("Slot01").collider, "center", new Vector3((float) 0, (float) 0, (float) (-5)));
 			RuntimeServices.SetProperty(Reference.Find("Slot02").collider, "center", new Vector3((float) 0, (float) 0, (float) (-5)));
 			RuntimeServices.SetProperty(Reference.Find("Slot03").collider, "center", new Vector3((float) 0, (float) 0, (float) (-5)));
-			if (Reference.Find("Poubelle01").renderer.enabled == flag)
+			if (Reference.Find("Poubelle01").renderer.enabled)
 			{
 				RuntimeServices.SetProperty(Reference.Find("Poubelle01").collider, "center", new Vector3((float) 0, (float) 0, (float) 0));
 			}
-			if (Reference.Find("Poubelle02").renderer.enabled == flag)
+			if (Reference.Find("Poubelle02").renderer.enabled)
 			{
 				RuntimeServices.SetProperty(Reference.Find("Poubelle02").collider, "center", new Vector3((float) 0, (float) 0, (float) 0));
 			}
-			if (Reference.Find("Poubelle03").renderer.enabled == flag)
+			if (Reference.Find("Poubelle03").renderer.enabled)
 			{
 				RuntimeServices.SetProperty(Reference.Find("Poubelle03").collider, "center", new Vector3((float) 0, (float) 0, (float) 0));
 			}

@@ -45,8 +45,7 @@ public class FireSpreader : MonoBehaviour {
 	}
 	
 	public void FakeUpdate() {
-		bool temp1 = true;
-		if (IsIgnited == temp1 && !SonDone) {
+		if (IsIgnited && !SonDone) {
 			SonDone = true;
 			if (!Reference.Find("AudioSource Feu").audio.isPlaying)
 				if (Camera.main.pixelRect.Contains(Camera.main.WorldToScreenPoint(transform.position))) {
@@ -54,7 +53,7 @@ public class FireSpreader : MonoBehaviour {
 					Reference.Find("AudioSource Feu").audio.Play();
 				}
 		}
-		if (LinkedPoutre != null && IsIgnited == temp1)
+		if (LinkedPoutre != null && IsIgnited)
 			if ((dynamic)LinkedPoutre.GetComponent<FireBeam>().DistancePoutre <= LinkedPoutre.transform.localScale.y * ((dynamic)LinkedPoutre.collider).size.y) {
 				ScalingOk = true;
 				var temp2 = LinkedPoutre.transform.localScale.y + 1;
@@ -72,19 +71,19 @@ public class FireSpreader : MonoBehaviour {
 				((FireBeam)LinkedPoutre.GetComponent("FireBeam")).Burning = true;
 				Reference.Find("TriggerOperator").GetComponent<TriggerDispatcher>().EndFeu(gameObject);
 			}
-		if (LinkedFire != null && IsIgnited == temp1)
+		if (LinkedFire != null && IsIgnited)
 			if (((FireSpreader)LinkedFire.GetComponent("FireSpreader")).IsIgnited == false) {
 				((FireSpreader)LinkedFire.GetComponent("FireSpreader")).IsIgnited = true;
 				Reference.Find("TriggerOperator").GetComponent<TriggerDispatcher>().AddFeu(LinkedFire);
 			}
-		if (StopRight == temp1 && StopLeft == temp1 && DaColliderRight != null && DaColliderLeft != null && LinkedPoutre == null)
+		if (StopRight && StopLeft && DaColliderRight != null && DaColliderLeft != null && LinkedPoutre == null)
 			if (((dynamic)DaColliderRight.gameObject).name == "Feu" && ((dynamic)DaColliderLeft.gameObject).name == "Feu") {
 				if ((dynamic)((dynamic)DaColliderRight.gameObject).transform.rotation == (dynamic)((dynamic)DaColliderLeft.gameObject).transform.rotation)
 					Reference.Find("TriggerOperator").GetComponent<TriggerDispatcher>().EndFeu(gameObject);
 			}
 			else if ((dynamic)((dynamic)DaColliderRight.gameObject).GetComponent("FireBeam") == null && ((dynamic)DaColliderRight.gameObject).name != "PoutreScale1front" && (dynamic)((dynamic)DaColliderLeft.gameObject).GetComponent("FireBeam") == null && ((dynamic)DaColliderLeft.gameObject).name != "PoutreScale1front")
 				Reference.Find("TriggerOperator").GetComponent<TriggerDispatcher>().EndFeu(gameObject);
-		if (IsIgnited == temp1) {
+		if (IsIgnited) {
 			if (ParticleTimer == 0) {
 				gameObject.layer = 0;
 				ParticleTimer = 1;
@@ -196,14 +195,13 @@ public class FireSpreader : MonoBehaviour {
 	}
 	
 	public void OnTriggerEnter(Collider other) {
-		bool temp1 = true;
 		Component temp2 = other.GetComponent("FireSpreader");
 		if (temp2 != null && ParticleTimer == 0)
 			StartCoroutine("CheckForFire", temp2);
 		Component temp3 = other.GetComponent("ActionTrigger");
 		if (temp3 != null)
 			StartCoroutine("DelayedTriggerFeu", temp3);
-		if (other.name == "Perso" && IsIgnited == temp1) {
+		if (other.name == "Perso" && IsIgnited) {
 			((PlayerController)((dynamic)other).GetComponent("PlayerController")).EnFeu = ((dynamic)((PlayerController)((dynamic)other).GetComponent("PlayerController")).EnFeu + 1);
 			PersoToUpdate = true;
 		}
@@ -235,9 +233,8 @@ public class FireSpreader : MonoBehaviour {
 	}
 	
 	public IEnumerator DelayedTriggerFeu(dynamic omniTrigger) {
-		bool temp1 = true;
 		while (omniTrigger != null) {
-			if (LinkedPoutre != null && IsIgnited == temp1 && omniTrigger.TriggerFeu == true) {
+			if (LinkedPoutre != null && IsIgnited && omniTrigger.TriggerFeu == true) {
 				omniTrigger.AplyEnterAction();
 				break;
 			}
@@ -246,8 +243,7 @@ public class FireSpreader : MonoBehaviour {
 	}
 	
 	public void OnTriggerExit(Collider other) {
-		bool temp1 = true;
-		if (other.name == "Perso" && PersoToUpdate == temp1) {
+		if (other.name == "Perso" && PersoToUpdate) {
 			((PlayerController)((dynamic)other).GetComponent("PlayerController")).EnFeu = ((dynamic)((PlayerController)((dynamic)other).GetComponent("PlayerController")).EnFeu - 1);
 			PersoToUpdate = false;
 		}
@@ -255,10 +251,9 @@ public class FireSpreader : MonoBehaviour {
 	
 	public void Main() {
 		renderer.enabled = false;
-		bool temp1 = true;
 		if (FeedbackFeu != null)
 			((ParticleEmitter)FeedbackFeu.GetComponent(typeof(ParticleEmitter))).emit = false;
-		if (IsIgnited == temp1)
+		if (IsIgnited)
 			Reference.Find("TriggerOperator").GetComponent<TriggerDispatcher>().AddFeu(gameObject);
 		gameObject.layer = 13;
 		PointeurSurCamera = Reference.Find("CAMERA").transform;

@@ -31,7 +31,6 @@ public class PlatformCollisionHandler : MonoBehaviour {
 	private string WhereIsPerso = string.Empty;
 	
 	public void OnTriggerEnter(Collider other){
-		bool ob = true;
 		if (other.name == "Perso" && (gameObject.layer == 22 || gameObject.layer == 10)){
 			UpdateCornerPosition(other);
 			DemiColliderOtherX = ((CapsuleCollider)other).radius * other.transform.lossyScale.x;
@@ -99,7 +98,7 @@ public class PlatformCollisionHandler : MonoBehaviour {
 							if (WhereIsPerso == "Droite" && CoefDir > 0){SameParent = false;}
 							if (WhereIsPerso == "Gauche" && CoefDir < 0){SameParent = false;}
 						}
-						if (SameParent == ob){
+						if (SameParent){
 							TargetPosition.x += Mathf.Sign(CoefDir) * DemiColliderOtherX;
 							if (FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) >= FirstCorner.y){
 								float er = FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) + DemiColliderOtherY;
@@ -179,19 +178,18 @@ public class PlatformCollisionHandler : MonoBehaviour {
 	}
 	
 	public void DeathTest(object other){
-		bool xd = true;
 		ProxyArrayCollision = (bool[])GetMember(ScriptOf(other), "ThereIsSomethingHere");
 		ProxyArrayLayer = (int[])GetMember(ScriptOf(other), "TheThingIsOfLayer");
-		if (WhereIsPerso == "Gauche" && ProxyArrayCollision[2] == xd && ProxyArrayLayer[2] == 8){
+		if (WhereIsPerso == "Gauche" && ProxyArrayCollision[2] && ProxyArrayLayer[2] == 8){
 			Debug.Log("5");
 			SetMember(ScriptOf(other), "Dead", true);
-		} else if (WhereIsPerso == "Droite" && ProxyArrayCollision[5] == xd && ProxyArrayLayer[5] == 8){
+		} else if (WhereIsPerso == "Droite" && ProxyArrayCollision[5] && ProxyArrayLayer[5] == 8){
 			Debug.Log("2");
 			SetMember(ScriptOf(other), "Dead", true);
-		} else if (WhereIsPerso == "Bas" && ProxyArrayCollision[11] == xd && ProxyArrayLayer[11] == 8){
+		} else if (WhereIsPerso == "Bas" && ProxyArrayCollision[11] && ProxyArrayLayer[11] == 8){
 			Debug.Log("11");
 			SetMember(ScriptOf(other), "Dead", true);
-		} else if (WhereIsPerso == "Haut" && ProxyArrayCollision[8] == xd && ProxyArrayLayer[8] == 8){
+		} else if (WhereIsPerso == "Haut" && ProxyArrayCollision[8] && ProxyArrayLayer[8] == 8){
 			Debug.Log("8");
 			SetMember(ScriptOf(other), "Dead", true);
 		}
