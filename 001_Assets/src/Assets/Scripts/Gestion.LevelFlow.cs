@@ -33,7 +33,7 @@ public partial class Gestion : MonoBehaviour
 		int index = 0;
 		for(; index < UnityScript.Lang.Extensions.get_length(BoutonEnd); index++)
 		{
-			RuntimeServices.SetProperty(BoutonEnd[index].collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
+			RuntimeServices.SetProperty(BoutonEnd[index].collider, "center", new Vector3(666f, 666f, 666f));
 			BoutonEnd[index].renderer.enabled = false;
 		}
 		for(index = 0; index < UnityScript.Lang.Extensions.get_length(DisplayNumberArray); index++)
@@ -53,9 +53,9 @@ public partial class Gestion : MonoBehaviour
 		{
 			NextLevel = 17;
 		}
-		if((bool) Reference.Find("FadeCam"))
+		if(Reference.Find("FadeCam"))
 		{
-			Reference.Find("FadeCam").camera.depth = (float) 23;
+			Reference.Find("FadeCam").camera.depth = 23f;
 		}
 		if(Application.loadedLevel == 18)
 		{
@@ -82,10 +82,10 @@ public partial class Gestion : MonoBehaviour
 				break;
 			}
 		}
-		if(NextRepop != new Vector3((float) 0, (float) 0, (float) 0))
+		if(NextRepop != new Vector3(0f, 0f, 0f))
 		{
 			CurentRepop = NextRepop;
-			NextRepop = new Vector3((float) 0, (float) 0, (float) 0);
+			NextRepop = new Vector3(0f, 0f, 0f);
 		}
 		if(Mathf.RoundToInt(CurentRepop.x) != Mathf.RoundToInt(transform.position.x) || Mathf.RoundToInt(CurentRepop.y) != Mathf.RoundToInt(transform.position.y))
 		{
@@ -160,7 +160,7 @@ public partial class Gestion : MonoBehaviour
 			EnableCameraMode = 0;
 			TargetCameraPDV.camera.enabled = true;
 			TargetCameraPDV2.camera.enabled = true;
-			if((bool) Reference.Find("RenderToTexture"))
+			if(Reference.Find("RenderToTexture"))
 			{
 				Reference.Find("RenderToTexture").camera.enabled = true;
 				Reference.Find("Sub Camera").camera.enabled = false;
@@ -172,7 +172,7 @@ public partial class Gestion : MonoBehaviour
 			EnableCameraMode = 1;
 			TargetCameraPDV.camera.enabled = false;
 			TargetCameraPDV2.camera.enabled = false;
-			if((bool) Reference.Find("RenderToTexture"))
+			if(Reference.Find("RenderToTexture"))
 			{
 				Reference.Find("RenderToTexture").camera.enabled = false;
 				Reference.Find("Sub Camera").camera.enabled = true;
@@ -214,9 +214,9 @@ public partial class Gestion : MonoBehaviour
 							((MonoBehaviour) FonduAuNoir.GetComponent(typeof(MonoBehaviour))).StartCoroutine("FadeToRespawn");
 						}
 						LevelName = Application.loadedLevelName;
-						if((bool) Reference.Find("FadeCam"))
+						if(Reference.Find("FadeCam"))
 						{
-							Reference.Find("FadeCam").camera.depth = (float) 23;
+							Reference.Find("FadeCam").camera.depth = 23f;
 						}
 						IEnumerator children = UnityRuntimeServices.GetEnumerator(FonduAuNoir.transform);
 						while(children.MoveNext())
@@ -262,21 +262,21 @@ public partial class Gestion : MonoBehaviour
 		}
 		if(Time.timeScale == 0)
 		{
-			TargetCameraPDV.camera.depth = (float) 20;
-			TargetCameraPDV2.camera.depth = (float) 21;
+			TargetCameraPDV.camera.depth = 20f;
+			TargetCameraPDV2.camera.depth = 21f;
 		}
 		else if(Application.loadedLevelName == LevelName)
 		{
 			SetRendererState(false);
-			TargetCameraPDV.camera.depth = (float) -20;
-			TargetCameraPDV2.camera.depth = (float) -21;
+			TargetCameraPDV.camera.depth = -20f;
+			TargetCameraPDV2.camera.depth = -21f;
 		}
 		if(EtapeLevelEnd == 2)
 		{
 			int index = 0;
 			for(; index < UnityScript.Lang.Extensions.get_length(ToBeDisabledAtEnd); index++)
 			{
-				RuntimeServices.SetProperty(ToBeDisabledAtEnd[index].collider, "center", new Vector3((float) 0, (float) 0, (float) 0));
+				RuntimeServices.SetProperty(ToBeDisabledAtEnd[index].collider, "center", new Vector3(0f, 0f, 0f));
 				ToBeDisabledAtEnd[index].renderer.enabled = true;
 			}
 			if(!CustomCursor.mouseHasMoved)
@@ -322,7 +322,7 @@ public partial class Gestion : MonoBehaviour
 	{
 		if(Time.timeScale == 1)
 		{
-			if((bool) Reference.Find("RenderToTexture"))
+			if(Reference.Find("RenderToTexture"))
 			{
 				float rotationY = Reference.Find("Main Camera").transform.eulerAngles.y + 180;
 				Vector3 angles = Reference.Find("Main Camera").transform.eulerAngles;
@@ -350,7 +350,7 @@ public partial class Gestion : MonoBehaviour
 			}
 			StopCoroutine("TimeScaleFadeIn");
 			Time.timeScale = 1;
-			if((bool) Reference.Find("RenderToTexture"))
+			if(Reference.Find("RenderToTexture"))
 			{
 				float rotationY = Reference.Find("Main Camera").transform.eulerAngles.y + 180;
 				Vector3 angles = Reference.Find("Main Camera").transform.eulerAngles;
@@ -427,9 +427,9 @@ public partial class Gestion : MonoBehaviour
 			fadeColor.a = alpha;
 			TargetFadeLV12.guiTexture.color = fadeColor;
 		}
-		if((bool) Reference.Find("FadeCam"))
+		if(Reference.Find("FadeCam"))
 		{
-			Reference.Find("FadeCam").camera.depth = (float) -23;
+			Reference.Find("FadeCam").camera.depth = -23f;
 		}
 		IEnumerator children = UnityRuntimeServices.GetEnumerator(FonduAuNoir.transform);
 		while(children.MoveNext())

@@ -29,13 +29,13 @@ using UnityScript.Lang;
 
 		public virtual void TriggerMouseOver()
 		{
-			if (LinkedLight != (UnityEngine.Object) null)
+			if (LinkedLight != null)
 			{
 				
 				if (!LinkedLight.enabled)
 				{
 					
-					if (!Reference.Find("Conteneur Anime").animation.isPlaying || (bool)Reference.Find("Conteneur Anime").animation.IsPlaying("Credits") || RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled"), true))
+					if (!Reference.Find("Conteneur Anime").animation.isPlaying || Reference.Find("Conteneur Anime").animation.IsPlaying("Credits") || RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled"), true))
 					{
 						TriggerMouseEnter();
 					}
@@ -55,10 +55,10 @@ using UnityScript.Lang;
 		public virtual void TriggerMouseEnter()
 		{
 			
-			if (!Reference.Find("Conteneur Anime").animation.isPlaying || (bool)Reference.Find("Conteneur Anime").animation.IsPlaying("Credits") || RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled"), true))
+			if (!Reference.Find("Conteneur Anime").animation.isPlaying || Reference.Find("Conteneur Anime").animation.IsPlaying("Credits") || RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled"), true))
 			{
 
-				if (LinkedLight != (UnityEngine.Object) null)
+				if (LinkedLight != null)
 				{
 					LinkedLight.enabled = true;
 					LinkedLight2.enabled = true;
@@ -76,17 +76,17 @@ using UnityScript.Lang;
 						Reference.Find("AudioSource RollOverTitle 02").audio.Play();
 					}
 				}
-				object value = RuntimeServices.InvokeBinaryOperator("op_Addition", (object) UnityRuntimeServices.GetProperty(ScaleZero, "x"), (object) RuntimeServices.InvokeBinaryOperator("op_Multiply", (object) UnityRuntimeServices.GetProperty(ScaleZero, "x"), (object) 0.2f));
+				object value = RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(ScaleZero, "x"), RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(ScaleZero, "x"), 0.2f));
 				Vector3 vector = transform.localScale;
 				object obj = RuntimeServices.Coerce(value, typeof(float));
 				vector.x = (float) obj;
 				transform.localScale = vector;
-				object value2 = RuntimeServices.InvokeBinaryOperator("op_Addition", (object) UnityRuntimeServices.GetProperty(ScaleZero, "y"), (object) RuntimeServices.InvokeBinaryOperator("op_Multiply", (object) UnityRuntimeServices.GetProperty(ScaleZero, "y"), (object) 0.2f));
+				object value2 = RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(ScaleZero, "y"), RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(ScaleZero, "y"), 0.2f));
 				Vector3 vector3 = transform.localScale;
 				object obj2 = RuntimeServices.Coerce(value2, typeof(float));
 				vector3.y = (float) obj2;
 				transform.localScale = vector3;
-				object value3 = RuntimeServices.InvokeBinaryOperator("op_Addition", (object) UnityRuntimeServices.GetProperty(ScaleZero, "z"), (object) RuntimeServices.InvokeBinaryOperator("op_Multiply", (object) UnityRuntimeServices.GetProperty(ScaleZero, "z"), (object) 0.2f));
+				object value3 = RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(ScaleZero, "z"), RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(ScaleZero, "z"), 0.2f));
 				Vector3 vector5 = transform.localScale;
 				object obj3 = RuntimeServices.Coerce(value3, typeof(float));
 				vector5.z = (float) obj3;
@@ -96,13 +96,13 @@ using UnityScript.Lang;
 
 		public virtual void TriggerMouseExit()
 		{
-			if (!Reference.Find("Conteneur Anime").animation.isPlaying || (bool)Reference.Find("Conteneur Anime").animation.IsPlaying("Credits") || RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled"), true))
+			if (!Reference.Find("Conteneur Anime").animation.isPlaying || Reference.Find("Conteneur Anime").animation.IsPlaying("Credits") || RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled"), true))
 			{
 				
-				if (LinkedLight != (UnityEngine.Object) null)
+				if (LinkedLight != null)
 				{
 					
-					if (Fondu != (UnityEngine.Object) null)
+					if (Fondu != null)
 					{
 						
 						if (Fondu.gameObject.layer != 16)
@@ -124,7 +124,7 @@ using UnityScript.Lang;
 
 		public virtual void MethodOnMouseDown()
 		{
-			if (!Reference.Find("Conteneur Anime").animation.isPlaying || (bool)Reference.Find("Conteneur Anime").animation.IsPlaying("Credits") || RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled"), true))
+			if (!Reference.Find("Conteneur Anime").animation.isPlaying || Reference.Find("Conteneur Anime").animation.IsPlaying("Credits") || RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled"), true))
 			{
 				
 				if (!Antirepet)
@@ -136,65 +136,61 @@ using UnityScript.Lang;
 
 		public virtual void MethodOnMouseUp()
 		{
-			if (!Reference.Find("Conteneur Anime").animation.isPlaying || (bool)Reference.Find("Conteneur Anime").animation.IsPlaying("Credits") || RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled"), true))
+			if (!Reference.Find("Conteneur Anime").animation.isPlaying || Reference.Find("Conteneur Anime").animation.IsPlaying("Credits") || RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled"), true))
 			{
 				
 				if (Antirepet)
 				{
 					
-					if (LinkedLight != (UnityEngine.Object) null)
+					if (LinkedLight != null)
 					{
-						RuntimeServices.SetProperty(Reference.Find("Slot01").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-						RuntimeServices.SetProperty(Reference.Find("Slot02").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-						RuntimeServices.SetProperty(Reference.Find("Slot03").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-						RuntimeServices.SetProperty(Reference.Find("Poubelle01").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-						RuntimeServices.SetProperty(Reference.Find("Poubelle02").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-						RuntimeServices.SetProperty(Reference.Find("Poubelle03").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
+						RuntimeServices.SetProperty(Reference.Find("Slot01").collider, "center", new Vector3(666f, 666f, 666f));
+						RuntimeServices.SetProperty(Reference.Find("Slot02").collider, "center", new Vector3(666f, 666f, 666f));
+						RuntimeServices.SetProperty(Reference.Find("Slot03").collider, "center", new Vector3(666f, 666f, 666f));
+						RuntimeServices.SetProperty(Reference.Find("Poubelle01").collider, "center", new Vector3(666f, 666f, 666f));
+						RuntimeServices.SetProperty(Reference.Find("Poubelle02").collider, "center", new Vector3(666f, 666f, 666f));
+						RuntimeServices.SetProperty(Reference.Find("Poubelle03").collider, "center", new Vector3(666f, 666f, 666f));
 						StartCoroutine(AnimeCamera());
 					}
 					if (gameObject.name == "Quit")
 					{
-						float num = 0.5f;
 						Color value = Reference.Find("FondNoirInput").guiTexture.color;
-						value.a = num;
+						value.a = 0.5f;
 						Reference.Find("FondNoirInput").guiTexture.color = value;
 						Reference.Find("FondNoirInput").layer = 16;
-						float num2 = 0.5f;
 						Color value2 = Reference.Find("Confirmation").guiTexture.color;
-						value2.a = num2;
+						value2.a = 0.5f;
 						Reference.Find("Confirmation").guiTexture.color = value2;
 						Reference.Find("Confirmation").layer = 16;
-						float num3 = 0.5f;
 						Color value3 = Reference.Find("Yes").guiTexture.color;
-						value3.a = num3;
+						value3.a = 0.5f;
 						Reference.Find("Yes").guiTexture.color = value3;
 						Reference.Find("Yes").layer = 16;
-						float num4 = 0.5f;
 						Color value4 = Reference.Find("No").guiTexture.color;
-						value4.a = num4;
+						value4.a = 0.5f;
 						Reference.Find("No").guiTexture.color = value4;
 						Reference.Find("No").layer = 16;
-						RuntimeServices.SetProperty(Reference.Find("Slot01").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-						RuntimeServices.SetProperty(Reference.Find("Slot02").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-						RuntimeServices.SetProperty(Reference.Find("Slot03").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-						RuntimeServices.SetProperty(Reference.Find("Poubelle01").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-						RuntimeServices.SetProperty(Reference.Find("Poubelle02").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-						RuntimeServices.SetProperty(Reference.Find("Poubelle03").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-						RuntimeServices.SetProperty(Reference.Find("Quit").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-						RuntimeServices.SetProperty(Reference.Find("Credits").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
+						RuntimeServices.SetProperty(Reference.Find("Slot01").collider, "center", new Vector3(666f, 666f, 666f));
+						RuntimeServices.SetProperty(Reference.Find("Slot02").collider, "center", new Vector3(666f, 666f, 666f));
+						RuntimeServices.SetProperty(Reference.Find("Slot03").collider, "center", new Vector3(666f, 666f, 666f));
+						RuntimeServices.SetProperty(Reference.Find("Poubelle01").collider, "center", new Vector3(666f, 666f, 666f));
+						RuntimeServices.SetProperty(Reference.Find("Poubelle02").collider, "center", new Vector3(666f, 666f, 666f));
+						RuntimeServices.SetProperty(Reference.Find("Poubelle03").collider, "center", new Vector3(666f, 666f, 666f));
+						RuntimeServices.SetProperty(Reference.Find("Quit").collider, "center", new Vector3(666f, 666f, 666f));
+						RuntimeServices.SetProperty(Reference.Find("Credits").collider, "center", new Vector3(666f, 666f, 666f));
 					}
 					if (gameObject.name == "Credits")
 					{
 						
 						if (!TargetCamera.animation.IsPlaying("Credits") || !(TargetCamera.animation["Credits"].time >= 0))
 						{
-							TargetCamera.animation["Credits"].speed = (float) 1;
-							TargetCamera.animation["Credits"].time = (float) 0;
+							TargetCamera.animation["Credits"].speed = 1f;
+							TargetCamera.animation["Credits"].time = 0f;
 							TargetCamera.animation.Play("Credits");
 						}
 						else
 						{
-							TargetCamera.animation["Credits"].speed = (float) 1;
+							TargetCamera.animation["Credits"].speed = 1f;
 						}
 					}
 					if (gameObject.name == "Texte Credit")
@@ -202,29 +198,29 @@ using UnityScript.Lang;
 						
 						if (!TargetCamera.animation.IsPlaying("Credits") || !(TargetCamera.animation["Credits"].time >= 0))
 						{
-							TargetCamera.animation["Credits"].speed = (float) -1;
+							TargetCamera.animation["Credits"].speed = -1f;
 							TargetCamera.animation["Credits"].time = TargetCamera.animation["Credits"].length;
 							TargetCamera.animation.Play("Credits");
 						}
 						else
 						{
-							TargetCamera.animation["Credits"].speed = (float) -1;
+							TargetCamera.animation["Credits"].speed = -1f;
 						}
 					}
 					if (gameObject.name == "Poubelle01" || gameObject.name == "Poubelle02" || gameObject.name == "Poubelle03")
 					{
 						
-						if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("Quit").collider, "center"), new Vector3((float) 0, (float) 0, (float) 0)))
+						if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(Reference.Find("Quit").collider, "center"), new Vector3(0f, 0f, 0f)))
 						{
-							RuntimeServices.SetProperty(Reference.Find("Slot01").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-							RuntimeServices.SetProperty(Reference.Find("Slot02").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-							RuntimeServices.SetProperty(Reference.Find("Slot03").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-							RuntimeServices.SetProperty(Reference.Find("Poubelle01").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-							RuntimeServices.SetProperty(Reference.Find("Poubelle02").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-							RuntimeServices.SetProperty(Reference.Find("Poubelle03").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-							RuntimeServices.SetProperty(Reference.Find("Quit").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-							RuntimeServices.SetProperty(Reference.Find("Credits").collider, "center", new Vector3((float) 666, (float) 666, (float) 666));
-							UnityRuntimeServices.Invoke((MonoBehaviour) Reference.Find("WorldOperator").GetComponent(typeof(MonoBehaviour)), "ConfirmDelete", new object[1]
+							RuntimeServices.SetProperty(Reference.Find("Slot01").collider, "center", new Vector3(666f, 666f, 666f));
+							RuntimeServices.SetProperty(Reference.Find("Slot02").collider, "center", new Vector3(666f, 666f, 666f));
+							RuntimeServices.SetProperty(Reference.Find("Slot03").collider, "center", new Vector3(666f, 666f, 666f));
+							RuntimeServices.SetProperty(Reference.Find("Poubelle01").collider, "center", new Vector3(666f, 666f, 666f));
+							RuntimeServices.SetProperty(Reference.Find("Poubelle02").collider, "center", new Vector3(666f, 666f, 666f));
+							RuntimeServices.SetProperty(Reference.Find("Poubelle03").collider, "center", new Vector3(666f, 666f, 666f));
+							RuntimeServices.SetProperty(Reference.Find("Quit").collider, "center", new Vector3(666f, 666f, 666f));
+							RuntimeServices.SetProperty(Reference.Find("Credits").collider, "center", new Vector3(666f, 666f, 666f));
+							UnityRuntimeServices.Invoke(Reference.Find("WorldOperator").GetComponent(typeof(MonoBehaviour)), "ConfirmDelete", new object[1]
 							{
 								AnimationName
 							}, typeof(MonoBehaviour));
@@ -241,20 +237,20 @@ using UnityScript.Lang;
 			Fondu.gameObject.layer = 16;
 			if (Reference.Find("FadeCam"))
 			{
-				Reference.Find("FadeCam").camera.depth = (float) 23;
+				Reference.Find("FadeCam").camera.depth = 23f;
 			}
 			RuntimeServices.SetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled", false);
 			CustomCursor.SetActive(false);
 			MouseColliderManager.SetActive(false);
 			if (!TargetCamera.animation.IsPlaying(AnimationName) || !(TargetCamera.animation[AnimationName].time >= 0))
 			{
-				TargetCamera.animation[AnimationName].speed = (float) 1;
-				TargetCamera.animation[AnimationName].time = (float) 0;
+				TargetCamera.animation[AnimationName].speed = 1f;
+				TargetCamera.animation[AnimationName].time = 0f;
 				TargetCamera.animation.CrossFade(AnimationName);
 			}
 			else
 			{
-				TargetCamera.animation[AnimationName].speed = (float) 1;
+				TargetCamera.animation[AnimationName].speed = 1f;
 			}
 			if (Reference.Find("AudioSource SelectGameTitle"))
 			{
@@ -269,13 +265,13 @@ using UnityScript.Lang;
 				PointeurSurAnimeCameraMenu = Reference.Find("Conteneur Camera Pour Anime");
 				if (!PointeurSurAnimeCameraMenu.animation.IsPlaying("EffetCameraMenu") || !(PointeurSurAnimeCameraMenu.animation["EffetCameraMenu"].time >= 0))
 				{
-					PointeurSurAnimeCameraMenu.animation["EffetCameraMenu"].speed = (float) 1;
-					PointeurSurAnimeCameraMenu.animation["EffetCameraMenu"].time = (float) 0;
+					PointeurSurAnimeCameraMenu.animation["EffetCameraMenu"].speed = 1f;
+					PointeurSurAnimeCameraMenu.animation["EffetCameraMenu"].time = 0f;
 					PointeurSurAnimeCameraMenu.animation.Play("EffetCameraMenu");
 				}
 				else
 				{
-					PointeurSurAnimeCameraMenu.animation["EffetCameraMenu"].speed = (float) 1;
+					PointeurSurAnimeCameraMenu.animation["EffetCameraMenu"].speed = 1f;
 				}
 				RuntimeServices.SetProperty(TargetGestion.GetComponent("Gestion"), "CurrentSaveName", gameObject.name);
 				UnityRuntimeServices.Invoke(TargetGestion.GetComponent("Gestion"), "LoadGame", new object[1]
@@ -312,26 +308,26 @@ using UnityScript.Lang;
 				}
 				if (!TargetCamera.animation.IsPlaying("BlackFadeOut") || !(TargetCamera.animation["BlackFadeOut"].time >= 0))
 				{
-					TargetCamera.animation["BlackFadeOut"].speed = (float) 1;
-					TargetCamera.animation["BlackFadeOut"].time = (float) 0;
+					TargetCamera.animation["BlackFadeOut"].speed = 1f;
+					TargetCamera.animation["BlackFadeOut"].time = 0f;
 					TargetCamera.animation.Play("BlackFadeOut");
 				}
 				else
 				{
-					TargetCamera.animation["BlackFadeOut"].speed = (float) 1;
+					TargetCamera.animation["BlackFadeOut"].speed = 1f;
 				}
 				while (TargetCamera.animation.isPlaying)
 				{
 					yield return null;
 				}
-				Time.timeScale = (float) 0;
+				Time.timeScale = 0f;
 				Fondu.gameObject.layer = 2;
 				RuntimeServices.SetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled", true);
 				CustomCursor.SetActive(true);
 				MouseColliderManager.SetActive(true);
 				if (Reference.Find("FadeCam"))
 				{
-					Reference.Find("FadeCam").camera.depth = (float) (-23);
+					Reference.Find("FadeCam").camera.depth = -23f;
 				}
 			}
 			else
@@ -364,33 +360,33 @@ using UnityScript.Lang;
 
 		public virtual IEnumerator ReverseAnime()
 		{
-			Time.timeScale = (float) 1;
+			Time.timeScale = 1f;
 			Fondu.gameObject.layer = 16;
 			RuntimeServices.SetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled", false);
 			if (Reference.Find("FadeCam"))
 			{
-				Reference.Find("FadeCam").camera.depth = (float) 23;
+				Reference.Find("FadeCam").camera.depth = 23f;
 			}
 			PointeurSurAnimeCameraMenu = Reference.Find("Conteneur Camera Pour Anime");
 			if (!PointeurSurAnimeCameraMenu.animation.IsPlaying("EffetCameraMenu") || !(PointeurSurAnimeCameraMenu.animation["EffetCameraMenu"].time >= 0))
 			{
-				PointeurSurAnimeCameraMenu.animation["EffetCameraMenu"].speed = (float) -1;
+				PointeurSurAnimeCameraMenu.animation["EffetCameraMenu"].speed = -1f;
 				PointeurSurAnimeCameraMenu.animation["EffetCameraMenu"].time = PointeurSurAnimeCameraMenu.animation["EffetCameraMenu"].length;
 				PointeurSurAnimeCameraMenu.animation.Play("EffetCameraMenu");
 			}
 			else
 			{
-				PointeurSurAnimeCameraMenu.animation["EffetCameraMenu"].speed = (float) -1;
+				PointeurSurAnimeCameraMenu.animation["EffetCameraMenu"].speed = -1f;
 			}
 			if (!TargetCamera.animation.IsPlaying("BlackFadeOut") || !(TargetCamera.animation["BlackFadeOut"].time >= 0))
 			{
-				TargetCamera.animation["BlackFadeOut"].speed = (float) -1;
+				TargetCamera.animation["BlackFadeOut"].speed = -1f;
 				TargetCamera.animation["BlackFadeOut"].time = TargetCamera.animation["BlackFadeOut"].length;
 				TargetCamera.animation.Play("BlackFadeOut");
 			}
 			else
 			{
-				TargetCamera.animation["BlackFadeOut"].speed = (float) -1;
+				TargetCamera.animation["BlackFadeOut"].speed = -1f;
 			}
 			while (TargetCamera.animation["BlackFadeOut"].time > 0)
 			{
@@ -418,13 +414,13 @@ using UnityScript.Lang;
 			});
 			if (!TargetCamera.animation.IsPlaying(AnimationName) || !(TargetCamera.animation[AnimationName].time >= 0))
 			{
-				TargetCamera.animation[AnimationName].speed = (float) -1;
+				TargetCamera.animation[AnimationName].speed = -1f;
 				TargetCamera.animation[AnimationName].time = TargetCamera.animation[AnimationName].length;
 				TargetCamera.animation.Play(AnimationName);
 			}
 			else
 			{
-				TargetCamera.animation[AnimationName].speed = (float) -1;
+				TargetCamera.animation[AnimationName].speed = -1f;
 			}
 			while (TargetCamera.animation[AnimationName].time > 0)
 			{
@@ -433,29 +429,29 @@ using UnityScript.Lang;
 			RuntimeServices.SetProperty(Reference.Find("WorldOperator").GetComponent("Gestion"), "ClicEnabled", true);
 			if (Reference.Find("FadeCam"))
 			{
-				Reference.Find("FadeCam").camera.depth = (float) (-23);
+				Reference.Find("FadeCam").camera.depth = -23f;
 			}
 			Fondu.gameObject.layer = 2;
 			UnityRuntimeServices.Invoke(Reference.Find("Slot01").GetComponent("RolloverMainMenu"), "TriggerMouseExit", new object[0], typeof(MonoBehaviour));
 			UnityRuntimeServices.Invoke(Reference.Find("Slot02").GetComponent("RolloverMainMenu"), "TriggerMouseExit", new object[0], typeof(MonoBehaviour));
 			UnityRuntimeServices.Invoke(Reference.Find("Slot03").GetComponent("RolloverMainMenu"), "TriggerMouseExit", new object[0], typeof(MonoBehaviour));
-			RuntimeServices.SetProperty(Reference.Find("Slot01").collider, "center", new Vector3((float) 0, (float) 0, (float) (-5)));
-			RuntimeServices.SetProperty(Reference.Find("Slot02").collider, "center", new Vector3((float) 0, (float) 0, (float) (-5)));
-			RuntimeServices.SetProperty(Reference.Find("Slot03").collider, "center", new Vector3((float) 0, (float) 0, (float) (-5)));
+			RuntimeServices.SetProperty(Reference.Find("Slot01").collider, "center", new Vector3(0f, 0f, -5f));
+			RuntimeServices.SetProperty(Reference.Find("Slot02").collider, "center", new Vector3(0f, 0f, -5f));
+			RuntimeServices.SetProperty(Reference.Find("Slot03").collider, "center", new Vector3(0f, 0f, -5f));
 			if (Reference.Find("Poubelle01").renderer.enabled)
 			{
-				RuntimeServices.SetProperty(Reference.Find("Poubelle01").collider, "center", new Vector3((float) 0, (float) 0, (float) 0));
+				RuntimeServices.SetProperty(Reference.Find("Poubelle01").collider, "center", new Vector3(0f, 0f, 0f));
 			}
 			if (Reference.Find("Poubelle02").renderer.enabled)
 			{
-				RuntimeServices.SetProperty(Reference.Find("Poubelle02").collider, "center", new Vector3((float) 0, (float) 0, (float) 0));
+				RuntimeServices.SetProperty(Reference.Find("Poubelle02").collider, "center", new Vector3(0f, 0f, 0f));
 			}
 			if (Reference.Find("Poubelle03").renderer.enabled)
 			{
-				RuntimeServices.SetProperty(Reference.Find("Poubelle03").collider, "center", new Vector3((float) 0, (float) 0, (float) 0));
+				RuntimeServices.SetProperty(Reference.Find("Poubelle03").collider, "center", new Vector3(0f, 0f, 0f));
 			}
-			RuntimeServices.SetProperty(Reference.Find("Quit").collider, "center", new Vector3((float) 0, (float) 0, (float) 0));
-			RuntimeServices.SetProperty(Reference.Find("Credits").collider, "center", new Vector3((float) 0, (float) 0, (float) 0));
+			RuntimeServices.SetProperty(Reference.Find("Quit").collider, "center", new Vector3(0f, 0f, 0f));
+			RuntimeServices.SetProperty(Reference.Find("Credits").collider, "center", new Vector3(0f, 0f, 0f));
 			CustomCursor.SetActive(true);
 			MouseColliderManager.SetActive(true);
 		}
