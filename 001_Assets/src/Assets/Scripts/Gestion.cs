@@ -254,13 +254,11 @@ public partial class Gestion : MonoBehaviour
 
 	public virtual void EnableButton()
 	{
-		GameObject[] gameObjectsWithTag = GameObject.FindGameObjectsWithTag("ButtonMenu3D");
-		GameObject[] array = gameObjectsWithTag;
-		foreach (GameObject button in array)
+		foreach (GameObject button in GameObject.FindGameObjectsWithTag("ButtonMenu3D"))
 		{
-			if (!RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty((MonoBehaviour)button.GetComponent(typeof(MonoBehaviour)), "AssociatedPDV"), 666))
+			if (!RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(button.GetComponent(typeof(MonoBehaviour)), "AssociatedPDV"), 666))
 			{
-				if (RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty((MonoBehaviour)button.GetComponent(typeof(MonoBehaviour)), "AssociatedPDV"), CurrentPDV))
+				if (RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(button.GetComponent(typeof(MonoBehaviour)), "AssociatedPDV"), CurrentPDV))
 				{
 					RuntimeServices.SetProperty(button.collider, "center", new Vector3(0f, 0f, 0f));
 					continue;
@@ -286,7 +284,7 @@ public partial class Gestion : MonoBehaviour
 			MessageRare.renderer.enabled = false;
 			for (i = 0; i < BoutonEnCours.Length; i++)
 			{
-				if (RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty((MonoBehaviour)BoutonEnCours[i].GetComponent(typeof(MonoBehaviour)), "AssociatedPDV"), CurrentPDV))
+				if (RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(BoutonEnCours[i].GetComponent(typeof(MonoBehaviour)), "AssociatedPDV"), CurrentPDV))
 				{
 					RuntimeServices.SetProperty(BoutonEnCours[i].collider, "center", new Vector3(0f, 0f, 0f));
 				}
@@ -337,7 +335,7 @@ public partial class Gestion : MonoBehaviour
 				BoutonEnd[i].renderer.enabled = false;
 			}
 		}
-		if (UnityEngine.Application.loadedLevelName == "Level_12_FIN_Welnoto")
+		if (Application.loadedLevelName == "Level_12_FIN_Welnoto")
 		{
 			Reference.Find("3D- NEXT LVL").renderer.enabled = false;
 			RuntimeServices.SetProperty(Reference.Find("3D- NEXT LVL").collider, "center", new Vector3(666f, 666f, 666f));
@@ -358,13 +356,13 @@ public partial class Gestion : MonoBehaviour
 			else
 			{
 				TimerPDV += RealTime.deltaTime;
-				Vector3 position = PointsDeVue[PreviousPDV].transform.position;
-				Vector3 position2 = PointsDeVue[CurrentPDV].transform.position;
-				Vector3 position3 = TargetLookAt[PreviousPDV].transform.position;
-				Vector3 position4 = TargetLookAt[CurrentPDV].transform.position;
+				Vector3 from = PointsDeVue[PreviousPDV].transform.position;
+				Vector3 to = PointsDeVue[CurrentPDV].transform.position;
+				Vector3 lookAtFrom = TargetLookAt[PreviousPDV].transform.position;
+				Vector3 lookAtTo = TargetLookAt[CurrentPDV].transform.position;
 				float t = Mathf.Clamp(TimerPDV / DurationPDV, 0f, 1f);
-				TargetCameraPDV.transform.position = position + (position2 - position) * t;
-				VecteurLookAt = position3 + (position4 - position3) * t;
+				TargetCameraPDV.transform.position = from + (to - from) * t;
+				VecteurLookAt = lookAtFrom + (lookAtTo - lookAtFrom) * t;
 				TargetCameraPDV.transform.LookAt(VecteurLookAt);
 			}
 		}
@@ -375,34 +373,30 @@ public partial class Gestion : MonoBehaviour
 				EtatFocusFresque = 0;
 				FocusFresque[0].renderer.enabled = false;
 				FocusFresque[1].renderer.enabled = false;
-				if (CustomCursor.mousePosition.x < 100 || UnityEngine.Input.GetKey(ArrayInputName[4]))
+				if (CustomCursor.mousePosition.x < 100 || Input.GetKey(ArrayInputName[4]))
 				{
 					if (!(PalierPDVFresque <= 0f))
 					{
 						PalierPDVFresque -= 1f * RealTime.deltaTime;
-						float x = PointsDeVue[CurrentPDV].transform.position.x + 1f * RealTime.deltaTime;
 						Vector3 position = PointsDeVue[CurrentPDV].transform.position;
-						position.x = x;
+						position.x += 1f * RealTime.deltaTime;
 						PointsDeVue[CurrentPDV].transform.position = position;
-						float x3 = TargetLookAt[CurrentPDV].transform.position.x + 1f * RealTime.deltaTime;
-						Vector3 position2 = TargetLookAt[CurrentPDV].transform.position;
-						position2.x = x3;
-						TargetLookAt[CurrentPDV].transform.position = position2;
+						Vector3 lookAt = TargetLookAt[CurrentPDV].transform.position;
+						lookAt.x += 1f * RealTime.deltaTime;
+						TargetLookAt[CurrentPDV].transform.position = lookAt;
 					}
 				}
-				if (CustomCursor.mousePosition.x > UnityEngine.Screen.width - 100 || UnityEngine.Input.GetKey(ArrayInputName[5]))
+				if (CustomCursor.mousePosition.x > Screen.width - 100 || Input.GetKey(ArrayInputName[5]))
 				{
 					if (!(PalierPDVFresque >= 5.5f))
 					{
 						PalierPDVFresque += 1f * RealTime.deltaTime;
-						float x5 = PointsDeVue[CurrentPDV].transform.position.x - 1f * RealTime.deltaTime;
-						Vector3 position3 = PointsDeVue[CurrentPDV].transform.position;
-						position3.x = x5;
-						PointsDeVue[CurrentPDV].transform.position = position3;
-						float x7 = TargetLookAt[CurrentPDV].transform.position.x - 1f * RealTime.deltaTime;
-						Vector3 position4 = TargetLookAt[CurrentPDV].transform.position;
-						position4.x = x7;
-						TargetLookAt[CurrentPDV].transform.position = position4;
+						Vector3 position = PointsDeVue[CurrentPDV].transform.position;
+						position.x -= 1f * RealTime.deltaTime;
+						PointsDeVue[CurrentPDV].transform.position = position;
+						Vector3 lookAt = TargetLookAt[CurrentPDV].transform.position;
+						lookAt.x -= 1f * RealTime.deltaTime;
+						TargetLookAt[CurrentPDV].transform.position = lookAt;
 					}
 				}
 				TargetCameraPDV.transform.position = PointsDeVue[CurrentPDV].transform.position;
@@ -437,12 +431,12 @@ public partial class Gestion : MonoBehaviour
 		LevelCollectiblesArrayRare = Trieur(LevelCollectiblesArrayRare);
 		DisplayTextToUpdate();
 		Reference.Find("Plane Render To Texture").renderer.material = RenderToTextureMaterials[0];
-		NextLevel = UnityEngine.Application.loadedLevel;
-		if (UnityEngine.Mathf.RoundToInt(CurentRepop.x) != UnityEngine.Mathf.RoundToInt(this.transform.position.x))
+		NextLevel = Application.loadedLevel;
+		if (Mathf.RoundToInt(CurentRepop.x) != Mathf.RoundToInt(this.transform.position.x))
 		{
 			UpdateRare("Repop");
 		}
-		else if (UnityEngine.Mathf.RoundToInt(CurentRepop.y) != UnityEngine.Mathf.RoundToInt(this.transform.position.y))
+		else if (Mathf.RoundToInt(CurentRepop.y) != Mathf.RoundToInt(this.transform.position.y))
 		{
 			UpdateRare("Repop");
 		}
@@ -456,11 +450,8 @@ public partial class Gestion : MonoBehaviour
 
 	public virtual void GoRevertResolution()
 	{
-		checked
-		{
-			UnityEngine.Screen.SetResolution((int)PreviousResolution.x, (int)PreviousResolution.y, true);
-		}
-		Resolution[] resolutions = UnityEngine.Screen.resolutions;
+		Screen.SetResolution((int)PreviousResolution.x, (int)PreviousResolution.y, true);
+		Resolution[] resolutions = Screen.resolutions;
 		for (int i = 0; i < ToBeDisplayedArray.length; i++)
 		{
 			object resolutionValue = UnityScript.Lang.UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(ToBeDisplayedArray[i], "GetComponent", new object[1] { "MenuButton" }), "ResolutionValue");

@@ -56,18 +56,13 @@ public class FireSpreader : MonoBehaviour {
 		if (LinkedPoutre != null && IsIgnited)
 			if ((dynamic)LinkedPoutre.GetComponent<FireBeam>().DistancePoutre <= LinkedPoutre.transform.localScale.y * ((dynamic)LinkedPoutre.collider).size.y) {
 				ScalingOk = true;
-				var temp2 = LinkedPoutre.transform.localScale.y + 1;
-				var temp3 = transform.localScale;
-				temp3.x = temp2;
-				transform.localScale = temp3;
-				var temp4 = LinkedPoutre.transform.position.x;
-				var temp5 = transform.position;
-				temp5.x = temp4;
-				transform.position = temp5;
-				var temp6 = LinkedPoutre.transform.position.y;
-				var temp7 = transform.position;
-				temp7.y = temp6;
-				transform.position = temp7;
+				Vector3 scale = transform.localScale;
+				scale.x = LinkedPoutre.transform.localScale.y + 1;
+				transform.localScale = scale;
+				Vector3 position = transform.position;
+				position.x = LinkedPoutre.transform.position.x;
+				position.y = LinkedPoutre.transform.position.y;
+				transform.position = position;
 				((FireBeam)LinkedPoutre.GetComponent("FireBeam")).Burning = true;
 				Reference.Find("TriggerOperator").GetComponent<TriggerDispatcher>().EndFeu(gameObject);
 			}
@@ -93,10 +88,9 @@ public class FireSpreader : MonoBehaviour {
 			if (LinkedPoutre == null) {
 				if (transform.localScale.y == 1 && !Vertical) {
 					transform.position = transform.position + transform.TransformDirection(0f, 1f, 0f) * 0.4f;
-					var temp8 = 1.8f;
-					var temp9 = transform.localScale;
-					temp9.y = temp8;
-					transform.localScale = temp9;
+					Vector3 scale = transform.localScale;
+					scale.y = 1.8f;
+					transform.localScale = scale;
 				}
 				if (FeedbackFeu != null) {
 					((ParticleEmitter)FeedbackFeu.GetComponent(typeof(ParticleEmitter))).minEmission = transform.localScale.x * ((dynamic)collider).size.x * 6;
@@ -116,24 +110,21 @@ public class FireSpreader : MonoBehaviour {
 									transform.position = transform.position + ToRelativeSide(ScaleFactor);
 							}
 							else {
-								var temp10 = transform.localScale.x + ScaleFactor;
-								var temp11 = transform.localScale;
-								temp11.x = temp10;
-								transform.localScale = temp11;
+								Vector3 scale = transform.localScale;
+								scale.x += ScaleFactor;
+								transform.localScale = scale;
 								StopLeft = false;
 							}
 						else {
-							var temp12 = transform.localScale.x + ScaleFactor;
-							var temp13 = transform.localScale;
-							temp13.x = temp12;
-							transform.localScale = temp13;
+							Vector3 scale = transform.localScale;
+							scale.x += ScaleFactor;
+							transform.localScale = scale;
 							StopLeft = false;
 						}
 					else {
-						var temp18 = transform.localScale.x + ScaleFactor;
-						var temp19 = transform.localScale;
-						temp19.x = temp18;
-						transform.localScale = temp19;
+						Vector3 scale = transform.localScale;
+						scale.x += ScaleFactor;
+						transform.localScale = scale;
 						StopLeft = false;
 					}
 				}
@@ -157,24 +148,21 @@ public class FireSpreader : MonoBehaviour {
 									transform.position = transform.position - ToRelativeSide(ScaleFactor);
 							}
 							else {
-								var temp14 = transform.localScale.x + ScaleFactor;
-								var temp15 = transform.localScale;
-								temp15.x = temp14;
-								transform.localScale = temp15;
+								Vector3 scale = transform.localScale;
+								scale.x += ScaleFactor;
+								transform.localScale = scale;
 								StopRight = false;
 							}
 						else {
-							var temp16 = transform.localScale.x + ScaleFactor;
-							var temp17 = transform.localScale;
-							temp17.x = temp16;
-							transform.localScale = temp17;
+							Vector3 scale = transform.localScale;
+							scale.x += ScaleFactor;
+							transform.localScale = scale;
 							StopRight = false;
 						}
 					else {
-						var temp20 = transform.localScale.x + ScaleFactor;
-						var temp21 = transform.localScale;
-						temp21.x = temp20;
-						transform.localScale = temp21;
+						Vector3 scale = transform.localScale;
+						scale.x += ScaleFactor;
+						transform.localScale = scale;
 						StopRight = false;
 					}
 				}
@@ -195,12 +183,12 @@ public class FireSpreader : MonoBehaviour {
 	}
 	
 	public void OnTriggerEnter(Collider other) {
-		Component temp2 = other.GetComponent("FireSpreader");
-		if (temp2 != null && ParticleTimer == 0)
-			StartCoroutine("CheckForFire", temp2);
-		Component temp3 = other.GetComponent("ActionTrigger");
-		if (temp3 != null)
-			StartCoroutine("DelayedTriggerFeu", temp3);
+		Component otherFire = other.GetComponent("FireSpreader");
+		if (otherFire != null && ParticleTimer == 0)
+			StartCoroutine("CheckForFire", otherFire);
+		Component trigger = other.GetComponent("ActionTrigger");
+		if (trigger != null)
+			StartCoroutine("DelayedTriggerFeu", trigger);
 		if (other.name == "Perso" && IsIgnited) {
 			((PlayerController)((dynamic)other).GetComponent("PlayerController")).EnFeu = ((dynamic)((PlayerController)((dynamic)other).GetComponent("PlayerController")).EnFeu + 1);
 			PersoToUpdate = true;
