@@ -8,30 +8,30 @@ public partial class Gestion : MonoBehaviour
 {
 	public virtual void DisplayAll()
 	{
-		for (int index1 = 0; index1 < DisplayCurrentLevel.Length; index1++)
-			DisplayCurrentLevel[index1].renderer.enabled = false;
+		for (int index = 0; index < DisplayCurrentLevel.Length; index++)
+			DisplayCurrentLevel[index].renderer.enabled = false;
 		if (Application.loadedLevelName == "Start")
 			DisplayCurrentLevel[NextLevel - 1].renderer.enabled = true;
 		else if (Application.loadedLevel <= 12)
 			DisplayCurrentLevel[Application.loadedLevel - 1].renderer.enabled = true;
-		for (int index3 = 0; index3 < DisplayNumberArray.Length; index3++)
-			UnityRuntimeServices.Invoke(DisplayNumberArray[index3].GetComponent("NumberDisplay"), "Display", new object[1]
+		for (int index = 0; index < DisplayNumberArray.Length; index++)
+			UnityRuntimeServices.Invoke(DisplayNumberArray[index].GetComponent("NumberDisplay"), "Display", new object[1]
 			{
-				LevelArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayNumberArray[index3].GetComponent("NumberDisplay"), "LinkedLevelIndex"))]
+				LevelArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayNumberArray[index].GetComponent("NumberDisplay"), "LinkedLevelIndex"))]
 			}, typeof(MonoBehaviour));
-		for (int index4 = 0; index4 < DisplayCollectibleArray.Length; index4++)
-			UnityRuntimeServices.Invoke(DisplayCollectibleArray[index4].GetComponent("CollectibleDisplay"), "Display", new object[1]
+		for (int index = 0; index < DisplayCollectibleArray.Length; index++)
+			UnityRuntimeServices.Invoke(DisplayCollectibleArray[index].GetComponent("CollectibleDisplay"), "Display", new object[1]
 			{
-				ReturnBinaryArray(CollectiblesArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayCollectibleArray[index4].GetComponent("CollectibleDisplay"), "LinkedLevelIndex"))])
+				ReturnBinaryArray(CollectiblesArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayCollectibleArray[index].GetComponent("CollectibleDisplay"), "LinkedLevelIndex"))])
 			}, typeof(MonoBehaviour));
-		for (int index6 = 0; index6 < DisplayFresqueArray.Length; index6++)
+		for (int index = 0; index < DisplayFresqueArray.Length; index++)
 		{
-			UnityRuntimeServices.Invoke(DisplayFresqueArray[index6].GetComponent("BitMaterialSelector"), "Display", new object[1]
+			UnityRuntimeServices.Invoke(DisplayFresqueArray[index].GetComponent("BitMaterialSelector"), "Display", new object[1]
 			{
-				ReturnBinaryArray(CollectiblesArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayFresqueArray[index6].GetComponent("BitMaterialSelector"), "LinkedLevelIndex"))])
+				ReturnBinaryArray(CollectiblesArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayFresqueArray[index].GetComponent("BitMaterialSelector"), "LinkedLevelIndex"))])
 			}, typeof(MonoBehaviour));
-			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(DisplayFresqueArray[index6].GetComponent("BitMaterialSelector"), "LinkedLevelIndex"), MaxLevelIndex)))
-				DisplayFresqueArray[index6].renderer.material = VoidMaterial;
+			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(DisplayFresqueArray[index].GetComponent("BitMaterialSelector"), "LinkedLevelIndex"), MaxLevelIndex)))
+				DisplayFresqueArray[index].renderer.material = VoidMaterial;
 		}
 		if (Application.loadedLevelName == "Start")
 		{
@@ -70,7 +70,7 @@ public partial class Gestion : MonoBehaviour
 		}
 		DisplayKeyCode();
 		DisplayResolutions();
-		if ((UnityEngine.Object)Reference.Find("RenderToTexture"))
+		if (Reference.Find("RenderToTexture"))
 		{
 			if (Application.loadedLevelName != "Level_12_FIN_Clem")
 				LevelNameDisplay.renderer.material = LevelNameArray[Application.loadedLevel - 1];
@@ -84,12 +84,12 @@ public partial class Gestion : MonoBehaviour
 			if (Application.loadedLevelName == "Level_12_FIN_Clem")
 				LevelNameDisplay.renderer.material = LevelNameArray[11];
 		}
-		for (int index7 = 0; index7 < LevelCompleteArray.Length; index7++)
+		for (int index = 0; index < LevelCompleteArray.Length; index++)
 		{
-			if (LevelArray[index7 + 1] == 100 && CollectiblesArray[index7 + 1] == 0)
-				LevelCompleteArray[index7].renderer.enabled = true;
+			if (LevelArray[index + 1] == 100 && CollectiblesArray[index + 1] == 0)
+				LevelCompleteArray[index].renderer.enabled = true;
 			else
-				LevelCompleteArray[index7].renderer.enabled = false;
+				LevelCompleteArray[index].renderer.enabled = false;
 		}
 	}
 
@@ -144,28 +144,28 @@ public partial class Gestion : MonoBehaviour
 	public virtual void SwitchFocusResolution(object Target)
 	{
 		Resolution[] resolutions = Screen.resolutions;
-		for (int index1 = 0; index1 < ToBeDisplayedArray.length; ++index1)
+		for (int index = 0; index < ToBeDisplayedArray.length; ++index)
 		{
-			System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(UnityRuntimeServices.GetProperty(ToBeDisplayedArray[index1], "transform"));
+			System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(UnityRuntimeServices.GetProperty(ToBeDisplayedArray[index], "transform"));
 			while (enumerator.MoveNext())
 			{
 				object current = enumerator.Current;
 				if (!(current is Transform))
 					current = RuntimeServices.Coerce(current, typeof(Transform));
 				Transform transform = (Transform)current;
-				if (((UnityEngine.Object)transform.gameObject).name == "Height mille")
+				if (transform.gameObject.name == "Height mille")
 				{
 					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 					{
-						resolutions[index1].height
+						resolutions[index].height
 					}, typeof(MonoBehaviour));
 					UnityRuntimeServices.Update(enumerator, transform);
 				}
-				if (((UnityEngine.Object)transform.gameObject).name == "Width mille")
+				if (transform.gameObject.name == "Width mille")
 				{
 					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 					{
-						resolutions[index1].width
+						resolutions[index].width
 					}, typeof(MonoBehaviour));
 					UnityRuntimeServices.Update(enumerator, transform);
 				}
@@ -178,7 +178,7 @@ public partial class Gestion : MonoBehaviour
 			if (!(current is Transform))
 				current = RuntimeServices.Coerce(current, typeof(Transform));
 			Transform transform = (Transform)current;
-			if (((UnityEngine.Object)transform.gameObject).name == "Height un")
+			if (transform.gameObject.name == "Height un")
 			{
 				UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 				{
@@ -189,7 +189,7 @@ public partial class Gestion : MonoBehaviour
 				}, typeof(MonoBehaviour));
 				UnityRuntimeServices.Update(enumerator1, transform);
 			}
-			if (((UnityEngine.Object)transform.gameObject).name == "Width un")
+			if (transform.gameObject.name == "Width un")
 			{
 				UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 				{
@@ -241,20 +241,20 @@ public partial class Gestion : MonoBehaviour
 		Resolution[] resolutions = Screen.resolutions;
 		for (int index = 0; index < resolutions.Length; ++index)
 		{
-			Conteneur = (GameObject) UnityEngine.Object.Instantiate(PrefabResolution, TitreResolution.transform.position - new Vector3(0.0f, 0.25f + (float) index * 0.1f - Mathf.Floor((float)resolutions.Length) / 2f * 0.1f * Mathf.Floor(Mathf.Floor((float) index) / (Mathf.Floor((float)resolutions.Length) / 2f)), 0.3f - Mathf.Floor(Mathf.Floor((float) index) / (Mathf.Floor((float)resolutions.Length) / 2f)) * 0.6f), PrefabResolution.transform.rotation);
+			Conteneur = (GameObject) UnityEngine.Object.Instantiate(PrefabResolution, TitreResolution.transform.position - new Vector3(0.0f, 0.25f + index * 0.1f - Mathf.Floor(resolutions.Length) / 2f * 0.1f * Mathf.Floor(Mathf.Floor(index) / (Mathf.Floor(resolutions.Length) / 2f)), 0.3f - Mathf.Floor(Mathf.Floor(index) / (Mathf.Floor(resolutions.Length) / 2f)) * 0.6f), PrefabResolution.transform.rotation);
 			RuntimeServices.SetProperty(Conteneur.GetComponent("MenuButton"), "TargetGestion", gameObject);
-			int num1 = resolutions[index].width;
+			int width = resolutions[index].width;
 			Component component;
 			object target;
-			RuntimeServices.SetProperty(target = UnityRuntimeServices.GetProperty(component = Conteneur.GetComponent("MenuButton"), "ResolutionValue"), "x", num1);
+			RuntimeServices.SetProperty(target = UnityRuntimeServices.GetProperty(component = Conteneur.GetComponent("MenuButton"), "ResolutionValue"), "x", width);
 			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[1]
 			{
 				new UnityRuntimeServices.MemberValueTypeChange(component, "ResolutionValue", target)
 			});
-			int num2 = resolutions[index].height;
+			int height = resolutions[index].height;
 			Component component1;
 			object target1;
-			RuntimeServices.SetProperty(target1 = UnityRuntimeServices.GetProperty(component1 = Conteneur.GetComponent("MenuButton"), "ResolutionValue"), "y", num2);
+			RuntimeServices.SetProperty(target1 = UnityRuntimeServices.GetProperty(component1 = Conteneur.GetComponent("MenuButton"), "ResolutionValue"), "y", height);
 			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[1]
 			{
 				new UnityRuntimeServices.MemberValueTypeChange(component1, "ResolutionValue", target1)
@@ -266,7 +266,7 @@ public partial class Gestion : MonoBehaviour
 				if (!(current is Transform))
 					current = RuntimeServices.Coerce(current, typeof(Transform));
 				Transform transform = (Transform)current;
-				if (((UnityEngine.Object)transform.gameObject).name == "Height mille")
+				if (transform.gameObject.name == "Height mille")
 				{
 					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 					{
@@ -274,7 +274,7 @@ public partial class Gestion : MonoBehaviour
 					}, typeof(MonoBehaviour));
 					UnityRuntimeServices.Update(enumerator, transform);
 				}
-				if (((UnityEngine.Object)transform.gameObject).name == "Width mille")
+				if (transform.gameObject.name == "Width mille")
 				{
 					UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 					{
@@ -295,7 +295,7 @@ public partial class Gestion : MonoBehaviour
 					if (!(current is Transform))
 						current = RuntimeServices.Coerce(current, typeof(Transform));
 					Transform transform = (Transform)current;
-					if (((UnityEngine.Object)transform.gameObject).name == "Height un")
+					if (transform.gameObject.name == "Height un")
 					{
 						UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 						{
@@ -303,7 +303,7 @@ public partial class Gestion : MonoBehaviour
 						}, typeof(MonoBehaviour));
 						UnityRuntimeServices.Update(enumerator1, transform);
 					}
-					if (((UnityEngine.Object)transform.gameObject).name == "Width un")
+					if (transform.gameObject.name == "Width un")
 					{
 						UnityRuntimeServices.Invoke(transform.gameObject.GetComponent("NumberDisplay"), "Display", new object[1]
 						{
@@ -328,8 +328,8 @@ public partial class Gestion : MonoBehaviour
 			for (int index = 0; index < CollectiblesArray.Length; index++)
 				CollectiblesArray[index] = binaryReader.ReadInt32();
 			NextLevel = binaryReader.ReadInt32();
-			NextRepop.x = (float) binaryReader.ReadInt32();
-			NextRepop.y = (float) binaryReader.ReadInt32();
+			NextRepop.x = binaryReader.ReadInt32();
+			NextRepop.y = binaryReader.ReadInt32();
 			MaxLevelIndex = binaryReader.ReadInt32();
 			EndGame = binaryReader.ReadInt32();
 			EtatFocusFresque = binaryReader.ReadInt32();
@@ -481,7 +481,7 @@ public partial class Gestion : MonoBehaviour
 			while (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.GetProperty(TargetFadeIn, "volume"), 1)))
 			{
 				RuntimeServices.SetProperty(TargetFadeIn, "volume", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(TargetFadeIn, "volume"), DeltaVolume));
-				yield return (object) new WaitForSeconds(0.01f);
+				yield return new WaitForSeconds(0.01f);
 			}
 		}
 		else
@@ -489,7 +489,7 @@ public partial class Gestion : MonoBehaviour
 			while (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.GetProperty(TargetFadeIn, "volume"), UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(TargetFadeIn, "gameObject"), "transform"), "eulerAngles"), "z"))))
 			{
 				RuntimeServices.SetProperty(TargetFadeIn, "volume", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(TargetFadeIn, "volume"), DeltaVolume));
-				yield return (object) new WaitForSeconds(0.01f);
+				yield return new WaitForSeconds(0.01f);
 			}
 		}
 	}
