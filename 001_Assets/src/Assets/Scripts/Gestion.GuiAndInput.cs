@@ -130,8 +130,8 @@ public partial class Gestion : MonoBehaviour
 			ArrayDisplayKeyCode[i].text = TextValue;
 		}
 
-		for(int ii = 0; ii < (ArrayAxisName.Length); ii++){
-			ArrayDisplayKeyCode[ii + 8].text = ArrayAxisName[ii].ToString();
+		for(int i = 0; i < (ArrayAxisName.Length); i++){
+			ArrayDisplayKeyCode[i + 8].text = ArrayAxisName[i].ToString();
 		}
 
 		string textValueS = InputStartButton.ToString();

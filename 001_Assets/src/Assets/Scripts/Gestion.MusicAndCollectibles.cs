@@ -161,31 +161,31 @@ public partial class Gestion : MonoBehaviour
 	              int Random1 = Mathf.RoundToInt(UnityEngine.Random.value * 4);
 	              if (Random1 == 0)
 	              {
-	                this.ProxyAudioSource.audio.pitch = ((float)(0.92));
+	                this.ProxyAudioSource.audio.pitch = 0.92f;
 	              }
 	              else
 	              {
 	                if (Random1 == 1)
 	                {
-	                  this.ProxyAudioSource.audio.pitch = ((float)(0.94));
+	                  this.ProxyAudioSource.audio.pitch = 0.94f;
 	                }
 	                else
 	                {
 	                  if (Random1 == 2)
 	                  {
-	                    this.ProxyAudioSource.audio.pitch = ((float) (0.96));
+	                    this.ProxyAudioSource.audio.pitch = 0.96f;
 	                  }
 	                  else
 	                  {
 	                    if (Random1 == 3)
 	                    {
-	                      this.ProxyAudioSource.audio.pitch = ((float) (0.98));
+	                      this.ProxyAudioSource.audio.pitch = 0.98f;
 	                    }
 	                    else
 	                    {
 	                      if (Random1 == 4)
 	                      {
-	                        this.ProxyAudioSource.audio.pitch = ((float)( 1.00));
+	                        this.ProxyAudioSource.audio.pitch = 1.00f;
 	                      }
 	                    }
 	                  }
@@ -199,31 +199,31 @@ public partial class Gestion : MonoBehaviour
 	              int Random2 = Mathf.RoundToInt(UnityEngine.Random.value * 4);
 	              if (Random2 == 0)
 	              {
-	                this.ProxyAudioSource.audio.pitch = ((float)(0.92));
+	                this.ProxyAudioSource.audio.pitch = 0.92f;
 	              }
 	              else
 	              {
 	                if (Random2 == 1)
 	                {
-	                  this.ProxyAudioSource.audio.pitch = ((float)(0.94));
+	                  this.ProxyAudioSource.audio.pitch = 0.94f;
 	                }
 	                else
 	                {
 	                  if (Random2 == 2)
 	                  {
-	                    this.ProxyAudioSource.audio.pitch = ((float) (0.96));
+	                    this.ProxyAudioSource.audio.pitch = 0.96f;
 	                  }
 	                  else
 	                  {
 	                    if (Random2 == 3)
 	                    {
-	                      this.ProxyAudioSource.audio.pitch = ((float) (0.98));
+	                      this.ProxyAudioSource.audio.pitch = 0.98f;
 	                    }
 	                    else
 	                    {
 	                      if (Random2 == 4)
 	                      {
-	                        this.ProxyAudioSource.audio.pitch = ((float)( 1.00));
+	                        this.ProxyAudioSource.audio.pitch = 1.00f;
 	                      }
 	                    }
 	                  }
@@ -428,7 +428,7 @@ public partial class Gestion : MonoBehaviour
 	    }
 	    ProxiReader = new BinaryReader(ProxiFile);
 	    Array Proxi2 = new Array();
-	    for (int i2 = 0; i2 < this.LevelCollectiblesEtatRare.Length; i2 = i2 + 1)
+	    for (int i = 0; i < this.LevelCollectiblesEtatRare.Length; i++)
 	    {
 	      Proxi2.Push(ProxiReader.ReadInt32());
 	    }

@@ -60,15 +60,13 @@ public class PlatformCollisionHandler : MonoBehaviour {
 						SetMember(other.gameObject.GetComponent(ScriptName), "LimiteDiagonal", FirstCorner.y);
 						TargetPosition.x += Mathf.Sign(CoefDir) * DemiColliderOtherX;
 						if (FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) >= FirstCorner.y){
-							float s = FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) + DemiColliderOtherY;
 							Vector3 position = other.transform.position;
-							position.y = s;
+							position.y = FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) + DemiColliderOtherY;
 							other.transform.position = position;
 						} else {
 							TargetPosition.x -= Mathf.Sign(CoefDir) * DemiColliderOtherX;
-							float xd = FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) + DemiColliderOtherY;
 							Vector3 position = other.transform.position;
-							position.y = xd;
+							position.y = FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) + DemiColliderOtherY;
 							other.transform.position = position;
 						}
 						InvokeMember(ReportObjetAPoucer.GetComponent("PlatformCollisionHandler"), "UpdateCornerPosition", other);
@@ -101,15 +99,13 @@ public class PlatformCollisionHandler : MonoBehaviour {
 						if (SameParent){
 							TargetPosition.x += Mathf.Sign(CoefDir) * DemiColliderOtherX;
 							if (FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) >= FirstCorner.y){
-								float er = FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) + DemiColliderOtherY;
 								Vector3 position = other.transform.position;
-								position.y = er;
+								position.y = FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) + DemiColliderOtherY;
 								other.transform.position = position;
 							} else {
 								TargetPosition.x -= Mathf.Sign(CoefDir) * DemiColliderOtherX;
-								float za = FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) + DemiColliderOtherY;
 								Vector3 position = other.transform.position;
-								position.y = za;
+								position.y = FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) + DemiColliderOtherY;
 								other.transform.position = position;
 							}
 							SetMember(other.gameObject.GetComponent(ScriptName), "FakeParent", gameObject);
@@ -118,15 +114,13 @@ public class PlatformCollisionHandler : MonoBehaviour {
 							if (transform.position.y >= other.transform.position.y + DemiColliderOtherY || transform.position.y <= other.transform.position.y - DemiColliderOtherY){
 								Debug.Log(RelativeUp);
 								if (RelativeUp == new Vector3(0, 1, 0) || RelativeUp == new Vector3(0, -1, 0)){
-									float tr = (transform.position + EpaisseurSide).x - Mathf.Sign(transform.position.x - TargetPosition.x) * (DemiColliderOtherX + 0.1f);
 									Vector3 position = other.transform.position;
-									position.x = tr;
+									position.x = (transform.position + EpaisseurSide).x - Mathf.Sign(transform.position.x - TargetPosition.x) * (DemiColliderOtherX + 0.1f);
 									other.transform.position = position;
 								}
 								if (RelativeUp == new Vector3(-1, 0, 0) || RelativeUp == new Vector3(1, 0, 0)){
-									float e = (transform.position + EpaisseurUp).x - Mathf.Sign(transform.position.x - TargetPosition.x) * (DemiColliderOtherX + 0.1f);
 									Vector3 position = other.transform.position;
-									position.x = e;
+									position.x = (transform.position + EpaisseurUp).x - Mathf.Sign(transform.position.x - TargetPosition.x) * (DemiColliderOtherX + 0.1f);
 									other.transform.position = position;
 								}
 							}
@@ -200,17 +194,15 @@ public class PlatformCollisionHandler : MonoBehaviour {
 		TargetPosition.x += Mathf.Sign(CoefDir) * DemiColliderOtherX;
 		Transform targetTransform = (Transform)GetMember(Target, "transform");
 		if (FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) >= FirstCorner.y){
-			float s = FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) + DemiColliderOtherY;
 			Vector3 position = targetTransform.position;
-			position.y = s;
+			position.y = FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) + DemiColliderOtherY;
 			targetTransform.position = position;
 			SetMember(ScriptOf(Target), "CoefDirDiagonal", CoefDir);
 			SetMember(ScriptOf(Target), "OrdoneDiagonal", FirstCorner.y - CoefDir * FirstCorner.x);
 			SetMember(ScriptOf(Target), "LimiteDiagonal", FirstCorner.y);
 		} else {
-			float g = FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) + DemiColliderOtherY;
 			Vector3 position = targetTransform.position;
-			position.y = g;
+			position.y = FirstCorner.y + CoefDir * (TargetPosition.x - FirstCorner.x) + DemiColliderOtherY;
 			targetTransform.position = position;
 			SetMember(ScriptOf(Target), "CoefDirDiagonal", 0);
 			SetMember(ScriptOf(Target), "OrdoneDiagonal", 0);
