@@ -3,8 +3,6 @@ using System.Collections;
 using UnityEngine;
 using Boo.Lang;
 using UnityScript.Lang;
-using Queue = Boo.Lang.List;
-using Hashtable = Boo.Lang.Hash;
 
 [System.Serializable]
 public class Loader : MonoBehaviour

@@ -4,8 +4,6 @@ using System.IO;
 using UnityEngine;
 using Boo.Lang;
 using UnityScript.Lang;
-using Queue = Boo.Lang.List;
-using Hashtable = Boo.Lang.Hash;
 
 [System.Serializable]
 public class SaveSlotDisplay : MonoBehaviour
@@ -55,7 +53,7 @@ public class SaveSlotDisplay : MonoBehaviour
 				NewGameArray[0].renderer.enabled = false;
 				UnityScript.Lang.UnityRuntimeServices.Invoke(DisplayNumberArray[0].GetComponent(typeof(MonoBehaviour)), "Display", new object[] {
 					Value}, typeof(MonoBehaviour));
-				for (int i = 0; i < UnityScript.Lang.Extensions.get_length(RendererArray1); i++)
+				for (int i = 0; i < RendererArray1.Length; i++)
 				{
 					RendererArray1[i].renderer.enabled = true;
 				}
@@ -87,7 +85,7 @@ public class SaveSlotDisplay : MonoBehaviour
 				NewGameArray[1].renderer.enabled = false;
 				UnityScript.Lang.UnityRuntimeServices.Invoke(DisplayNumberArray[1].GetComponent(typeof(MonoBehaviour)), "Display", new object[] {
 					Value}, typeof(MonoBehaviour));
-				for (int i = 0; i < UnityScript.Lang.Extensions.get_length(RendererArray2); i++)
+				for (int i = 0; i < RendererArray2.Length; i++)
 				{
 					RendererArray2[i].renderer.enabled = true;
 				}
@@ -119,7 +117,7 @@ public class SaveSlotDisplay : MonoBehaviour
 				NewGameArray[2].renderer.enabled = false;
 				UnityScript.Lang.UnityRuntimeServices.Invoke(DisplayNumberArray[2].GetComponent(typeof(MonoBehaviour)), "Display", new object[] {
 					Value}, typeof(MonoBehaviour));
-				for (int i = 0; i < UnityScript.Lang.Extensions.get_length(RendererArray3); i++)
+				for (int i = 0; i < RendererArray3.Length; i++)
 				{
 					RendererArray3[i].renderer.enabled = true;
 				}
@@ -142,7 +140,7 @@ public class SaveSlotDisplay : MonoBehaviour
 				Lights1[1].light.enabled = false;
 				Tetes[0].renderer.material.mainTexture = Textures[0];
 				NewGameArray[0].renderer.enabled = true;
-				for (int i = 0; i < UnityScript.Lang.Extensions.get_length(RendererArray1); i++)
+				for (int i = 0; i < RendererArray1.Length; i++)
 				{
 					RendererArray1[i].renderer.enabled = false;
 				}
@@ -156,7 +154,7 @@ public class SaveSlotDisplay : MonoBehaviour
 				Lights2[1].light.enabled = false;
 				Tetes[1].renderer.material.mainTexture = Textures[0];
 				NewGameArray[1].renderer.enabled = true;
-				for (int i = 0; i < UnityScript.Lang.Extensions.get_length(RendererArray2); i++)
+				for (int i = 0; i < RendererArray2.Length; i++)
 				{
 					RendererArray2[i].renderer.enabled = false;
 				}
@@ -170,7 +168,7 @@ public class SaveSlotDisplay : MonoBehaviour
 				Lights3[1].light.enabled = false;
 				Tetes[2].renderer.material.mainTexture = Textures[0];
 				NewGameArray[2].renderer.enabled = true;
-				for (int i = 0; i < UnityScript.Lang.Extensions.get_length(RendererArray3); i++)
+				for (int i = 0; i < RendererArray3.Length; i++)
 				{
 					RendererArray3[i].renderer.enabled = false;
 				}
@@ -210,11 +208,11 @@ public class SaveSlotDisplay : MonoBehaviour
 				FileStream file = new FileStream((string)fichier, FileMode.Open, FileAccess.Read);
 				BinaryReader reader;
 				reader = new BinaryReader(file);
-				for (int i = 0; i < UnityScript.Lang.Extensions.get_length(LevelArray); i++)
+				for (int i = 0; i < LevelArray.Length; i++)
 				{
 					LevelArray[i] = reader.ReadInt32();
 				}
-				for (int i = 0; i < UnityScript.Lang.Extensions.get_length(CollectiblesArray); i++)
+				for (int i = 0; i < CollectiblesArray.Length; i++)
 				{
 					CollectiblesArray[i] = reader.ReadInt32();
 				}

@@ -134,11 +134,11 @@ public class FireBeam : MonoBehaviour
             object parentChildren = UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(this.Parent, "GetComponent", new object[]{"FireBeam"}), "ChildArray");
             int childCount = 0;
             int index = 0;
-            for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", index, UnityRuntimeServices.GetProperty(parentChildren, "length"))); index = checked(index + 1))
+            for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", index, UnityRuntimeServices.GetProperty(parentChildren, "length"))); index++)
             {
                 if (!RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(parentChildren, string.Empty, new object[]{index}), null))
                 {
-                    childCount = checked(childCount + 1);
+                    childCount++;
                 }
             }
             if (childCount >= 2)
@@ -151,7 +151,7 @@ public class FireBeam : MonoBehaviour
     public virtual void UpdateChildCount(object Removed)
     {
         int index = 0;
-        for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", index, RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(this.ChildArray, "length"), 1))); index = checked(index + 1))
+        for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", index, RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(this.ChildArray, "length"), 1))); index++)
         {
             if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(this, "ChildArray", new object[]{index}), Removed))
             {
@@ -168,7 +168,7 @@ public class FireBeam : MonoBehaviour
             if (this.HaveChild)
             {
                 int index = 0;
-                for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", index, RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(this.ChildArray, "length"), 1))); index = checked(index + 1))
+                for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", index, RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(this.ChildArray, "length"), 1))); index++)
                 {
                     if (!RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(this, "ChildArray", new object[]{index}), null))
                     {
@@ -302,12 +302,12 @@ public class FireBeam : MonoBehaviour
                 RuntimeServices.SetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.TargetTexture, "renderer"), "material"), "color", new Color(1 - this.TimerCombustion / 500, 1 - this.TimerCombustion / 500, 1 - this.TimerCombustion / 500, RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.TargetTexture, "renderer"), "material"), "color"), "a"))));
                 RuntimeServices.SetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.TargetTextureExtr, "renderer"), "material"), "color", new Color(1 - this.TimerCombustion / 500, 1 - this.TimerCombustion / 500, 1 - this.TimerCombustion / 500, RuntimeServices.UnboxSingle(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.TargetTexture, "renderer"), "material"), "color"), "a"))));
                 int mossIndex = 0;
-                for (; mossIndex < this.ArrayTargetTextureMousse1.length; mossIndex = checked(mossIndex + 1))
+                for (; mossIndex < this.ArrayTargetTextureMousse1.length; mossIndex++)
                 {
                     RuntimeServices.SetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.ArrayTargetTextureMousse1[mossIndex], "renderer"), "material"), "color", new Color(1 - this.TimerCombustion / 500, 1 - this.TimerCombustion / 500, 1 - this.TimerCombustion / 500, 1));
                 }
                 int emitterIndex = 0;
-                for (; emitterIndex < this.ArrayEmitterFeu.length; emitterIndex = checked(emitterIndex + 1))
+                for (; emitterIndex < this.ArrayEmitterFeu.length; emitterIndex++)
                 {
                     RuntimeServices.SetProperty(RuntimeServices.Invoke(UnityRuntimeServices.GetProperty(this.ArrayEmitterFeu[emitterIndex], "gameObject"), "GetComponent", new object[]{typeof(ParticleEmitter)}), "maxSize", 8 * (1 - this.TimerCombustion / 500));
                     RuntimeServices.SetProperty(RuntimeServices.Invoke(UnityRuntimeServices.GetProperty(this.ArrayEmitterFeu[emitterIndex], "gameObject"), "GetComponent", new object[]{typeof(ParticleEmitter)}), "minSize", 3 * (1 - this.TimerCombustion / 500));
@@ -347,7 +347,7 @@ public class FireBeam : MonoBehaviour
                 }
             }
             int mossIndex = 0;
-            for (; mossIndex < this.ArrayTargetTextureMousse1.length; mossIndex = checked(mossIndex + 1))
+            for (; mossIndex < this.ArrayTargetTextureMousse1.length; mossIndex++)
             {
                 UnityRuntimeServices.Invoke(this.ArrayTargetTextureMousse1[mossIndex], "SendMessage", new object[]{"Scale", -2}, typeof(MonoBehaviour));
                 if (!this.Burning)
@@ -377,11 +377,11 @@ public class FireBeam : MonoBehaviour
             Color textureExtrColor = (Color)UnityRuntimeServices.GetProperty(textureExtrMaterial, "color");
             textureExtrColor.a -= 0.04f;
             RuntimeServices.SetProperty(textureExtrMaterial, "color", textureExtrColor);
-            this.IndexAlpha = checked(this.IndexAlpha + 4);
+            this.IndexAlpha += 4;
             if (this.IndexAlpha == 12)
             {
                 int mossIndex = 0;
-                for (; mossIndex < this.ArrayTargetTextureMousse1.length; mossIndex = checked(mossIndex + 1))
+                for (; mossIndex < this.ArrayTargetTextureMousse1.length; mossIndex++)
                 {
                     UnityEngine.Object.Destroy((UnityEngine.Object)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(this.ArrayTargetTextureMousse1[mossIndex], "gameObject"), typeof(UnityEngine.Object)));
                 }
@@ -556,7 +556,7 @@ public class FireBeam : MonoBehaviour
                 }
                 if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.InvokeBinaryOperator("op_Multiply", this.transform.localScale.y, UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.collider, "size"), "y")), this.PalierPustule + 0.4f)))
                 {
-                    this.PalierPustule = checked(this.PalierPustule + 1);
+                    this.PalierPustule++;
                     this.CurentMousse = (GameObject)UnityEngine.Object.Instantiate(this.FeedbackMousseu1, (Vector3)RuntimeServices.InvokeBinaryOperator("op_Addition", this.transform.position, RuntimeServices.InvokeBinaryOperator("op_Multiply", this.transform.TransformDirection(0, 1, 0), RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Division", RuntimeServices.InvokeBinaryOperator("op_Multiply", this.transform.localScale.y, UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(this.collider, "size"), "y")), 2), 0.4f))), this.transform.rotation);
                     this.CurentMousse.transform.parent = this.transform.parent.transform;
                     this.CurentMousse.transform.RotateAround(this.CurentMousse.transform.position, this.CurentMousse.transform.TransformDirection(0, 0, 1), 90);
@@ -612,7 +612,7 @@ public class FireBeam : MonoBehaviour
 
     public virtual void RandomAudio(AudioClip[] AudioArray, AudioSource TargetAudioSource)
     {
-        this.PlayAudio(Mathf.RoundToInt(UnityEngine.Random.value * checked(AudioArray.Length - 1)), AudioArray, TargetAudioSource);
+        this.PlayAudio(Mathf.RoundToInt(UnityEngine.Random.value * (AudioArray.Length - 1)), AudioArray, TargetAudioSource);
     }
 
     public virtual void PlayAudio(int IndexAudio, AudioClip[] TargetArray, AudioSource TargetAudioSource)
@@ -647,7 +647,7 @@ public class FireBeam : MonoBehaviour
         while (((Color)UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(woodTargets[0], "renderer"), "material"), "color")).a > 0)
         {
             int index = 0;
-            for (; index < woodTargets.length; index = checked(index + 1))
+            for (; index < woodTargets.length; index++)
             {
                 object targetMaterial = UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(woodTargets[index], "renderer"), "material");
                 Color targetColor = (Color)UnityRuntimeServices.GetProperty(targetMaterial, "color");
@@ -657,7 +657,7 @@ public class FireBeam : MonoBehaviour
             yield return null;
         }
         int elementIndex = 0;
-        for (; elementIndex < woodTargets.length; elementIndex = checked(elementIndex + 1))
+        for (; elementIndex < woodTargets.length; elementIndex++)
         {
             object elementMaterial = UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(woodTargets[elementIndex], "renderer"), "material");
             Color elementColor = (Color)UnityRuntimeServices.GetProperty(elementMaterial, "color");
@@ -690,7 +690,7 @@ public class FireBeam : MonoBehaviour
         while (((Color)UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(woodTargets[0], "renderer"), "material"), "color")).a < 1)
         {
             int index = 0;
-            for (; index < woodTargets.length; index = checked(index + 1))
+            for (; index < woodTargets.length; index++)
             {
                 object targetMaterial = UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(woodTargets[index], "renderer"), "material");
                 Color targetColor = (Color)UnityRuntimeServices.GetProperty(targetMaterial, "color");
@@ -700,7 +700,7 @@ public class FireBeam : MonoBehaviour
             yield return null;
         }
         int elementIndex = 0;
-        for (; elementIndex < woodTargets.length; elementIndex = checked(elementIndex + 1))
+        for (; elementIndex < woodTargets.length; elementIndex++)
         {
             object elementMaterial = UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(woodTargets[elementIndex], "renderer"), "material");
             Color elementColor = (Color)UnityRuntimeServices.GetProperty(elementMaterial, "color");

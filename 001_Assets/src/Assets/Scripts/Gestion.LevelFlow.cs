@@ -31,12 +31,12 @@ public partial class Gestion : MonoBehaviour
 	public virtual void DisplayEndMenu(object TargetLevel)
 	{
 		int index = 0;
-		for(; index < UnityScript.Lang.Extensions.get_length(BoutonEnd); index++)
+		for(; index < BoutonEnd.Length; index++)
 		{
 			RuntimeServices.SetProperty(BoutonEnd[index].collider, "center", new Vector3(666f, 666f, 666f));
 			BoutonEnd[index].renderer.enabled = false;
 		}
-		for(index = 0; index < UnityScript.Lang.Extensions.get_length(DisplayNumberArray); index++)
+		for(index = 0; index < DisplayNumberArray.Length; index++)
 		{
 			if(RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(DisplayNumberArray[index].transform.parent.gameObject.GetComponent("MenuButton"), "Level"), TargetLevel))
 			{
@@ -74,7 +74,7 @@ public partial class Gestion : MonoBehaviour
 	
 	public virtual void LoadNextLevel()
 	{
-		for(int index = 0; index < UnityScript.Lang.Extensions.get_length(DisplayNumberArray); index++)
+		for(int index = 0; index < DisplayNumberArray.Length; index++)
 		{
 			if(RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(DisplayNumberArray[index].GetComponent("NumberDisplay"), "LinkedLevelIndex"), NextLevel))
 			{
@@ -274,7 +274,7 @@ public partial class Gestion : MonoBehaviour
 		if(EtapeLevelEnd == 2)
 		{
 			int index = 0;
-			for(; index < UnityScript.Lang.Extensions.get_length(ToBeDisabledAtEnd); index++)
+			for(; index < ToBeDisabledAtEnd.Length; index++)
 			{
 				RuntimeServices.SetProperty(ToBeDisabledAtEnd[index].collider, "center", new Vector3(0f, 0f, 0f));
 				ToBeDisabledAtEnd[index].renderer.enabled = true;
@@ -294,7 +294,7 @@ public partial class Gestion : MonoBehaviour
 	public virtual int NumRare()
 	{
 		int count = 0;
-		for(int i = 0; i < UnityScript.Lang.Extensions.get_length(CollectiblesArray); i++)
+		for(int i = 0; i < CollectiblesArray.Length; i++)
 		{
 			UnityScript.Lang.Array values = (UnityScript.Lang.Array) (System.Array) ReturnBinaryArray(CollectiblesArray[i]);
 			for(int j = 0; j < values.length; j++)

@@ -84,9 +84,9 @@ public class NumberDisplay : MonoBehaviour
         while (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", CurrentNumber, Value)))
         {
             ValeurDeUn = CurrentNumber % 10;
-            ValeurDeDix = checked(CurrentNumber % 100 - CurrentNumber % 10) / 10;
-            ValeurDeCent = checked(CurrentNumber % 1000 - CurrentNumber % 100) / 100;
-            ValeurDeMille = checked(CurrentNumber % 10000 - CurrentNumber % 1000) / 1000;
+            ValeurDeDix = (CurrentNumber % 100 - CurrentNumber % 10) / 10;
+            ValeurDeCent = (CurrentNumber % 1000 - CurrentNumber % 100) / 100;
+            ValeurDeMille = (CurrentNumber % 10000 - CurrentNumber % 1000) / 1000;
             if (OnesDisplay != null)
                 SelectMaterial(OnesDisplay, ValeurDeUn);
             if (TensDisplay != null)
@@ -96,16 +96,16 @@ public class NumberDisplay : MonoBehaviour
             if (Mille != null)
                 SelectMaterial(Mille, ValeurDeMille);
             Reference.Find("AudioSource Collectible Increm").audio.Play();
-            CurrentNumber = checked(CurrentNumber + 1);
+            CurrentNumber++;
             yield return null;
             yield return null;
         }
         Reference.Find("AudioSource Collectible Increm Fin").audio.Play();
         CurrentNumber = RuntimeServices.UnboxInt32(Value);
         ValeurDeUn = CurrentNumber % 10;
-        ValeurDeDix = checked(CurrentNumber % 100 - CurrentNumber % 10) / 10;
-        ValeurDeCent = checked(CurrentNumber % 1000 - CurrentNumber % 100) / 100;
-        ValeurDeMille = checked(CurrentNumber % 10000 - CurrentNumber % 1000) / 1000;
+        ValeurDeDix = (CurrentNumber % 100 - CurrentNumber % 10) / 10;
+        ValeurDeCent = (CurrentNumber % 1000 - CurrentNumber % 100) / 100;
+        ValeurDeMille = (CurrentNumber % 10000 - CurrentNumber % 1000) / 1000;
         if (OnesDisplay != null)
             SelectMaterial(OnesDisplay, ValeurDeUn);
         if (TensDisplay != null)

@@ -227,7 +227,7 @@ public class MenuButton : MonoBehaviour
 	{
 		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(TargetGestion.GetComponent(typeof(MonoBehaviour)), "PreviousPDV"), UnityRuntimeServices.GetProperty(TargetGestion.GetComponent(typeof(MonoBehaviour)), "CurrentPDV")))
 		{
-			if (Extensions.get_length(MaterialRollover) != 0)
+			if (MaterialRollover.Length != 0)
 			{
 				this.gameObject.renderer.material = MaterialRollover[1];
 				this.gameObject.BroadcastMessage("ParentRollover", SendMessageOptions.DontRequireReceiver);
@@ -260,7 +260,7 @@ public class MenuButton : MonoBehaviour
 
 	public virtual void MouseExit()
 	{
-		if (Extensions.get_length(MaterialRollover) != 0)
+		if (MaterialRollover.Length != 0)
 		{
 			this.gameObject.renderer.material = MaterialRollover[0];
 		}
