@@ -337,7 +337,7 @@ public partial class Gestion : MonoBehaviour
 		CurrentConfirmation = string.Empty;
 	}
 
-    public virtual void ConfirmLevel(object ZeLevelName)
+    public virtual void ConfirmLevel(object TargetLevel)
     {
         if (Application.loadedLevelName != "Start" && !LevelEnd)
         {
@@ -356,18 +356,18 @@ public partial class Gestion : MonoBehaviour
             SetGuiAlpha(ConfirmNo, 1);
             ConfirmNo.gameObject.layer = 16;
 
-            CurrentConfirmation = (string)RuntimeServices.Coerce(ZeLevelName, typeof(string));
+            CurrentConfirmation = (string)RuntimeServices.Coerce(TargetLevel, typeof(string));
         }
         else
         {
-            LoadLevelWithFade(ZeLevelName);
+            LoadLevelWithFade(TargetLevel);
 
             for (int i = 0; i < DisplayCurrentLevel.Length; i++)
                 DisplayCurrentLevel[i].renderer.enabled = false;
 
             for (int i = 0; i < DisplayNumberArray.Length; i++)
             {
-                if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(DisplayNumberArray[i].transform.parent.gameObject.GetComponent("MenuButton"), "Level"), ZeLevelName))
+                if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(DisplayNumberArray[i].transform.parent.gameObject.GetComponent("MenuButton"), "Level"), TargetLevel))
                 {
                     DisplayCurrentLevel[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(DisplayNumberArray[i].transform.parent.gameObject.GetComponent("MenuButton"), "Index")) - 1].renderer.enabled = true;
                     break;
