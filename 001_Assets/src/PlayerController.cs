@@ -297,7 +297,6 @@ public class PlayerController : MonoBehaviour
 	}
 	
 	public void  FixedUpdate (){
-		var my = true;
 		if(TargetCurseur!=(null) && Camera.main != null) {
 			Vector3 curseurScale = TargetCurseur.transform.localScale;
 			curseurScale.x=ScaleZero.x*Camera.main.transform.position.z/PosZero.z;
@@ -339,7 +338,7 @@ public class PlayerController : MonoBehaviour
 		}
 		TargetMesh.renderer.material.color=new Color(1-(DeathTimerFeu/100),1-(DeathTimerFeu/100),1-(DeathTimerFeu/100),1);
 		if(!Dead){
-			if(Controlable==(my)){
+			if(Controlable){
 				TQP();
 				MouseFire();
 			} else{
@@ -356,7 +355,7 @@ public class PlayerController : MonoBehaviour
 		} else{
 			MyRigidBody.isKinematic=true;
 			collider.isTrigger=true;
-			if(TargetMesh.renderer.enabled==(my)){
+			if(TargetMesh.renderer.enabled){
 				clone=Instantiate(PrefabDeath,TargetMesh.transform.position,TargetMesh.transform.rotation) as GameObject;
 				TargetMesh.renderer.enabled=false;
 			}
@@ -416,40 +415,39 @@ public class PlayerController : MonoBehaviour
 	}
 	
 	public void  InputManager (){
-		var a = true;
-		if(Input.GetKey(ArrayInputName[0])==(a) || Input.GetKey(ArrayInputName[7])==(a))
+		if(Input.GetKey(ArrayInputName[0]) || Input.GetKey(ArrayInputName[7]))
 			BooleanArray[0]=true;
 		else
 			BooleanArray[0]=false;
-		if(Input.GetKey(ArrayInputName[1])==(a))
+		if(Input.GetKey(ArrayInputName[1]))
 			BooleanArray[1]=true;
 		else
 			BooleanArray[1]=false;
-		if(Input.GetKey(ArrayInputName[2])==(a))
+		if(Input.GetKey(ArrayInputName[2]))
 			BooleanArray[3]=true;
 		else
 			BooleanArray[3]=false;
-		if(Input.GetKey(ArrayInputName[3])==(a))
+		if(Input.GetKey(ArrayInputName[3]))
 			BooleanArray[5]=true;
 		else
 			BooleanArray[5]=false;
 		if(!(Input.GetKey(ArrayInputName[4]))&&!(Input.GetKey(ArrayInputName[5])))
 			FloatArray[0]=0;
 		else
-		if(!(Input.GetKey(ArrayInputName[4]))&&Input.GetKey(ArrayInputName[5])==(a))
+		if(!(Input.GetKey(ArrayInputName[4]))&&Input.GetKey(ArrayInputName[5]))
 			FloatArray[0]=1;
 		else
-		if(Input.GetKey(ArrayInputName[4])==(a)&&!(Input.GetKey(ArrayInputName[5])))
+		if(Input.GetKey(ArrayInputName[4])&&!(Input.GetKey(ArrayInputName[5])))
 			FloatArray[0]=-1;
 		else
 			FloatArray[0]=0;
 		if(!(Input.GetKey(ArrayInputName[6]))&&!(Input.GetKey(ArrayInputName[7])))
 			FloatArray[1]=0;
 		else
-		if(!(Input.GetKey(ArrayInputName[6]))&&Input.GetKey(ArrayInputName[7])==(a))
+		if(!(Input.GetKey(ArrayInputName[6]))&&Input.GetKey(ArrayInputName[7]))
 			FloatArray[1]=1;
 		else
-		if(Input.GetKey(ArrayInputName[6])==(a)&&!(Input.GetKey(ArrayInputName[7])))
+		if(Input.GetKey(ArrayInputName[6])&&!(Input.GetKey(ArrayInputName[7])))
 			FloatArray[1]=-1;
 		else
 			FloatArray[1]=0;
@@ -700,9 +698,8 @@ public class PlayerController : MonoBehaviour
 	}
 	
 	public void  GestionDeplacements (){
-		var sw = true;
-		if(!(VerticalCombo>-0.1F) && Grounded==(sw)&& !Acroupis)
-			if((!Pente60)||Pente30==(sw)|| Plat==(sw)){
+		if(!(VerticalCombo>-0.1F) && Grounded&& !Acroupis)
+			if((!Pente60)||Pente30|| Plat){
 				((CapsuleCollider) gameObject.collider).height=0.5F;
 				Vector3 position = MyTransform.position;
 				position.y=position.y-0.5F;
@@ -711,7 +708,7 @@ public class PlayerController : MonoBehaviour
 				Acroupis=true;
 			}
 		if(VerticalCombo>-0.1F || !Grounded)
-			if(Acroupis==(sw)){
+			if(Acroupis){
 				if(Physics.Raycast(MyTransform.position+new Vector3(0.2F,0.4F,0),new Vector3(0,1,0),out hit,0.9F,layerMask)){
 				} else
 				if(Physics.Raycast(MyTransform.position+new Vector3(-0.2F,0.4F,0),new Vector3(0,1,0),out hit,0.9F,layerMask)){
@@ -754,7 +751,7 @@ public class PlayerController : MonoBehaviour
 					((CapsuleCollider) gameObject.collider).height=0.8F;
 					AjustementModel= -0.1F;
 				}
-		if(Grounded==(sw)&&!Acroupis&&((CapsuleCollider) gameObject.collider).height==0.8F){
+		if(Grounded&&!Acroupis&&((CapsuleCollider) gameObject.collider).height==0.8F){
 			TimerCollisionJump=0;
 			Vector3 position = MyTransform.position;
 			position.y=position.y+0.1F;
@@ -762,21 +759,21 @@ public class PlayerController : MonoBehaviour
 			((CapsuleCollider) gameObject.collider).height=1;
 			AjustementModel=0;
 		}
-		if(HorizontalCombo!=0 && Grounded==(sw))
+		if(HorizontalCombo!=0 && Grounded)
 			VitesseMax=Mathf.Sign(HorizontalCombo)*7;
-		if(Acroupis==(sw))
+		if(Acroupis)
 			VitesseMax=Mathf.Sign(HorizontalCombo)*3;
 		if(HorizontalCombo==0)
 			VitesseMax=0;
 		if(HorizontalCombo!=0 && VitesseMax==0 && !Grounded)
 			VitesseMax=Mathf.Sign(HorizontalCombo)*4;
-		if(!((Acceleration)>=VitesseMax) && Grounded==(sw))
+		if(!((Acceleration)>=VitesseMax) && Grounded)
 			Acceleration=Acceleration+0.1F;
-		if(!((Acceleration)<=VitesseMax) && Grounded==(sw))
+		if(!((Acceleration)<=VitesseMax) && Grounded)
 			Acceleration=Acceleration-0.1F;
 		if(!(Mathf.Abs(Acceleration)>=Mathf.Abs(VitesseMax)) && Mathf.Sign(HorizontalCombo)==(Mathf.Sign(Acceleration)))
 			Acceleration=Acceleration+Mathf.Sign(Acceleration)*0.12F;
-		if(!(Mathf.Abs(Acceleration)<=Mathf.Abs(VitesseMax)) && HorizontalCombo==0 && Grounded==(sw))
+		if(!(Mathf.Abs(Acceleration)<=Mathf.Abs(VitesseMax)) && HorizontalCombo==0 && Grounded)
 			Acceleration=Acceleration-Mathf.Sign(Acceleration)*0.35F;
 		if(!(Mathf.Abs(Acceleration)>=4) && !Grounded && !(Mathf.Abs(Acceleration)>=Mathf.Abs(VitesseMax)))
 			Acceleration=Acceleration+Mathf.Sign(VitesseMax)*0.1F;
@@ -824,12 +821,12 @@ public class PlayerController : MonoBehaviour
 			}
 		} else{
 			if(MyRigidBody.velocity.x<0){
-				if(ThereIsSomethingHere[0]==(sw)||ThereIsSomethingHere[1]==(sw)||ThereIsSomethingHere[2]==(sw)||ThereIsSomethingHere[12]==(sw)||ThereIsSomethingHere[13]==(sw))
+				if(ThereIsSomethingHere[0]||ThereIsSomethingHere[1]||ThereIsSomethingHere[2]||ThereIsSomethingHere[12]||ThereIsSomethingHere[13])
 					if(Acceleration!=0&&!TestSpiderman(TheThing[0])&&!TestSpiderman(TheThing[1])&&!TestSpiderman(TheThing[2])&&!TestSpiderman(TheThing[12])&&!TestSpiderman(TheThing[13]))
 						Acceleration=Mathf.Sign(Acceleration)*-2;
 			} else
 			if(MyRigidBody.velocity.x>0){
-				if(ThereIsSomethingHere[3]==(sw)||ThereIsSomethingHere[4]==(sw)||ThereIsSomethingHere[5]==(sw)||ThereIsSomethingHere[14]==(sw)||ThereIsSomethingHere[15]==(sw))
+				if(ThereIsSomethingHere[3]||ThereIsSomethingHere[4]||ThereIsSomethingHere[5]||ThereIsSomethingHere[14]||ThereIsSomethingHere[15])
 					if(Acceleration!=0&&!TestSpiderman(TheThing[3])&&!TestSpiderman(TheThing[4])&&!TestSpiderman(TheThing[5])&&!TestSpiderman(TheThing[14])&&!TestSpiderman(TheThing[15]))
 						Acceleration=Mathf.Sign(Acceleration)*-2;
 			}
@@ -842,22 +839,22 @@ public class PlayerController : MonoBehaviour
 		if(!Grounded){
 			if(TimerSautPanique!=0)
 				TimerSautPanique=0;
-			if(Jump==(sw)){
+			if(Jump){
 				TimerAntiSaut=TimerAntiSaut+1;
 				if(TimerAntiSaut==3)
 					Jump=false;
 			} else
-			if(JumpKeyboard==(sw)||JumpJoypad==(sw)){
+			if(JumpKeyboard||JumpJoypad){
 				if(TimerAntiSaut==0)
 					Jump=true;
 			} else
 				TimerAntiSaut=0;
 		}
-		if(JumpKeyboard==(sw)||JumpJoypad==(sw))
-			if(Jump==(sw))
-				if(Grounded==(sw)||TimerSautPanique!=0)
-					if((!Pente60)||Pente30==(sw)|| Plat==(sw))
-						if(Acroupis==(sw)){
+		if(JumpKeyboard||JumpJoypad)
+			if(Jump)
+				if(Grounded||TimerSautPanique!=0)
+					if((!Pente60)||Pente30|| Plat)
+						if(Acroupis){
 							if(Physics.Raycast(MyTransform.position+new Vector3(0.2F,0.4F,0),new Vector3(0,1,0),out hit,0.9F,layerMask)){
 							} else
 							if(Physics.Raycast(MyTransform.position+new Vector3(-0.2F,0.4F,0),new Vector3(0,1,0),out hit,0.9F,layerMask)){
@@ -935,8 +932,8 @@ public class PlayerController : MonoBehaviour
 								FeedbackJump=Instantiate(EmitterJump,MyTransform.position-new Vector3(0,0.6F,0),Quaternion.identity) as GameObject;
 							}
 						}
-		if(!JumpKeyboard && !JumpJoypad && Grounded == (sw))
-			if(TimerAnime>=8 || !Pente60 || Pente30==(sw)|| Plat==(sw))
+		if(!JumpKeyboard && !JumpJoypad && Grounded)
+			if(TimerAnime>=8 || !Pente60 || Pente30|| Plat)
 				Jump=true;
 		if(!MyRigidBody.isKinematic && !JumpKeyboard && !JumpJoypad)
 			if(MyRigidBody.velocity.y>0 && !Grounded && !CancelJump){
@@ -955,9 +952,9 @@ public class PlayerController : MonoBehaviour
 			AntiSweepPower=15;
 		if(!Grounded)
 			AntiSweepPower=0;
-		if(Pente30==(sw) && Grounded==(sw))
+		if(Pente30 && Grounded)
 			MyRigidBody.AddForce(0,AntiSweepPower,0,ForceMode.Force);
-		if(Pente60==(sw) || GiroPlateforme==(sw))
+		if(Pente60 || GiroPlateforme)
 			MyRigidBody.AddForce(0,-15,0,ForceMode.Force);
 		Vector3 finalPosition = MyTransform.position;
 		finalPosition.z=0;
@@ -1015,7 +1012,6 @@ public class PlayerController : MonoBehaviour
 	}
 	
 	public void  JoystickFire (){
-		var qg = true;
 		Vector3 MousePos = Input.mousePosition;
 		if(CustomCursor.instance != null) {
 			MousePos = CustomCursor.instance.transform.position;
@@ -1048,7 +1044,7 @@ public class PlayerController : MonoBehaviour
 		else {
 			MousePosition = CustomCursor.mousePosition;
 		}
-		if(MousePosition!=(Vector2) LastMousePosition && CustomCursor.mouseHasMoved == qg){
+		if(MousePosition!=(Vector2) LastMousePosition && CustomCursor.mouseHasMoved){
 			float angle = Mathf.Atan2(TargetCurseur.transform.position.x-MyTransform.position.x,TargetCurseur.transform.position.y-MyTransform.position.y)+1.5707964F;
 			Vector3 curseurJPosition = TargetCurseurJ.transform.position;
 			curseurJPosition.x=MyTransform.position.x-2*Mathf.Cos(angle);
@@ -1090,8 +1086,7 @@ public class PlayerController : MonoBehaviour
 	}
 	
 	public void  MouseFire (){
-		var qg = true;
-		if(Input.GetMouseButton(0)==(qg) && TimerTQP==50 && !StopClic0){
+		if(Input.GetMouseButton(0) && TimerTQP==50 && !StopClic0){
 			AnimeFire();
 			clone=Instantiate(Bullet,MyTransform.position+new Vector3(Mathf.Sign(TargetCurseurJ.transform.position.x-MyTransform.position.x)*0,Mathf.Sign(TargetCurseurJ.transform.position.y-MyTransform.position.y)*0.2F,0),Quaternion.identity) as GameObject;
 			SetMember(clone.GetComponent(typeof(MonoBehaviour)),"Direction","Round");
@@ -1100,7 +1095,7 @@ public class PlayerController : MonoBehaviour
 			TimerTQP=0;
 		}
 		if(!Input.GetMouseButton(0))StopClic0=false;
-		if(Input.GetMouseButton(1)==(qg) && TimerTQP2==50 && !StopClic1){
+		if(Input.GetMouseButton(1) && TimerTQP2==50 && !StopClic1){
 			AnimeFire();
 			clone=Instantiate(BadBullet,MyTransform.position+new Vector3(Mathf.Sign(TargetCurseurJ.transform.position.x-MyTransform.position.x)*0,Mathf.Sign(TargetCurseurJ.transform.position.y-MyTransform.position.y)*0.2F,0),Quaternion.identity) as GameObject;
 			SetMember(clone.GetComponent(typeof(MonoBehaviour)),"Direction","Round");
@@ -1113,8 +1108,7 @@ public class PlayerController : MonoBehaviour
 	}
 	
 	public void  TQP (){
-		var qg = true;
-		if(GraineVerteJoypad==(qg) && TimerTQP==50 && HoldTQP==0){
+		if(GraineVerteJoypad && TimerTQP==50 && HoldTQP==0){
 			AnimeFire();
 			clone=Instantiate(Bullet,MyTransform.position+new Vector3(Mathf.Sign(TargetCurseurJ.transform.position.x-MyTransform.position.x)*0,Mathf.Sign(TargetCurseurJ.transform.position.y-MyTransform.position.y)*0.2F,0),Quaternion.identity) as GameObject;
 			SetMember(clone.GetComponent(typeof(MonoBehaviour)),"Direction","Round");
@@ -1124,7 +1118,7 @@ public class PlayerController : MonoBehaviour
 		}
 		if(TimerTQP!=50)TimerTQP=TimerTQP+1;
 		if(!GraineVerteJoypad)HoldTQP=0;
-		if(GraineRougeJoypad==(qg) && TimerTQP2==50 && HoldTQP2==0){
+		if(GraineRougeJoypad && TimerTQP2==50 && HoldTQP2==0){
 			AnimeFire();
 			clone=Instantiate(BadBullet,MyTransform.position+new Vector3(Mathf.Sign(TargetCurseurJ.transform.position.x-MyTransform.position.x)*0,Mathf.Sign(TargetCurseurJ.transform.position.y-MyTransform.position.y)*0.2F,0),Quaternion.identity) as GameObject;
 			SetMember(clone.GetComponent(typeof(MonoBehaviour)),"Direction","Round");
@@ -1308,7 +1302,6 @@ public class PlayerController : MonoBehaviour
 	}
 	
 	public void  AlternateDeathTest ( object  collision  ){
-		var true1 = true;
 		NormalArray=new bool[ 4 ];
 		foreach(ContactPoint further in ((Collision) collision).contacts){
 			if(! (further . normal . y < 0.5F))NormalArray[0]=true;
@@ -1317,51 +1310,50 @@ public class PlayerController : MonoBehaviour
 			if(! (further . normal . x > -0.5F))NormalArray[3]=true;
 			Debug.Log(further.normal);
 		}
-		if(NormalArray[0]==(true1) && NormalArray[1]==(true1))Debug.Log("Death : "+ Time.time);
-		if(NormalArray[2]==(true1) && NormalArray[3]==(true1))Debug.Log("Death : "+ Time.time);
+		if(NormalArray[0] && NormalArray[1])Debug.Log("Death : "+ Time.time);
+		if(NormalArray[2] && NormalArray[3])Debug.Log("Death : "+ Time.time);
 	}
 	
 	public void  DeathRaycastTest (){
-		var a = true;
 		if(!Acroupis)DistanceDeathCast=0.8F;
 		else
 			DistanceDeathCast=0.425F;
-		if(Physics.Raycast(MyTransform.position,new Vector3(0,-1,0),out hit,DistanceDeathCast,layerMaskDeath)&&ThereIsSomethingHere[8]==(a)&&TheThing[8].layer!=20){
+		if(Physics.Raycast(MyTransform.position,new Vector3(0,-1,0),out hit,DistanceDeathCast,layerMaskDeath)&&ThereIsSomethingHere[8]&&TheThing[8].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
 			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
 		}
-		if(Physics.Raycast(MyTransform.position,new Vector3(0,1,0),out hit,DistanceDeathCast,layerMaskDeath)&&ThereIsSomethingHere[11]==(a)&&TheThing[11].layer!=20){
+		if(Physics.Raycast(MyTransform.position,new Vector3(0,1,0),out hit,DistanceDeathCast,layerMaskDeath)&&ThereIsSomethingHere[11]&&TheThing[11].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
 			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
 		}
-		if(Physics.Raycast(MyTransform.position,new Vector3(1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[2]==(a)&&TheThing[2].layer!=20){
+		if(Physics.Raycast(MyTransform.position,new Vector3(1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[2]&&TheThing[2].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
 			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
 		}
-		if(Physics.Raycast(MyTransform.position+new Vector3(0.2F,0,0),new Vector3(1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[12]==(a)&&TheThing[12].layer!=20){
+		if(Physics.Raycast(MyTransform.position+new Vector3(0.2F,0,0),new Vector3(1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[12]&&TheThing[12].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
 			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
 		}
-		if(Physics.Raycast(MyTransform.position-new Vector3(0.2F,0,0),new Vector3(1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[13]==(a)&&TheThing[13].layer!=20){
+		if(Physics.Raycast(MyTransform.position-new Vector3(0.2F,0,0),new Vector3(1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[13]&&TheThing[13].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
 			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
 		}
-		if(Physics.Raycast(MyTransform.position,new Vector3(-1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[5]==(a)&&TheThing[5].layer!=20){
+		if(Physics.Raycast(MyTransform.position,new Vector3(-1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[5]&&TheThing[5].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
 			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
 		}
-		if(Physics.Raycast(MyTransform.position+new Vector3(0.2F,0,0),new Vector3(-1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[14]==(a)&&TheThing[14].layer!=20){
+		if(Physics.Raycast(MyTransform.position+new Vector3(0.2F,0,0),new Vector3(-1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[14]&&TheThing[14].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
 			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
 		}
-		if(Physics.Raycast(MyTransform.position-new Vector3(0.2F,0,0),new Vector3(-1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[15]==(a)&&TheThing[15].layer!=20){
+		if(Physics.Raycast(MyTransform.position-new Vector3(0.2F,0,0),new Vector3(-1,0,0),out hit,0.2F,layerMaskDeath)&&ThereIsSomethingHere[15]&&TheThing[15].layer!=20){
 			RandomAudio(DeathSound,AudioSourceDeath);
 			Dead=true;
 			if(hit.collider.gameObject.GetComponent("FireBeam")) OBNORIOAchievements.instance.SendMessage("OnSqueeze");
@@ -1369,8 +1361,7 @@ public class PlayerController : MonoBehaviour
 	}
 	
 	public void  BruitDePas (){
-		var i = true;
-		if(Acroupis==(i))CurrentFrame=Mathf.FloorToInt(TagetAnimation3D.animation["Marche Croupis"].time*TagetAnimation3D.animation["Marche Croupis"].clip.frameRate);
+		if(Acroupis)CurrentFrame=Mathf.FloorToInt(TagetAnimation3D.animation["Marche Croupis"].time*TagetAnimation3D.animation["Marche Croupis"].clip.frameRate);
 		else
 			CurrentFrame=Mathf.FloorToInt(TagetAnimation3D.animation["Course"].time*TagetAnimation3D.animation["Course"].clip.frameRate);
 		if(CurrentFrame<PreviousFrame){
@@ -1383,82 +1374,82 @@ public class PlayerController : MonoBehaviour
 			if(Physics.Raycast(MyTransform.position-new Vector3(0,DemiColliderY*0.9F,0),new Vector3(0,-1,0),out hit,0.4F,layerMask))
 				switch(hit.collider.gameObject.tag){
 					case "Sol Bois":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisBois;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisBois;
 						else
 							CurrentSoundArray=RandomArrayCourseBois;
 					break;
 					case "Sol Terre":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisTerre;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisTerre;
 						else
 							CurrentSoundArray=RandomArrayCourseTerre;
 					break;
 					case "Sol Planche":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisPlanche;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisPlanche;
 						else
 							CurrentSoundArray=RandomArrayCoursePlanche;
 					break;
 					case "Sol Metal":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisMetal;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisMetal;
 						else
 							CurrentSoundArray=RandomArrayCourseMetal;
 					break;
 					case "Pente30 Terre":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisTerre;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisTerre;
 						else
 							CurrentSoundArray=RandomArrayCourseTerre;
 					break;
 					case "Pente30 Metal":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisMetal;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisMetal;
 						else
 							CurrentSoundArray=RandomArrayCourseMetal;
 					break;
 					case "Pente30 Bois":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisBois;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisBois;
 						else
 							CurrentSoundArray=RandomArrayCourseBois;
 					break;
 					case "Pente30 Planche":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisPlanche;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisPlanche;
 						else
 							CurrentSoundArray=RandomArrayCoursePlanche;
 					break;
 					case "GiroPlateforme Bois":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisBois;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisBois;
 						else
 							CurrentSoundArray=RandomArrayCourseBois;
 					break;
 					case "GiroPlateforme Metal":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisMetal;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisMetal;
 						else
 							CurrentSoundArray=RandomArrayCourseMetal;
 					break;
 					case "Plateforme Mobile Bois":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisBois;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisBois;
 						else
 							CurrentSoundArray=RandomArrayCourseBois;
 					break;
 					case "Plateforme Mobile Metal":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisMetal;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisMetal;
 						else
 							CurrentSoundArray=RandomArrayCourseMetal;
 					break;
 					case "Pente60 Bois":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisBois;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisBois;
 						else
 							CurrentSoundArray=RandomArrayCourseBois;
 					break;
 					case "Pente60 Terre":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisTerre;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisTerre;
 						else
 							CurrentSoundArray=RandomArrayCourseTerre;
 					break;
 					case "Pente60 Metal":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisMetal;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisMetal;
 						else
 							CurrentSoundArray=RandomArrayCourseMetal;
 					break;
 					case "Pente60 Planche":
-						if(Acroupis==(i))CurrentSoundArray=RandomArrayAcroupisPlanche;
+						if(Acroupis)CurrentSoundArray=RandomArrayAcroupisPlanche;
 						else
 							CurrentSoundArray=RandomArrayCoursePlanche;
 					break;
@@ -1483,17 +1474,16 @@ public class PlayerController : MonoBehaviour
 	}
 	
 	public void  SonsDeGlissade (){
-		var a = true;
-		if(TagetAnimation3D.animation.IsPlaying("Glisse")==(a)&& !GlissadeDone){
+		if(TagetAnimation3D.animation.IsPlaying("Glisse")&& !GlissadeDone){
 			GlissadeDone=true;
 			RandomTimerGlissade=Mathf.RoundToInt(20+Random.value*20);
 			CheckSurfaceAndPlaySound(RandomArrayGlisseBois,RandomArrayGlisseTerre,RandomArrayGlissePlanche,RandomArrayGlisseMetal,AudioSourceGlisse);
 		}
-		if(!(TagetAnimation3D.animation.IsPlaying("Glisse"))&&GlissadeDone==(a)){
+		if(!(TagetAnimation3D.animation.IsPlaying("Glisse"))&&GlissadeDone){
 			TimerGlissade=0;
 			GlissadeDone=false;
 		}
-		if(GlissadeDone==(a))if(TimerGlissade==RandomTimerGlissade){
+		if(GlissadeDone)if(TimerGlissade==RandomTimerGlissade){
 			TimerGlissade=0;
 			GlissadeDone=false;
 		} else
@@ -1501,11 +1491,10 @@ public class PlayerController : MonoBehaviour
 	}
 	
 	public void  GestionAnime3D (){
-		var nk = true;
 		BruitDePas();
 		SonsDeGlissade();
 		if(!TagetAnimation3D.animation.IsPlaying("REVEIL") && !TagetAnimation3D.animation.IsPlaying("dodo")){
-			if(Controlable==(nk)){
+			if(Controlable){
 				if(!(HorizontalCombo>=0))
 					LastDirection=Vector3.left;
 				if(!(HorizontalCombo<=0))
@@ -1545,11 +1534,11 @@ public class PlayerController : MonoBehaviour
 						}
 				}
 			}
-			if(Pente60==(nk) && !Pente30 && !Plat)((ParticleEmitter)EmitterFumeeGlissade.GetComponent(typeof(ParticleEmitter))).emit=true;
+			if(Pente60 && !Pente30 && !Plat)((ParticleEmitter)EmitterFumeeGlissade.GetComponent(typeof(ParticleEmitter))).emit=true;
 			else
 				((ParticleEmitter)EmitterFumeeGlissade.GetComponent(typeof(ParticleEmitter))).emit=false;
 			if(!Dead){
-				if(Pente60==(nk) && !Pente30 && !Plat)TagetAnimation3D.animation.CrossFade("Glisse");
+				if(Pente60 && !Pente30 && !Plat)TagetAnimation3D.animation.CrossFade("Glisse");
 				else
 				if(!Grounded){
 					if(!(MyRigidBody.velocity.y<=10))TagetAnimation3D.animation.Play("Saut");
@@ -1563,7 +1552,7 @@ public class PlayerController : MonoBehaviour
 					}
 				} else{
 					if(!(TimerAnime>25) && !(Mathf.Abs(MyRigidBody.velocity.x)<=4) && ((HorizontalCombo==0)||((HorizontalCombo!=0)&&(Mathf.Sign(MyRigidBody.velocity.x)!=Mathf.Sign(HorizontalCombo))))){
-						if(Acroupis==(nk))TagetAnimation3D.animation.CrossFade("Marche Croupis",.2f);
+						if(Acroupis)TagetAnimation3D.animation.CrossFade("Marche Croupis",.2f);
 						else
 							TagetAnimation3D.animation.CrossFade("Glisse");
 					}
@@ -1581,7 +1570,7 @@ public class PlayerController : MonoBehaviour
 									else
 										TagetAnimation3D.animation.CrossFade("Croupis",.2f);
 								else
-								if(Acroupis==(nk))TagetAnimation3D.animation.CrossFade("Marche Croupis",.2f);
+								if(Acroupis)TagetAnimation3D.animation.CrossFade("Marche Croupis",.2f);
 								else{
 									TagetAnimation3D.animation["Course"].speed=1.5F;
 									TagetAnimation3D.animation.CrossFade("Course",.2f);
@@ -1596,7 +1585,7 @@ public class PlayerController : MonoBehaviour
 									TagetAnimation3D.animation.CrossFade("Croupis",.2f);
 							}
 							else
-							if(Acroupis==(nk))TagetAnimation3D.animation.CrossFade("Marche Croupis",.2f);
+							if(Acroupis)TagetAnimation3D.animation.CrossFade("Marche Croupis",.2f);
 							else{
 								TagetAnimation3D.animation["Course"].speed=1.5F;
 								TagetAnimation3D.animation.CrossFade("Course");
@@ -1607,7 +1596,6 @@ public class PlayerController : MonoBehaviour
 	}
 	
 	public void  AnimeFire (){
-		var qg = true;
 		RandomAudio(RandomArrayGraine,AudioSourceGraine);
 		AngleTir=Mathf.Atan2(TargetCurseurJ.transform.position.x-MyTransform.position.x,TargetCurseurJ.transform.position.y-MyTransform.position.y)*LastDirection.x;
 		if(!(AngleTir>0) && !(AngleTir<=-0.3926991F))NomAnime="Lance Haut";
@@ -1620,7 +1608,7 @@ public class PlayerController : MonoBehaviour
 		if(!(AngleTir>=1.9634955F) && !(AngleTir<=1.1780972F))NomAnime="Lance Devant";
 		if(!(AngleTir>=1.1780972F) && !(AngleTir<=0.3926991F))NomAnime="Lance DevantHaut";
 		if(!(AngleTir>=0.3926991F) && !(AngleTir<0))NomAnime="Lance Haut";
-		if(TagetAnimation3D.animation.IsPlaying(NomAnime)!=(qg)){
+		if(!TagetAnimation3D.animation.IsPlaying(NomAnime)){
 			TagetAnimation3D.animation.Rewind(NomAnime);
 			TagetAnimation3D.animation[NomAnime].layer=2;
 			TagetAnimation3D.animation[NomAnime].blendMode=AnimationBlendMode.Additive;
