@@ -7,7 +7,6 @@ public class PlayEndVideo : MonoBehaviour {
 	 public GameObject Fondu;
 	 public MovieTexture TargetVideo;
  	 public AudioSource TargetAudio;
-	 private bool  VideoStarted;
 	
 	public void Awake (){
 	TargetVideo.loop = TargetAudio.loop = false;
@@ -24,7 +23,6 @@ public class PlayEndVideo : MonoBehaviour {
         Fondu.guiTexture.color = fonduColor;
         yield return new WaitForSeconds(1f);
         yield return FadeManager.WaitForFadeOut(Fondu, 3);
-		VideoStarted = true;
 		TargetVideo.Play();
 		TargetAudio.Play();
         while (TargetVideo.isPlaying) yield return null; 

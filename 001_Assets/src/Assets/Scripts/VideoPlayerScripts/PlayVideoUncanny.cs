@@ -9,7 +9,6 @@ public class PlayVideoUncanny : MonoBehaviour {
 	 public MovieTexture TargetVideo;
  	 public AudioSource TargetAudio;
 	 private bool  SaveExist;
-	 private bool  VideoStarted;
 	 private KeyCode InputStartButton = KeyCode.Joystick3Button7;
 	
 	public void Awake (){
@@ -44,7 +43,6 @@ public class PlayVideoUncanny : MonoBehaviour {
         Fondu.guiTexture.color = fonduColor;
         yield return new WaitForSeconds(1f);
         yield return FadeManager.WaitForFadeOut(Fondu, 3);
-		VideoStarted = true;
 		TargetVideo.Play();
 		TargetAudio.Play();
         while (TargetVideo.isPlaying) yield return null; 
